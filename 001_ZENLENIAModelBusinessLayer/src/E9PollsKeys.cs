@@ -1,0 +1,24 @@
+namespace ZENLENIA.Model.BusinessLayer
+{
+	using ZENLENIA.Model.BusinessLayer;
+	using ZENLENIA.Model.BusinessLayer.DataLayer;
+
+	/// <summary>
+	/// Immutable wrapper for the primary key of a poll record; the ID is fixed at construction and
+	/// has no setter.
+	/// </summary>
+	public class E9PollsKeys
+	{
+		private long _iD;
+		
+		public E9PollsKeys(long iD)
+		{
+			_iD = iD;
+			
+		}
+		public long ID
+		{
+			get{return _iD;}
+		}
+	}
+}
