@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using ZENLENIA.Model;
-using ZENLENIA.Model.ObjectModel;
 using ZENLENIA.Model.BusinessLayer.DataLayer;
 using ZENLENIA.Model.Application;
 using ZENLENIA.Model.BusinessLayer.Validation;

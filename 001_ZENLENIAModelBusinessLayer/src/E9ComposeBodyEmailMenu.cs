@@ -1,7 +1,6 @@
 using ZENLENIA.Model.BusinessLayer.DataLayer;
 using ZENLENIA.Model.BusinessLayer;
 using ZENLENIA.Model.BusinessLayer.Validation;
-using Common.Properties;
 using Common;
 using Common.Enums;
 namespace ZENLENIA.Model.BusinessLayer

@@ -72,11 +72,11 @@ namespace ZENLENIA.Model.BusinessLayer
 
             #region Lambda Expressions
 
-            objFiltersList = objFiltersList.Where(obj => obj.TargetTableName.ToLower() == tableName.ToLower() && obj.ClauseType == ZENLENIA.Common.Enums.FilterClauseType.Where).ToList();
+            objFiltersList = objFiltersList.Where(obj => obj.TargetTableName.ToLower() == tableName.ToLower() && obj.ClauseType == Common.Enums.FilterClauseType.Where).ToList();
 
             for (int i = 0; i < objFiltersList.Count; i++)
             {
-                if (objFiltersList[i].ContentType == ZENLENIA.Common.Enums.FilterContentType.ERPField)
+                if (objFiltersList[i].ContentType == Common.Enums.FilterContentType.ERPField)
                     objFiltersList[i].TargetFieldName = GetFieldDataSourceTableName(objFiltersList[i].TargetFieldName);
 
                 //append logical operator only... if it is not the first clause in where
@@ -117,11 +117,11 @@ namespace ZENLENIA.Model.BusinessLayer
 
             #region Lambda Expressions
 
-            objFiltersList = objFiltersList.Where(obj => obj.TargetTableName.ToLower() == tableName.ToLower() && obj.ClauseType == ZENLENIA.Common.Enums.FilterClauseType.OrderBy).ToList();
+            objFiltersList = objFiltersList.Where(obj => obj.TargetTableName.ToLower() == tableName.ToLower() && obj.ClauseType == Common.Enums.FilterClauseType.OrderBy).ToList();
 
             for (int i = 0; i < objFiltersList.Count; i++)
             {
-                if (objFiltersList[i].ContentType == ZENLENIA.Common.Enums.FilterContentType.ERPField)
+                if (objFiltersList[i].ContentType == Common.Enums.FilterContentType.ERPField)
                     objFiltersList[i].TargetFieldName = GetFieldDataSourceTableName(objFiltersList[i].TargetFieldName);
 
                 if (queryFields.Contains(objFiltersList[i].TargetFieldName) || queryFields.Contains("*"))

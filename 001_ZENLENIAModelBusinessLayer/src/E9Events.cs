@@ -1,7 +1,6 @@
 using System;
 
 using Common.Enums;
-using Common.Extensions;
 
 using __ = ZENLENIA.Model.BusinessLayer.E9Events.E9EventsFields;
 

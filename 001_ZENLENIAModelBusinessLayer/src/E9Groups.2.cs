@@ -3,7 +3,7 @@ using System.Data;
 using System.Collections.Generic;
 using System.Linq;
 
-using ZENLENIA.Model.Common;
+using Common.Enums;
 using ZENLENIA.Model.BusinessLayer.DataLayer;
 
 namespace ZENLENIA.Model.BusinessLayer

@@ -7,7 +7,7 @@ namespace ZENLENIA.Model.BusinessLayer
         private Int64 _iD;
         private string _name;
         private string _description;
-        private ZENLENIA.Common.Enums.GroupType _type;
+        private Common.Enums.GroupType _type;
         private bool _active;
         private DateTime _submitDate;
         private DateTime? _updateDate;
@@ -72,7 +72,7 @@ namespace ZENLENIA.Model.BusinessLayer
                     }
             }
         }
-        public ZENLENIA.Common.Enums.GroupType Type
+        public Common.Enums.GroupType Type
         {
             get
             {

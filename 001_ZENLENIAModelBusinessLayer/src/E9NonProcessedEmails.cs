@@ -1,6 +1,6 @@
 using System;
 
-using ZENLENIA.Model.Common;
+using Common.Enums;
 using ZENLENIA.Model.BusinessLayer.Validation;
 
 namespace ZENLENIA.Model.BusinessLayer
@@ -61,7 +61,7 @@ namespace ZENLENIA.Model.BusinessLayer
         /// <summary>
         /// Type is an enum value type and defaults to its zero member, so it is never null.
         /// </summary>
-        private ZENLENIA.Model.Common.Enums.NonProcessedEmailType _type;
+        private Common.Enums.NonProcessedEmailType _type;
         
         /// <summary>
         /// Property
@@ -326,7 +326,7 @@ namespace ZENLENIA.Model.BusinessLayer
         /// <summary>
         /// Property
         /// </summary>
-        public ZENLENIA.Model.Common.Enums.NonProcessedEmailType Type
+        public Common.Enums.NonProcessedEmailType Type
         {
             get { return _type; }
             set

@@ -11,11 +11,11 @@ namespace ZENLENIA.Model.BusinessLayer
         string _subject;
         string _question;
         bool _autoClose;
-        Enums.PollCloseType _closeType;
+        Common.Enums.PollCloseType _closeType;
         DateTime _expiryDate;
         long _maxVote;
         bool _announceResults;
-        Enums.PollStatus _status;
+        Common.Enums.PollStatus _status;
         DateTime _updateDate;
 
         
@@ -89,7 +89,7 @@ namespace ZENLENIA.Model.BusinessLayer
                 }
             }
         }
-        public Enums.PollCloseType CloseType
+        public Common.Enums.PollCloseType CloseType
         {
             get { return _closeType; }
             set
@@ -137,7 +137,7 @@ namespace ZENLENIA.Model.BusinessLayer
                 }
             }
         }
-        public Enums.PollStatus Status
+        public Common.Enums.PollStatus Status
         {
             get { return _status; }
             set

@@ -17,10 +17,10 @@ namespace ZENLENIA.Model.BusinessLayer
         private  string _email;
         private  string _apiID;
         private  string _comPort;
-        private  Enums.SMSAccountType _SMSAccountType;
+        private  Common.Enums.SMSAccountType _SMSAccountType;
         private  string _userID;
         private  string _password;
-        private  Enums.SenderAccountType _accountType;
+        private  Common.Enums.SenderAccountType _accountType;
         private  string _sMTP;
         private  int _sMTPPort;
         private  string _pOP3;
@@ -118,7 +118,7 @@ namespace ZENLENIA.Model.BusinessLayer
 			}
 		}
 				
-		public Enums.SMSAccountType SMSAccountType
+		public Common.Enums.SMSAccountType SMSAccountType
 		{					
 			get { return _SMSAccountType; }
 			set
@@ -157,7 +157,7 @@ namespace ZENLENIA.Model.BusinessLayer
 			}
 		}
 				
-		public Enums.SenderAccountType AccountType
+		public Common.Enums.SenderAccountType AccountType
 		{					
 			get { return _accountType; }
 			set

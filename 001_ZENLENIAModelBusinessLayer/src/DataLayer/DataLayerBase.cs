@@ -463,6 +463,7 @@ namespace ZENLENIA.Model.BusinessLayer.DataLayer
                 int Id = 0;
                 if (dr.Read())
                     Id = Convert.ToInt32(dr[0]);
+                dr.Close();
                 return Id;
             }
             catch (Exception ex)

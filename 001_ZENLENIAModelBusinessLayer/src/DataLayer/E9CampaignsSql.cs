@@ -217,10 +217,10 @@ namespace ZENLENIA.Model.BusinessLayer.DataLayer
             if(row[E9Campaigns.E9CampaignsFields.Description.ToString()] != DBNull.Value)
                 businessObject.Description = row[E9Campaigns.E9CampaignsFields.Description.ToString()].ToString();
             
-            businessObject.Type = (Enums.CampaignType)Convert.ToByte(row[E9Campaigns.E9CampaignsFields.Type.ToString()]);
+            businessObject.Type = (Common.Enums.CampaignType)Convert.ToByte(row[E9Campaigns.E9CampaignsFields.Type.ToString()]);
             businessObject.Auto = Convert.ToBoolean(row[E9Campaigns.E9CampaignsFields.Auto.ToString()]);
             businessObject.AutoRepeat = Convert.ToBoolean(row[E9Campaigns.E9CampaignsFields.AutoRepeat.ToString()]);
-            businessObject.AutoDurationType = (Enums.AutoCampaignDurationType)Convert.ToByte(row[E9Campaigns.E9CampaignsFields.AutoDurationType.ToString()]);
+            businessObject.AutoDurationType = (Common.Enums.AutoCampaignDurationType)Convert.ToByte(row[E9Campaigns.E9CampaignsFields.AutoDurationType.ToString()]);
             businessObject.AutoDurationValues = row[E9Campaigns.E9CampaignsFields.AutoDurationValues.ToString()].ToString();
             businessObject.AutoReminder = Convert.ToBoolean(row[E9Campaigns.E9CampaignsFields.AutoReminder.ToString()]);
             businessObject.AutoShowProgress = Convert.ToBoolean(row[E9Campaigns.E9CampaignsFields.AutoShowProgress.ToString()]);
@@ -231,7 +231,7 @@ namespace ZENLENIA.Model.BusinessLayer.DataLayer
             if (row[E9Campaigns.E9CampaignsFields.AutoLastDate.ToString()] != DBNull.Value)
                 businessObject.AutoLastDate = Convert.ToDateTime(row[E9Campaigns.E9CampaignsFields.AutoLastDate.ToString()]);
 
-            businessObject.Status = (Enums.CampaignStatus)Convert.ToByte(row[E9Campaigns.E9CampaignsFields.Status.ToString()]);
+            businessObject.Status = (Common.Enums.CampaignStatus)Convert.ToByte(row[E9Campaigns.E9CampaignsFields.Status.ToString()]);
             businessObject.SubmitDate = Convert.ToDateTime(row[E9Campaigns.E9CampaignsFields.SubmitDate.ToString()]);
             
             if (row[E9Campaigns.E9CampaignsFields.UpdateDate.ToString()] != DBNull.Value)

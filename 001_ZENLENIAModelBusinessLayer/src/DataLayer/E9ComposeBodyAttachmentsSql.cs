@@ -2,9 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
-using ZENLENIA.Model.ObjectModel;
 using ZENLENIA.Model.Application;
-using ZENLENIA.Model.Common;
+using Common.Enums;
 using ZENLENIA.Model.BusinessLayer;
 
 namespace ZENLENIA.Model.BusinessLayer.DataLayer

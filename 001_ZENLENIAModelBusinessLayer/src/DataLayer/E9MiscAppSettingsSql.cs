@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 
-using E9.Common.Extensions;
 
 namespace ZENLENIA.Model.BusinessLayer.DataLayer
 {

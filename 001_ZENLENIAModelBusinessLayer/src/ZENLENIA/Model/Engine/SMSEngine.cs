@@ -182,7 +182,7 @@ namespace ZENLENIA.Model.Engine
         {
             for (int i = 0; i < objCampaignProgressList.Count; i++)
             {
-                if (objCampaignProgressList[i].Status == Enums.CampaignProgressStatus.Progress)
+                if (objCampaignProgressList[i].Status == Common.Enums.CampaignProgressStatus.Progress)
                 {
                     objActiveCampaignProgress = objCampaignProgressList[i];
                     List<BusinessLayer.E9DataSourceCollection> objDataSourceCollectionList = new BusinessLayer.E9DataSourceCollectionFactory(objActiveCampaignProgress.DataSourceID).GetAll();
@@ -378,7 +378,7 @@ namespace ZENLENIA.Model.Engine
             try
             {
                 egi.Message objMessage = (egi.Message)oMsg;
-                if (objMessage.objSenderEmail.SMSAccountType == Enums.SMSAccountType.Gateway)
+                if (objMessage.objSenderEmail.SMSAccountType == Common.Enums.SMSAccountType.Gateway)
                     DeliverToSMSGateway(objMessage, objComposedSMS);
                 else
                     DeliverToGSMModem(objMessage, objComposedSMS);

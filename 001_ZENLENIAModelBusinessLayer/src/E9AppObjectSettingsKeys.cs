@@ -1,0 +1,24 @@
+#region
+using System;
+#endregion
+
+namespace ZENLENIA.Model.BusinessLayer
+{
+    /// <summary>
+    /// Immutable primary key of E9AppObjectSettings; ID can only be set through the constructor.
+    /// </summary>
+    public class E9AppObjectSettingsKeys
+    {
+        private long _iD = 0;
+
+        public E9AppObjectSettingsKeys(long iD)
+        {
+            _iD = iD;
+        }
+
+        public long ID
+        {
+            get { return _iD; }
+        }
+    }
+}

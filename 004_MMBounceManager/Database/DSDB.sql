@@ -1,0 +1,35 @@
+-- Contact-list template (DataSources\DSDB.db), copied per contact list to DataSources\<DataSourceID>.db.
+
+CREATE TABLE E9DataSourceCollection (
+  ID INTEGER PRIMARY KEY AUTOINCREMENT,
+  DataSourceID INTEGER NOT NULL,
+  Data1 TEXT,
+  Data2 TEXT,
+  Title TEXT,
+  FirstName TEXT,
+  LastName TEXT,
+  Address1 TEXT,
+  Address2 TEXT,
+  City TEXT,
+  State TEXT,
+  ZipCode TEXT,
+  Country TEXT,
+  Field1 TEXT,
+  Field2 TEXT,
+  Field3 TEXT,
+  Sent INTEGER NOT NULL,
+  Rejections INTEGER NOT NULL,
+  NotExist INTEGER NOT NULL,
+  InboxFull INTEGER NOT NULL,
+  ConnectionError INTEGER NOT NULL DEFAULT 0,   -- written by neither Insert nor Update
+  Success INTEGER NOT NULL,
+  Browsed INTEGER NOT NULL,
+  Read INTEGER NOT NULL,
+  DeletedNotRead INTEGER NOT NULL,
+  IPAddress VARCHAR(40) NOT NULL,
+  IPAddressList TEXT NOT NULL,
+  Verified BIT NOT NULL,
+  Status BIT NOT NULL,
+  UpdateDate DATETIME NOT NULL,
+  Unsubscribe BIT NOT NULL
+);
