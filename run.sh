@@ -7,6 +7,8 @@ ROOT=$PWD
 # the local servers' folders; dovecot's mailboxes must be reachable by nobody, so they live under /tmp
 export MM_RUN=${MM_RUN:-/tmp/mmbm}
 export MONO_IOMAP=all
+# the GSM modem stand-in's pseudo-terminal answers as COM3 (stubs/serialcomm)
+export SERIALCOMM_COM3=$MM_RUN/gsm-modem-pty
 
 deps() {
     local need=()
@@ -34,6 +36,16 @@ servers() {
         mkdir -p "$MM_RUN/smtp"
         nohup python3 -m aiosmtpd -n -l 127.0.0.1:10025 -c aiosmtpd.handlers.Mailbox "$MM_RUN/smtp/Maildir" > "$MM_RUN/smtp/log" 2>&1 &
         for i in $(seq 50); do port_open 10025 && break; sleep 0.2; done
+    fi
+    # the stand-in licence server (always refuses)
+    if ! port_open 18080; then
+        nohup python3 stubs/license-server/license_server.py 18080 > "$MM_RUN/license-server.log" 2>&1 &
+        for i in $(seq 50); do port_open 18080 && break; sleep 0.2; done
+    fi
+    # the stand-in GSM modem, recording each message it is given
+    if ! pgrep -f stubs/gsm-modem/gsm_modem.py >/dev/null; then
+        nohup python3 stubs/gsm-modem/gsm_modem.py "$MM_RUN/gsm-modem.jsonl" --link "$SERIALCOMM_COM3" > "$MM_RUN/gsm-modem.log" 2>&1 &
+        for i in $(seq 50); do [ -e "$SERIALCOMM_COM3" ] && break; sleep 0.2; done
     fi
 }
 

@@ -91,6 +91,7 @@ namespace LicenseUtility {
         /// </summary>
         /// <returns>RegistrySecurity value</returns>
         private System.Security.AccessControl.RegistrySecurity RegSecurity() {
+            if (Environment.OSVersion.Platform == PlatformID.Unix) return null; // Mono's registry keeps no ACLs and maps no user account to a SID
             String userName = Environment.UserDomainName + "\\" + Environment.UserName;
             System.Security.AccessControl.RegistrySecurity pRegHKCU = new System.Security.AccessControl.RegistrySecurity();
             System.Security.AccessControl.RegistryAccessRule rule = new System.Security.AccessControl.RegistryAccessRule(userName,
@@ -521,7 +522,7 @@ namespace LicenseUtility {
                 }
             }
             catch (Exception e) {
-                registry.SetRegisteryParameters(registry.Get("LCSKey"), false, registry.Get("LCSActDate"), 30, licenseService.GetLicenseType(licenseKey), registry.Get("InstlDate"), new System.Data.DataTable());
+                registry.SetRegisteryParameters(registry.Get("LCSKey"), false, registry.Get("LCSActDate"), 30, (int)Common.Enums.LicenseType.Trial, registry.Get("InstlDate"), new System.Data.DataTable());
                 Common.Logs.ErrorLog(e);
                 return 2;
             }
