@@ -448,6 +448,7 @@ namespace ZENLENIA.Model.BusinessLayer
                 int identity = 0;
                 if (dr.Read())
                      identity = Convert.ToInt32(dr[0]);
+                dr.Close();
                 return identity;
             }
             catch (Exception ex)

@@ -55,7 +55,7 @@ namespace ZENLENIA.Model.BusinessLayer.DataLayer
                 dr["Password"] = businessObject.Password;
                 dr["Delimeter"] = businessObject.Delimeter;
                 dr["DataFields"] = businessObject.DataFields;
-                dr["IsFirstRowHeader"] = businessObject.IsFirstRowHeader;
+                dr["IsFirstRowHeader"] = (object)businessObject.IsFirstRowHeader ?? DBNull.Value;
                 dr["RecordsFound"] = businessObject.RecordsFound;
                 dr["ValidRecords"] = businessObject.ValidRecords;
                 dr["Status"] = Convert.ToByte(businessObject.Status);
@@ -117,7 +117,7 @@ namespace ZENLENIA.Model.BusinessLayer.DataLayer
                 dr["Password"] = businessObject.Password;
                 dr["Delimeter"] = businessObject.Delimeter;
                 dr["DataFields"] = businessObject.DataFields;
-                dr["IsFirstRowHeader"] = businessObject.IsFirstRowHeader;
+                dr["IsFirstRowHeader"] = (object)businessObject.IsFirstRowHeader ?? DBNull.Value;
                 dr["RecordsFound"] = businessObject.RecordsFound;
                 dr["ValidRecords"] = businessObject.ValidRecords;
                 dr["Status"] = Convert.ToByte(businessObject.Status);

@@ -336,6 +336,7 @@ namespace ZENLENIA.Model.Application
 				int val = 0;
 				if (reader.Read())
 					val = Convert.ToInt32(reader[0]);
+				reader.Close();
 				return val;
 			}
 			catch (Exception ex)
