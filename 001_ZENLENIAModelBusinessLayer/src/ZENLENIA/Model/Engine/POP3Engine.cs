@@ -378,7 +378,7 @@ namespace ZENLENIA.Model.Engine
                         objMailBoxAccountFactory.Update(objMailBoxAccount);
 
                         int index = _EmailIDList.Count - 1;
-                        for (int c = 0; c < _EmailIDList.Count; c++)
+                        for (int c = 0; index >= 0; c++)
                         {
                             try
                             {
@@ -400,7 +400,6 @@ namespace ZENLENIA.Model.Engine
                                     objMailBoxAccountFactory = new E9SenderAccountsEmailFactory();
                                     objMailBoxAccountFactory.Update(objMailBoxAccount);
 
-                                    index = _EmailIDList.Count - 1;
                                     c = 0;
                                 }
 
