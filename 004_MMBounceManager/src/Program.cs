@@ -50,6 +50,8 @@ namespace MMBounceManager
                 // The trailing backslash is added only after the restore step, so later code can
                 // append file names directly.
                 Common.MMParams.AppUserDataPath = Common.MMParams.AppUserDataPath + @"\";
+                //The licence type decides the daily sending limit
+                Common.MMParams.LicenseType = new LicenseUtility.LicenseEngine().GetLicenseType();
             }
             catch (Exception ex)
             {
