@@ -34,7 +34,7 @@ servers() {
     # SMTP: Debian's aiosmtpd, delivering every mail into one Maildir
     if ! port_open 10025; then
         mkdir -p "$MM_RUN/smtp"
-        nohup python3 -m aiosmtpd -n -l 127.0.0.1:10025 -c aiosmtpd.handlers.Mailbox "$MM_RUN/smtp/Maildir" > "$MM_RUN/smtp/log" 2>&1 &
+        nohup /usr/bin/python3 -m aiosmtpd -n -l 127.0.0.1:10025 -c aiosmtpd.handlers.Mailbox "$MM_RUN/smtp/Maildir" > "$MM_RUN/smtp/log" 2>&1 &
         for i in $(seq 50); do port_open 10025 && break; sleep 0.2; done
     fi
     # the stand-in licence server (always refuses)

@@ -159,6 +159,44 @@ namespace MMBounceManager
         internal void RunAutoAttempts()
         {
             ShowActivity("Automatic campaign service: looking for due attempts");
+            E9CampaignScheduleFactory objScheduleFactory = new E9CampaignScheduleFactory();
+            List<E9CampaignSchedule> objDueList = objScheduleFactory.GetAll().FindAll(s => s.Status == Common.Enums.AutoCampaignStatus.Pending && s.StartDate <= DateTime.Now);
+            objDueList.Sort((a, b) => a.StartDate.CompareTo(b.StartDate));
+            foreach (E9CampaignSchedule objSchedule in objDueList)
+                RunAutoAttempt(objScheduleFactory, objSchedule);
+        }
+
+        /// <summary>
+        /// Sends one due attempt through frmAutoProgress, visible when the campaign's AutoShowProgress is set (its
+        /// processing control starts once the form has loaded), and waits until the control reports the end and
+        /// the form has hidden itself.
+        /// </summary>
+        private void RunAutoAttempt(E9CampaignScheduleFactory objScheduleFactory, E9CampaignSchedule objSchedule)
+        {
+            E9Campaigns objCampaign = new E9CampaignsFactory().GetByPrimaryKey(new E9CampaignsKeys(objSchedule.CampaignID));
+            ShowActivity("Automatic campaign service: sending attempt " + objSchedule.AttemptID + " of " + objCampaign.Name);
+            Wizards.objCampaign = objCampaign;
+            Wizards.IsCampaignInprocess = true;
+            ctrlCoreCampaignProcessing.AttemptID = objSchedule.AttemptID;
+            frmAutoProgress objProgressForm = null;
+            Invoke(new Action(() =>
+            {
+                objProgressForm = new frmAutoProgress();
+                objProgressForm.Show();
+                if (!objCampaign.AutoShowProgress)
+                    objProgressForm.Hide();
+            }));
+            objSchedule.ActualStartDate = DateTime.Now;
+            objSchedule.Status = Common.Enums.AutoCampaignStatus.Started;
+            objScheduleFactory.Update(objSchedule);
+
+            // The form hides itself once the campaign is no longer in process.
+            while (Wizards.IsCampaignInprocess || objProgressForm.Visible)
+                Thread.Sleep(1000);
+            Invoke(new Action(objProgressForm.Dispose));
+            objSchedule.Status = Common.Enums.AutoCampaignStatus.Completed;
+            objScheduleFactory.Update(objSchedule);
+            ShowActivity("Automatic campaign service: attempt " + objSchedule.AttemptID + " of " + objCampaign.Name + " finished");
         }
 
         private void ShowStatus(string text)

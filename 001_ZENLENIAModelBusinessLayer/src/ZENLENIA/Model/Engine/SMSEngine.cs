@@ -253,9 +253,9 @@ namespace ZENLENIA.Model.Engine
         private void SendIntoBatches(ref List<ZENLENIA.Model.BusinessLayer.E9DataSourceCollection> objDataSourceCollectionList)
         {
             int i = 0;
-            // DataID holds the last processed contact ID and is used here as the starting index
-            // into the list, so a resumed campaign skips rows by position rather than by ID.
-            int iInitialDummyID = Convert.ToInt32(objActiveCampaignProgress.DataID);
+            // DataID holds the last processed contact ID; a resumed campaign starts at the first
+            // contact after it.
+            int iInitialDummyID = objDataSourceCollectionList.Count(c => c.ID <= objActiveCampaignProgress.DataID);
 
             for (int j = iInitialDummyID; j < objDataSourceCollectionList.Count; j++)
             {
@@ -436,7 +436,7 @@ namespace ZENLENIA.Model.Engine
 
         /// <summary>
         /// Splits the text into parts of up to 160 characters, taken from the end. A 350-character
-        /// text gives parts of 160, 160 and 30, with the tail part first.
+        /// text gives parts of 30, 160 and 160, in reading order.
         /// </summary>
         private ArrayList BreakMessage(string msgText)
         {
@@ -454,7 +454,7 @@ namespace ZENLENIA.Model.Engine
                     if (cut < 0) cut = 0;
 
                     string cutString = msgText.Substring(cut);
-                    ret.Add(cutString.Replace("~", "\r\n"));
+                    ret.Insert(0, cutString.Replace("~", "\r\n"));
 
                     if (cut > 0)
                         msgText = msgText.Substring(0, cut);

@@ -579,7 +579,7 @@ namespace ZENLENIA.Model.Engine
                     objResendEmails = objResendEmails.Where(objRE => objRE.AttemptID == objActiveCampaignProgress.AttemptID && objRE.DataSourceID == objActiveCampaignProgress.DataSourceID).ToList();
 
                     //chech for resend failed
-                    List<E9DataSourceCollection> objBackupAlreadySent = objSentList;
+                    List<E9DataSourceCollection> objBackupAlreadySent = new List<E9DataSourceCollection>(objSentList);
                     int iResend = 0;
 
                     if (CrossedSentLimit)
@@ -801,6 +801,7 @@ namespace ZENLENIA.Model.Engine
             // The stats row holds only the date part, while the lookups compare the day as text.
             objNewStats.Date = DateTime.Now.Date;
             objStatsFactory.Insert(objNewStats);
+            objCampaignStatsList.Add(objNewStats);
             objActiveStats = objNewStats;
 
         }
@@ -2265,7 +2266,6 @@ namespace ZENLENIA.Model.Engine
                 //lets go for other settings
                 if (objCampaignSettings.DoAuthentication)
                 {
-                    smtp.UseDefaultCredentials = true;
                     smtp.Credentials = new System.Net.NetworkCredential(oMessage.objSenderEmail.UserID, oMessage.objSenderEmail.Password);
                 }
 
@@ -2301,7 +2301,6 @@ namespace ZENLENIA.Model.Engine
             //lets go for other settings
             if (objSenderEmail.UserID != string.Empty)
             {
-                smtp.UseDefaultCredentials = true;
                 smtp.Credentials = new System.Net.NetworkCredential(objSenderEmail.UserID, objSenderEmail.Password);
             }
 
