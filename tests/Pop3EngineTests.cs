@@ -48,6 +48,7 @@ namespace Tests
             new E9CampaignAttemptDataSourceSubjectFactory().Insert(new E9CampaignAttemptDataSourceSubject { CampaignID = campaign.ID, AttemptID = attempt.ID, DataSourceID = list.ID, MessageID = 1, Subject = "Spring offer", Date = DateTime.Now });
             E9SenderAccountsEmail mailbox = new E9SenderAccountsEmail { GroupID = 1, Name = "Bounces", Email = "bounces@example.com", UserID = "bounces", Password = "bounces-pass", SMTP = "127.0.0.1", SMTPPort = 10025, POP3 = "127.0.0.1", POP3Port = 11010, Sent = 1 };
             new E9SenderAccountsEmailFactory().Insert(mailbox);
+            new E9CampaignSenderAccountsEmailFactory().Insert(new E9CampaignSenderAccountsEmail { CampaignID = campaign.ID, AttemptID = attempt.ID, SenderAccountsEmailID = mailbox.ID });
             E9CampaignsEmailSettings settings = new E9CampaignsEmailSettings { CampaignID = campaign.ID, AttemptID = attempt.ID, POP3DeleteAfterProcessing = deleteAfterProcessing, POP3DeletingBatchSize = 2 };
             new E9CampaignsEmailSettingsFactory().Insert(settings);
             Wizards.objCampaign = campaign;
@@ -78,15 +79,16 @@ namespace Tests
         E9CampaignProgress Progress() { return new E9CampaignProgressFactory().GetByPrimaryKey(new E9CampaignProgressKeys(progress.ID)); }
 
         [Fact]
-        public void BounceWithCampaignHeadersMarksContactCountsItAndIsDeleted()
+        public void BounceManagersStatisticsPassMarksTheBouncedContactCountsItAndDeletesTheMail()
         {
-            POP3Engine engine = Campaign();
+            Campaign();
             Deliver("Return-Path: <>\nFrom: MAILER-DAEMON@mx.example.net (Mail Delivery System)\nSubject: Undelivered Mail Returned to Sender\nTo: bounces@example.com\n"
                 + "MIME-Version: 1.0\nContent-Type: multipart/report; report-type=delivery-status; boundary=\"B\"\n\n--B\nContent-Type: text/plain\n\n"
                 + "Your message could not be delivered to one or more recipients.\n\n<" + Bob + ">: host mx.example.net said: 550 5.1.1 User unknown\n\n"
                 + "--B\nContent-Type: text/rfc822-headers\n\nFrom: bounces@example.com\nSubject: Spring offer\nTo: " + Bob + "\n" + Headers() + "\n--B--\n");
 
-            engine.StartMailBoxVerification();
+            using (MMBounceManager.frmBounceManager form = new MMBounceManager.frmBounceManager())
+                form.RunStatsCollection();
 
             Assert.Equal(1, Contact().Rejections);
             Assert.False(Contact().Status);

@@ -114,14 +114,15 @@ namespace MMBounceManager
         }
 
         /// <summary>
-        /// Processes the bounces, receipts and notifications in the sender mailboxes of each campaign that is not deleted.
+        /// Processes the bounces, receipts and notifications in the sender mailboxes of each email campaign that is
+        /// not deleted.
         /// </summary>
         internal void RunStatsCollection()
         {
             ShowActivity("Statistics service: collecting bounces and receipts");
             foreach (E9Campaigns objCampaign in new E9CampaignsFactory().GetAll())
             {
-                if (objCampaign.Deleted)
+                if (objCampaign.Deleted || objCampaign.Type == Common.Enums.CampaignType.SMS)
                     continue;
                 List<E9CampaignsEmailSettings> objSettings = new E9CampaignsEmailSettingsFactory().GetAllBy(E9CampaignsEmailSettings.E9CampaignsEmailSettingsFields.CampaignID, objCampaign.ID);
                 List<E9SenderAccountsEmail> objMailBoxes = new List<E9SenderAccountsEmail>();
@@ -140,15 +141,15 @@ namespace MMBounceManager
                 objVerification.IsBackground = true;
                 objVerification.Start();
                 do
-                    ShowStats(objPOP3Engine);
+                    ShowStats(objCampaign, objPOP3Engine);
                 while (!objVerification.Join(1000));
-                ShowStats(objPOP3Engine);
+                ShowStats(objCampaign, objPOP3Engine);
             }
         }
 
-        private void ShowStats(POP3Engine objPOP3Engine)
+        private void ShowStats(E9Campaigns objCampaign, POP3Engine objPOP3Engine)
         {
-            string text = "Inbox: " + objPOP3Engine.InboxSize + "   Processed: " + objPOP3Engine.ProcessedEmails
+            string text = objCampaign.Name + ":   Inbox: " + objPOP3Engine.InboxSize + "   Processed: " + objPOP3Engine.ProcessedEmails
                 + "   Verified: " + objPOP3Engine.VerifiedEmails + "   Deleted: " + objPOP3Engine.DeletedEmails;
             if (InvokeRequired)
                 BeginInvoke(new Action(() => lblStats.Text = text));
@@ -212,7 +213,11 @@ namespace MMBounceManager
             if (InvokeRequired)
                 BeginInvoke(new Action<string>(ShowActivity), text);
             else
+            {
                 lstActivity.Items.Insert(0, DateTime.Now.ToString("HH:mm:ss") + "  " + text);
+                if (lstActivity.Items.Count > 1000)
+                    lstActivity.Items.RemoveAt(1000);
+            }
         }
     }
 }
