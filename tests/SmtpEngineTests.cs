@@ -206,6 +206,18 @@ namespace Tests
         }
 
         [Fact]
+        public void AMessageFromAnotherAddressIsSentFromIt()
+        {
+            Run run = new Run("<p>Hello</p>", BodyType.HTML, Smtp, new[] { "fay" });
+            run.Message.FromAddressOption = MessageOptions.FromAddressOptions.Other;
+            run.Message.FromAddressOther = "news@other.test";
+            Assert.True(new E9ComposeBodyEmailFactory().Update(run.Message));
+            run.Engine().StartCampaign();
+
+            Assert.Matches(@"(?m)^From: .*news@other\.test", run.Mails().Single());
+        }
+
+        [Fact]
         public void AnAddressInTwoContactListsIsSentOnceAndCountedAsDuplicate()
         {
             // The malformed address fails, so a resend pass runs before the second list is sent.

@@ -1445,7 +1445,7 @@ namespace ZENLENIA.Model.Engine
                 }
                 else if (objComposedEmail.FromAddressOption == ZENLENIA.Model.Application.MessageOptions.FromAddressOptions.Reciever)
                     objMailMessage.From = new System.Net.Mail.MailAddress(oMessage.oEmailAddress.Data1, objComposedEmail.FromEmailCaption, mailEncoding);
-                else if (objComposedEmail.SenderAddressOption == ZENLENIA.Model.Application.MessageOptions.SenderAddressOptions.Other)
+                else if (objComposedEmail.FromAddressOption == ZENLENIA.Model.Application.MessageOptions.FromAddressOptions.Other)
                     objMailMessage.From = new System.Net.Mail.MailAddress(objComposedEmail.FromAddressOther, objComposedEmail.FromEmailCaption, mailEncoding);
 
 
