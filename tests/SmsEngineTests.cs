@@ -62,14 +62,6 @@ namespace Tests
             Directory.Delete(dir, true);
         }
 
-        static T Insert<T>(T row, Func<T, bool> insert)
-        {
-            foreach (PropertyInfo p in typeof(T).GetProperties().Where(p => p.PropertyType == typeof(string) && p.CanWrite && p.GetValue(row) == null))
-                p.SetValue(row, "");
-            Assert.True(insert(row));
-            return row;
-        }
-
         static E9SenderAccountsEmail Gsm() { return new E9SenderAccountsEmail { GroupID = 1, Name = "Phone", AccountType = SenderAccountType.SMS, SMSAccountType = SMSAccountType.GSM, ComPort = Port.ToLower() }; }
 
         static E9SenderAccountsEmail Gateway(string password) { return new E9SenderAccountsEmail { GroupID = 1, Name = "Gateway", AccountType = SenderAccountType.SMS, SMSAccountType = SMSAccountType.Gateway, ApiID = ApiID, UserID = User, Password = password }; }
@@ -77,16 +69,16 @@ namespace Tests
         /// <summary>An SMS campaign attempt of text to one list of numbers through the senders in turn, and its engine.</summary>
         SMSEngine Campaign(string text, E9SenderAccountsEmail[] senders, params string[] numbers)
         {
-            E9Campaigns campaign = Insert(new E9Campaigns { GroupID = 1, Name = "SMS offer", Type = CampaignType.SMS, SubmitDate = DateTime.Now, AutoStartDate = DateTime.Now, AutoLastDate = DateTime.Now }, new E9CampaignsFactory().Insert);
-            attempt = Insert(new E9CampaignAttempts { CampaignID = campaign.ID, AttemptNo = 1, StartDate = DateTime.Now }, new E9CampaignAttemptsFactory().Insert);
-            sms = Insert(new E9ComposeSMSBody { Caption = "Offer", Text = text }, new E9ComposeSMSBodyFactory().Insert);
-            E9DataSources list = Insert(new E9DataSources { GroupID = 1, Name = "Phones", SubmitDate = DateTime.Now }, new E9DataSourcesFactory().Insert);
-            Insert(new E9CampaignDataSource { CampaignID = campaign.ID, AttemptID = attempt.ID, DataSourceID = list.ID }, new E9CampaignDataSourceFactory().Insert);
-            contacts = numbers.Select(n => Insert(new E9DataSourceCollection { DataSourceID = list.ID, Data1 = n, UpdateDate = DateTime.Now }, new E9DataSourceCollectionFactory(list.ID).Insert)).ToList();
-            Insert(new E9CampaignProgress { CampaignID = campaign.ID, AttemptID = attempt.ID, DataSourceID = list.ID, Total = numbers.Length, Status = CampaignProgressStatus.Pending }, new E9CampaignProgressFactory().Insert);
+            E9Campaigns campaign = UserData.Insert(new E9Campaigns { GroupID = 1, Name = "SMS offer", Type = CampaignType.SMS, SubmitDate = DateTime.Now, AutoStartDate = DateTime.Now, AutoLastDate = DateTime.Now }, new E9CampaignsFactory().Insert);
+            attempt = UserData.Insert(new E9CampaignAttempts { CampaignID = campaign.ID, AttemptNo = 1, StartDate = DateTime.Now }, new E9CampaignAttemptsFactory().Insert);
+            sms = UserData.Insert(new E9ComposeSMSBody { Caption = "Offer", Text = text }, new E9ComposeSMSBodyFactory().Insert);
+            E9DataSources list = UserData.Insert(new E9DataSources { GroupID = 1, Name = "Phones", SubmitDate = DateTime.Now }, new E9DataSourcesFactory().Insert);
+            UserData.Insert(new E9CampaignDataSource { CampaignID = campaign.ID, AttemptID = attempt.ID, DataSourceID = list.ID }, new E9CampaignDataSourceFactory().Insert);
+            contacts = numbers.Select(n => UserData.Insert(new E9DataSourceCollection { DataSourceID = list.ID, Data1 = n, UpdateDate = DateTime.Now }, new E9DataSourceCollectionFactory(list.ID).Insert)).ToList();
+            UserData.Insert(new E9CampaignProgress { CampaignID = campaign.ID, AttemptID = attempt.ID, DataSourceID = list.ID, Total = numbers.Length, Status = CampaignProgressStatus.Pending }, new E9CampaignProgressFactory().Insert);
             foreach (E9SenderAccountsEmail sender in senders)
-                Insert(new E9CampaignSenderAccountsEmail { CampaignID = campaign.ID, AttemptID = attempt.ID, SenderAccountsEmailID = Insert(sender, new E9SenderAccountsEmailFactory().Insert).ID }, new E9CampaignSenderAccountsEmailFactory().Insert);
-            Insert(new E9CampaignsEmailSettings { CampaignID = campaign.ID, AttemptID = attempt.ID, ComposedEmailID = sms.ID, SendingDelay = 5000, ResendFailedEmails = 0 }, new E9CampaignsEmailSettingsFactory().Insert);
+                UserData.Insert(new E9CampaignSenderAccountsEmail { CampaignID = campaign.ID, AttemptID = attempt.ID, SenderAccountsEmailID = UserData.Insert(sender, new E9SenderAccountsEmailFactory().Insert).ID }, new E9CampaignSenderAccountsEmailFactory().Insert);
+            UserData.Insert(new E9CampaignsEmailSettings { CampaignID = campaign.ID, AttemptID = attempt.ID, ComposedEmailID = sms.ID, SendingDelay = 5000, ResendFailedEmails = 0 }, new E9CampaignsEmailSettingsFactory().Insert);
             Wizards.objCampaign = campaign;
             return engine = ctrlCoreCampaignProcessing.CreateSMSEngine(attempt.ID);
         }

@@ -37,23 +37,23 @@ namespace Tests
             public Run(string body, BodyType view, int smtpPort, params string[][] lists)
             {
                 UserData.New();
-                Campaign = Insert(new E9Campaigns { GroupID = 1, Name = "Campaign " + Token, SubmitDate = DateTime.Now, AutoStartDate = DateTime.Now, AutoLastDate = DateTime.Now }, new E9CampaignsFactory().Insert);
-                Attempt = Insert(new E9CampaignAttempts { CampaignID = Campaign.ID, AttemptNo = 1, StartDate = DateTime.Now }, new E9CampaignAttemptsFactory().Insert);
-                Message = Insert(new E9ComposeBodyEmail { GroupID = 1, TemplateID = "None", Subject = "News " + Token, Body = body, ViewType = view, Unsubscribe = true, AddressField = "To",
+                Campaign = UserData.Insert(new E9Campaigns { GroupID = 1, Name = "Campaign " + Token, SubmitDate = DateTime.Now, AutoStartDate = DateTime.Now, AutoLastDate = DateTime.Now }, new E9CampaignsFactory().Insert);
+                Attempt = UserData.Insert(new E9CampaignAttempts { CampaignID = Campaign.ID, AttemptNo = 1, StartDate = DateTime.Now }, new E9CampaignAttemptsFactory().Insert);
+                Message = UserData.Insert(new E9ComposeBodyEmail { GroupID = 1, TemplateID = "None", Subject = "News " + Token, Body = body, ViewType = view, Unsubscribe = true, AddressField = "To",
                     Encoding = MessageOptions.Encodings.UTF8, DeliveryReciept = MessageOptions.DeliveryReciepts.None, SenderAddressOption = MessageOptions.SenderAddressOptions.Sender,
                     FromAddressOption = MessageOptions.FromAddressOptions.Sender, ReplyToOption = MessageOptions.ReplyAddressOptions.Sender }, new E9ComposeBodyEmailFactory().Insert);
                 foreach (string[] list in lists)
                 {
-                    E9DataSources source = Insert(new E9DataSources { GroupID = 1, Name = "List " + Token, SubmitDate = DateTime.Now }, new E9DataSourcesFactory().Insert);
-                    Insert(new E9CampaignDataSource { CampaignID = Campaign.ID, AttemptID = Attempt.ID, DataSourceID = source.ID }, new E9CampaignDataSourceFactory().Insert);
-                    Lists.Add(list.Select(name => Insert(new E9DataSourceCollection { DataSourceID = source.ID, Data1 = name.Contains("@") ? name : name + "@" + Token + ".test",
+                    E9DataSources source = UserData.Insert(new E9DataSources { GroupID = 1, Name = "List " + Token, SubmitDate = DateTime.Now }, new E9DataSourcesFactory().Insert);
+                    UserData.Insert(new E9CampaignDataSource { CampaignID = Campaign.ID, AttemptID = Attempt.ID, DataSourceID = source.ID }, new E9CampaignDataSourceFactory().Insert);
+                    Lists.Add(list.Select(name => UserData.Insert(new E9DataSourceCollection { DataSourceID = source.ID, Data1 = name.Contains("@") ? name : name + "@" + Token + ".test",
                         FirstName = name + "-first", LastName = name + "-last", City = name + "-city", UpdateDate = DateTime.Now }, new E9DataSourceCollectionFactory(source.ID).Insert)).ToList());
-                    Insert(new E9CampaignProgress { CampaignID = Campaign.ID, AttemptID = Attempt.ID, DataSourceID = source.ID, Total = list.Length, Status = CampaignProgressStatus.Pending }, new E9CampaignProgressFactory().Insert);
+                    UserData.Insert(new E9CampaignProgress { CampaignID = Campaign.ID, AttemptID = Attempt.ID, DataSourceID = source.ID, Total = list.Length, Status = CampaignProgressStatus.Pending }, new E9CampaignProgressFactory().Insert);
                 }
-                Sender = Insert(new E9SenderAccountsEmail { GroupID = 1, Name = "Sender", Email = "sender@" + Token + ".test", UserID = "sender", Password = "sender-pass",
+                Sender = UserData.Insert(new E9SenderAccountsEmail { GroupID = 1, Name = "Sender", Email = "sender@" + Token + ".test", UserID = "sender", Password = "sender-pass",
                     SMTP = "127.0.0.1", SMTPPort = smtpPort, POP3 = "127.0.0.1", POP3Port = 11010 }, new E9SenderAccountsEmailFactory().Insert);
-                Insert(new E9CampaignSenderAccountsEmail { CampaignID = Campaign.ID, AttemptID = Attempt.ID, SenderAccountsEmailID = Sender.ID }, new E9CampaignSenderAccountsEmailFactory().Insert);
-                Insert(new E9CampaignsEmailSettings { CampaignID = Campaign.ID, AttemptID = Attempt.ID, ComposedEmailID = Message.ID, SendingDelay = 20000, ResendFailedEmails = 0,
+                UserData.Insert(new E9CampaignSenderAccountsEmail { CampaignID = Campaign.ID, AttemptID = Attempt.ID, SenderAccountsEmailID = Sender.ID }, new E9CampaignSenderAccountsEmailFactory().Insert);
+                UserData.Insert(new E9CampaignsEmailSettings { CampaignID = Campaign.ID, AttemptID = Attempt.ID, ComposedEmailID = Message.ID, SendingDelay = 20000, ResendFailedEmails = 0,
                     SMTPTimeOut = 20000, SMTPConnLimit = 1, DoAuthentication = true, POP3DeletingBatchSize = 1 }, new E9CampaignsEmailSettingsFactory().Insert);
             }
 
@@ -74,14 +74,6 @@ namespace Tests
             {
                 return new E9CampaignProgressFactory().GetAllBy(E9CampaignProgress.E9CampaignProgressFields.AttemptID, Attempt.ID);
             }
-        }
-
-        static T Insert<T>(T row, Func<T, bool> insert)
-        {
-            foreach (var p in typeof(T).GetProperties().Where(p => p.PropertyType == typeof(string) && p.CanWrite && p.GetValue(row) == null))
-                p.SetValue(row, "");
-            Assert.True(insert(row));
-            return row;
         }
 
         /// <summary>The quoted-printable text/html body of a raw mail, decoded.</summary>
@@ -164,20 +156,20 @@ namespace Tests
             long messageID = run.Message.ID;
             if (view == BodyType.EventHTML)
             {
-                E9Events ev = Insert(new E9Events { GroupID = 1, Title = expected, StartDate = DateTime.Now, EndDate = DateTime.Now, ShowLocationInfo = true, Location = "Town hall",
+                E9Events ev = UserData.Insert(new E9Events { GroupID = 1, Title = expected, StartDate = DateTime.Now, EndDate = DateTime.Now, ShowLocationInfo = true, Location = "Town hall",
                     RegistrationCloseDate = DateTime.Now, FeeEarlyDate = DateTime.Now, FeeLateDate = DateTime.Now, PublishDate = DateTime.Now, SubmitDate = DateTime.Now, UpdateDate = DateTime.Now }, new E9EventsFactory().Insert);
-                Insert(new E9ComposeBodyEmailEvent { MessageID = messageID, EventID = ev.ID }, new E9ComposeBodyEmailEventFactory().Insert);
+                UserData.Insert(new E9ComposeBodyEmailEvent { MessageID = messageID, EventID = ev.ID }, new E9ComposeBodyEmailEventFactory().Insert);
             }
             else if (view == BodyType.PollHTML)
             {
-                E9Polls poll = Insert(new E9Polls { GroupID = 1, Subject = "Poll", Question = expected, ExpiryDate = DateTime.Now.AddDays(1), UpdateDate = DateTime.Now }, new E9PollsFactory().Insert);
-                Insert(new E9PollOptions { PollID = poll.ID, Text = "Blue", OrderID = 1 }, new E9PollOptionsFactory().Insert);
-                Insert(new E9ComposeBodyEmailPoll { MessageID = messageID, PollID = poll.ID }, new E9ComposeBodyEmailPollFactory().Insert);
+                E9Polls poll = UserData.Insert(new E9Polls { GroupID = 1, Subject = "Poll", Question = expected, ExpiryDate = DateTime.Now.AddDays(1), UpdateDate = DateTime.Now }, new E9PollsFactory().Insert);
+                UserData.Insert(new E9PollOptions { PollID = poll.ID, Text = "Blue", OrderID = 1 }, new E9PollOptionsFactory().Insert);
+                UserData.Insert(new E9ComposeBodyEmailPoll { MessageID = messageID, PollID = poll.ID }, new E9ComposeBodyEmailPollFactory().Insert);
                 expected += "|MM10PollVote.aspx?PID=" + poll.ID + "|1: Blue";
             }
-            E9Menus menu = Insert(new E9Menus { GroupID = 1, MenuName = "Menu", Alignment = alignment }, new E9MenusFactory().Insert);
-            Insert(new E9MenuItems { MenuID = menu.ID, Caption = "Our shop", URL = "shop.example/start", OrderID = 1, Active = true }, new E9MenuItemsFactory().Insert);
-            Insert(new E9ComposeBodyEmailMenu { ComposeEmailID = messageID, MenuID = menu.ID, StyleName = "Plain", Alignment = alignment, Position = MenuPosition.InnerCenter }, new E9ComposeBodyEmailMenuFactory().Insert);
+            E9Menus menu = UserData.Insert(new E9Menus { GroupID = 1, MenuName = "Menu", Alignment = alignment }, new E9MenusFactory().Insert);
+            UserData.Insert(new E9MenuItems { MenuID = menu.ID, Caption = "Our shop", URL = "shop.example/start", OrderID = 1, Active = true }, new E9MenuItemsFactory().Insert);
+            UserData.Insert(new E9ComposeBodyEmailMenu { ComposeEmailID = messageID, MenuID = menu.ID, StyleName = "Plain", Alignment = alignment, Position = MenuPosition.InnerCenter }, new E9ComposeBodyEmailMenuFactory().Insert);
 
             TcpListener free = new TcpListener(IPAddress.Loopback, 0);
             free.Start();
@@ -196,7 +188,7 @@ namespace Tests
                     context.Response.Close();
                 }, null);
                 if (view == BodyType.RSSHTML)
-                    Insert(new E9ComposeBodyEmailRSS { MessageID = messageID, OrderID = 1, RSSURL = feedUrl, Duration = 30, UpdateDate = DateTime.Now }, new E9ComposeBodyEmailRSSFactory().Insert);
+                    UserData.Insert(new E9ComposeBodyEmailRSS { MessageID = messageID, OrderID = 1, RSSURL = feedUrl, Duration = 30, UpdateDate = DateTime.Now }, new E9ComposeBodyEmailRSSFactory().Insert);
                 run.Engine().StartCampaign();
             }
 

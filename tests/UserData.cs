@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 
 namespace Tests
@@ -44,6 +45,15 @@ namespace Tests
             string dir = CopyShipped();
             Restore(dir);
             return dir;
+        }
+
+        /// <summary>Inserts row through its factory, its unset strings empty, and returns it.</summary>
+        public static T Insert<T>(T row, Func<T, bool> insert)
+        {
+            foreach (PropertyInfo p in typeof(T).GetProperties().Where(p => p.PropertyType == typeof(string) && p.CanWrite && p.GetValue(row) == null))
+                p.SetValue(row, "");
+            Xunit.Assert.True(insert(row));
+            return row;
         }
     }
 }
