@@ -11,8 +11,6 @@ namespace Tests
     /// </summary>
     public static class UserData
     {
-        public static readonly object Lock = new object();
-
         public static string Shipped
         {
             get { return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Shipped"); }

@@ -149,12 +149,8 @@ namespace MMBounceManager
 
         private void ShowStats(E9Campaigns objCampaign, POP3Engine objPOP3Engine)
         {
-            string text = objCampaign.Name + ":   Inbox: " + objPOP3Engine.InboxSize + "   Processed: " + objPOP3Engine.ProcessedEmails
-                + "   Verified: " + objPOP3Engine.VerifiedEmails + "   Deleted: " + objPOP3Engine.DeletedEmails;
-            if (InvokeRequired)
-                BeginInvoke(new Action(() => lblStats.Text = text));
-            else
-                lblStats.Text = text;
+            OnWindow(() => lblStats.Text = objCampaign.Name + ":   Inbox: " + objPOP3Engine.InboxSize + "   Processed: " + objPOP3Engine.ProcessedEmails
+                + "   Verified: " + objPOP3Engine.VerifiedEmails + "   Deleted: " + objPOP3Engine.DeletedEmails);
         }
 
         internal void RunAutoAttempts()
@@ -202,22 +198,27 @@ namespace MMBounceManager
 
         private void ShowStatus(string text)
         {
-            if (InvokeRequired)
-                BeginInvoke(new Action<string>(ShowStatus), text);
-            else
-                lblStatus.Text = text;
+            OnWindow(() => lblStatus.Text = text);
         }
 
         internal void ShowActivity(string text)
         {
-            if (InvokeRequired)
-                BeginInvoke(new Action<string>(ShowActivity), text);
-            else
+            string line = DateTime.Now.ToString("HH:mm:ss") + "  " + text;
+            OnWindow(() =>
             {
-                lstActivity.Items.Insert(0, DateTime.Now.ToString("HH:mm:ss") + "  " + text);
+                lstActivity.Items.Insert(0, line);
                 if (lstActivity.Items.Count > 1000)
                     lstActivity.Items.RemoveAt(1000);
-            }
+            });
+        }
+
+        /// <summary>Runs a change of the window on its own thread; the services call from theirs.</summary>
+        private void OnWindow(Action change)
+        {
+            if (InvokeRequired)
+                BeginInvoke(change);
+            else
+                change();
         }
     }
 }
