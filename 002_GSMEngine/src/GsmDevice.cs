@@ -630,6 +630,9 @@ namespace GSMEngine
 		{
 			if (isStarted)
 			{
+				// The threads that use the port end before it closes, so none of them is throwing
+				// on a closed port when it is aborted.
+				StopAsyncTasks();
 				if (commDriver != null && commDriver.IsStarted)
 				{
 					// Turns echo back on before closing the port, undoing the E0 sent while
@@ -637,7 +640,6 @@ namespace GSMEngine
 					commDriver.Transact(ATCommands.E1, ATCommands.END_TOKENS, TimeSpan.FromSeconds(2));
 					commDriver.Stop();
 				}
-				StopAsyncTasks();
 
 				// Async tasks are stopped by now, so Disconnected is raised directly instead of
 				// through the queue.
