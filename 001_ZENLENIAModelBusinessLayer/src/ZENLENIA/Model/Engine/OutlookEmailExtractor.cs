@@ -254,9 +254,10 @@ namespace ZENLENIA.Model.Engine
         private void TraverseFoldersNExtractEmails(Outlook.Folders objFolders)
         {
             // Walks the tree depth first; after leaving a subtree the active contact folder moves
-            // back to its parent so the contact tree mirrors the mail tree.
+            // back to the one active before the subtree so the contact tree mirrors the mail tree.
             foreach (Outlook.MAPIFolder objFolder in objFolders)
             {
+                Outlook.MAPIFolder objParentContactFolder = objActiveContactFolder;
                 if (objFolder.DefaultItemType == Outlook.OlItemType.olMailItem)
                 {
                     //Extract addreses from all the email folders
@@ -285,7 +286,7 @@ namespace ZENLENIA.Model.Engine
                     TraverseFoldersNExtractEmails(objFolder.Folders);
                     try
                     {
-                        objActiveContactFolder = (Outlook.MAPIFolder)objActiveContactFolder.Parent;
+                        objActiveContactFolder = objParentContactFolder;
                     }
                     catch { }
                 }
@@ -445,7 +446,7 @@ namespace ZENLENIA.Model.Engine
                 }
 
                 // The active contact folder descends into the new folder only when the mail folder
-                // has subfolders, which matches the step back up after the recursion.
+                // has subfolders; the walk restores the one before it after the recursion.
                 if (objActiveEmailFolder != null)
                 {
                     if (objActiveEmailFolder.Folders.Count > 0)
