@@ -85,7 +85,9 @@ namespace Tests
             Deliver("Return-Path: <>\nFrom: MAILER-DAEMON@mx.example.net (Mail Delivery System)\nSubject: Undelivered Mail Returned to Sender\nTo: bounces@example.com\n"
                 + "MIME-Version: 1.0\nContent-Type: multipart/report; report-type=delivery-status; boundary=\"B\"\n\n--B\nContent-Type: text/plain\n\n"
                 + "Your message could not be delivered to one or more recipients.\n\n<" + Bob + ">: host mx.example.net said: 550 5.1.1 User unknown\n\n"
-                + "--B\nContent-Type: text/rfc822-headers\n\nFrom: bounces@example.com\nSubject: Spring offer\nTo: " + Bob + "\n" + Headers() + "\n--B--\n");
+                // the header block in the order in which SMTPEngine's mails leave under Mono
+                + "--B\nContent-Type: text/rfc822-headers\n\nDate: " + DateTime.Now.ToString("r") + "\nFrom: bounces@example.com\nTo: " + Bob + "\nSubject: Spring offer\nPriority: normal\n"
+                + "Sender: bounces@example.com\nReply-To: bounces@example.com\nMIME-Version: 1.0\n" + Headers() + "\n--B--\n");
 
             using (MMBounceManager.frmBounceManager form = new MMBounceManager.frmBounceManager())
                 form.RunStatsCollection();

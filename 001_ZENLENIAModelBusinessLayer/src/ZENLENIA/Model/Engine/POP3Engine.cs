@@ -769,6 +769,7 @@ namespace ZENLENIA.Model.Engine
                 && subjectLine.StartsWith("Message-ID:") == false
                 && subjectLine.StartsWith("X-Spam:") == false
                 && subjectLine.StartsWith("Mailer:") == false
+                && subjectLine.StartsWith("Priority:") == false
                 && subjectLine.Trim() != string.Empty)
             {
                 return true;
