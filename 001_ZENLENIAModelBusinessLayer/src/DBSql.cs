@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Globalization;
 using System.Data.SQLite;
 using System.Data;  
 namespace ZENLENIA.Model.BusinessLayer
@@ -145,7 +146,7 @@ namespace ZENLENIA.Model.BusinessLayer
                                     records += val + ",";
                                 }
                                 else
-                                    records += dt.Rows[i][j].ToString() + ",";
+                                    records += Convert.ToString(dt.Rows[i][j], CultureInfo.InvariantCulture) + ",";
                             }
                             fields += dt.Columns[j].ColumnName + ",";
                         }
@@ -195,7 +196,7 @@ namespace ZENLENIA.Model.BusinessLayer
                                 records += val + ",";
                             }
                             else
-                                records += row[j].ToString() + ",";
+                                records += Convert.ToString(row[j], CultureInfo.InvariantCulture) + ",";
                         }
                         fields += row.Table.Columns[j].ColumnName + ",";
                     }
@@ -249,7 +250,7 @@ namespace ZENLENIA.Model.BusinessLayer
                                 records += val + ",";
                             }
                             else
-                                records += dt.Rows[0][j].ToString() + ",";
+                                records += Convert.ToString(dt.Rows[0][j], CultureInfo.InvariantCulture) + ",";
                         }
                         fields += dt.Columns[j].ColumnName + ",";
                     }
@@ -299,7 +300,7 @@ namespace ZENLENIA.Model.BusinessLayer
                         }
                         else
 
-                            sqlstr += dt.Columns[j].ColumnName + " = " + dt.Rows[0][j].ToString() + ",";
+                            sqlstr += dt.Columns[j].ColumnName + " = " + Convert.ToString(dt.Rows[0][j], CultureInfo.InvariantCulture) + ",";
                     }
                 }
                 else
