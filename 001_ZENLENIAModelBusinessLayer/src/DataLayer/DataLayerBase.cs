@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Data.SQLite;
+using System.Globalization;
 using System.IO;
 
 namespace ZENLENIA.Model.BusinessLayer.DataLayer
@@ -63,8 +64,8 @@ namespace ZENLENIA.Model.BusinessLayer.DataLayer
                 }
                 else
                 {
-                    if (!File.Exists(dbName))
-                        File.Copy(dbPath, dbName);
+                    if (!File.Exists(dbPath))
+                        File.Copy(Common.MMParams.AppUserDataPath + "DataSources\\DSDB.db", dbPath, false);
                 }
                 sb.DataSource = dbPath;
             }
@@ -134,7 +135,7 @@ namespace ZENLENIA.Model.BusinessLayer.DataLayer
                                     strValues += bval + ",";
                                 }
                                 else
-                                    strValues += dt.Rows[j][i].ToString() + ",";
+                                    strValues += Convert.ToString(dt.Rows[j][i], CultureInfo.InvariantCulture) + ",";
                             strFields += dt.Columns[i].ColumnName + ",";
                         }
                     }
@@ -187,7 +188,7 @@ namespace ZENLENIA.Model.BusinessLayer.DataLayer
                                 strValues += bval + ",";
                             }
                             else
-                                strValues += dt.Rows[0][i].ToString() + ",";
+                                strValues += Convert.ToString(dt.Rows[0][i], CultureInfo.InvariantCulture) + ",";
                         strFields += dt.Columns[i].ColumnName + ",";
                     }
                 }
@@ -236,7 +237,7 @@ namespace ZENLENIA.Model.BusinessLayer.DataLayer
                                 commandText += dt.Columns[i].ColumnName + " = " + bval + ",";
                             }
                             else
-                                commandText += dt.Columns[i].ColumnName + " = " + dt.Rows[0][i].ToString() + ",";
+                                commandText += dt.Columns[i].ColumnName + " = " + Convert.ToString(dt.Rows[0][i], CultureInfo.InvariantCulture) + ",";
                     }
                 }
                 else
