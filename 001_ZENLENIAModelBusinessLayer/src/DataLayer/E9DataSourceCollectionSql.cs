@@ -225,6 +225,8 @@ namespace ZENLENIA.Model.BusinessLayer.DataLayer
                 // The existing key identifies which stored row UpdateRow replaces.
                 workRow["ID"] = businessObject.ID;
 
+                workRow["ConnectionError"] = businessObject.ConnectionError;
+
 
 
                 workRow["DataSourceID"] = businessObject.DataSourceID;
