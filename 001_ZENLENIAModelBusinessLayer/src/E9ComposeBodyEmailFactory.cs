@@ -94,7 +94,7 @@ namespace ZENLENIA.Model.BusinessLayer
             {
                 string templateHTML = string.Empty;
                 // FileShare.Read lets other readers open the file while it is held.
-                using (FileStream tempStream = new FileStream(filePath, FileMode.Open, FileAccess.ReadWrite, FileShare.Read))
+                using (FileStream tempStream = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.Read))
                 {
                     System.IO.TextReader reader = new StreamReader(tempStream);
                     templateHTML = reader.ReadToEnd();
