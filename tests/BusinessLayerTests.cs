@@ -73,7 +73,8 @@ namespace Tests
             E9DataSourceCollectionFactory contacts = new E9DataSourceCollectionFactory(list.ID);
             Assert.True(File.Exists(Path.Combine(dir, "DataSources", list.ID + ".db")));
             foreach (string[] c in new[] { new[] { "Zed@example.org", "Zed", "paris", "0" }, new[] { "amy@example.org", "Amy", "Paris", "0" },
-                                           new[] { "lon@example.org", "Al", "London", "0" }, new[] { "gone@example.org", "Bob", "Paris", "1" } })
+                                           new[] { "lon@example.org", "Al", "London", "0" }, new[] { "gone@example.org", "Bob", "Paris", "1" },
+                                           new[] { "darcy@example.org", "D'Arcy", "Lyon", "0" } })
                 contacts.Insert(new E9DataSourceCollection { DataSourceID = list.ID, Data1 = c[0], FirstName = c[1], City = c[2], Unsubscribe = c[3] == "1",
                     IPAddress = "", IPAddressList = "", UpdateDate = DateTime.Now });
 
@@ -87,6 +88,10 @@ namespace Tests
 
             Assert.Equal(new[] { "amy@example.org", "zed@example.org" }, contacts.GetFilterData(5, list.ID).Select(c => c.Data1));
             Assert.Equal(2, contacts.CountValidRecords(5, list.ID));
+            E9ContactFilters byName = filter(list.ID, FilterClauseType.Where, "First Name", "D'Arcy");
+            byName.AttemptID = 6;
+            filters.Insert(byName);
+            Assert.Equal("darcy@example.org", contacts.GetFilterData(6, list.ID).Single().Data1);
         }
 
         [Fact]

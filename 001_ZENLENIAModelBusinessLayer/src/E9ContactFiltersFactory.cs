@@ -87,7 +87,7 @@ namespace ZENLENIA.Model.BusinessLayer
                 result +=
                     " [" + objFiltersList[i].TargetFieldName + "] " +
                     objFiltersList[i].ComparisonOperator +
-                    " " + objFiltersList[i].PreValueText + objFiltersList[i].FilterValue + objFiltersList[i].PostValueText + " ";
+                    " " + objFiltersList[i].PreValueText + objFiltersList[i].FilterValue.Replace("'", "''") + objFiltersList[i].PostValueText + " ";
             }
 
             if (result != String.Empty) result = " WHERE " + result;
