@@ -133,6 +133,8 @@ namespace ZENLENIA.Model.BusinessLayer
             string template = new E9ComposeBodyEmailFactory().GetTemplateBody(Common.MMParams.AppUserDataPath + "Templates\\New\\MMAPP\\Event\\Event.htm");
             //Retrieve Event content
             E9Events objE9Events = new E9EventsFactory().GetByPrimaryKey(new E9EventsKeys(eventID));
+            if (objE9Events == null)
+                return body;
             // The title is HTML-encoded so characters such as < or & in it cannot break the
             // markup.
             template = template.Replace("{EventTitle}", WebUtility.HtmlEncode(objE9Events.Title));
