@@ -118,6 +118,26 @@ namespace Tests
         }
 
         [Fact]
+        public void BounceForAnAddressInTwoListsMarksItsContactInEach()
+        {
+            POP3Engine engine = Campaign(deleteAfterProcessing: false);
+            E9DataSources second = new E9DataSources { GroupID = 1, Name = "Partners", IsFirstRowHeader = true, RecordsFound = 2, ValidRecords = 2 };
+            new E9DataSourcesFactory().Insert(second);
+            E9DataSourceCollectionFactory partners = new E9DataSourceCollectionFactory(second.ID);
+            foreach (string address in new[] { "amy@example.org", Bob })
+                partners.Insert(new E9DataSourceCollection { DataSourceID = second.ID, Data1 = address, Sent = 1, Status = true, IPAddress = "", IPAddressList = "", UpdateDate = DateTime.Now });
+            new E9CampaignAttemptDataSourceSubjectFactory().Insert(new E9CampaignAttemptDataSourceSubject { CampaignID = campaign.ID, AttemptID = attempt.ID, DataSourceID = second.ID, MessageID = 1, Subject = "Spring offer", Date = DateTime.Now });
+            Deliver("Return-Path: <>\nFrom: MAILER-DAEMON@mx.example.net\nSubject: failure notice\nTo: bounces@example.com\n\n"
+                + "<" + Bob + ">:\nRemote host said: 550 5.1.1 User unknown\n\n--- Below this line is a copy of the message.\n\n"
+                + "From: bounces@example.com\nSubject: Spring offer\nTo: " + Bob + "\n\nHello Bob\n");
+
+            engine.StartMailBoxVerification();
+
+            Assert.Equal(1, Contact().Rejections);
+            Assert.Equal(new[] { 0, 1 }, partners.GetAll().OrderBy(c => c.ID).Select(c => c.Rejections));
+        }
+
+        [Fact]
         public void MailboxLargerThanTheDeletingBatchIsWalkedOnce()
         {
             POP3Engine engine = Campaign(deleteAfterProcessing: false);

@@ -1130,9 +1130,18 @@ namespace ZENLENIA.Model.Engine
 
             if (objSubjectDataSourceFoundList.Count > 0)
             {
+                // Each matched data source starts again from the values read from the mail; the
+                // caller's object keeps the contact of the last match, as UnsubscribeEmailAddress reads it.
+                ZENLENIA.Model.BusinessLayer.E9DataSourceCollection objMailValues = new ZENLENIA.Model.BusinessLayer.E9DataSourceCollection();
+                CopyEmailData(ref objMailValues, objTempEmail);
+                CopyEmailStats(ref objMailValues, objTempEmail);
+                objMailValues.Browsed = objTempEmail.Browsed;
                 foreach (ZENLENIA.Model.BusinessLayer.E9CampaignAttemptDataSourceSubject objSubject in objSubjectDataSourceFoundList)
                 {
                     ZENLENIA.Model.BusinessLayer.E9DataSourceCollection objTemp = objTempEmail;
+                    CopyEmailData(ref objTemp, objMailValues);
+                    CopyEmailStats(ref objTemp, objMailValues);
+                    objTemp.Browsed = objMailValues.Browsed;
                     ZENLENIA.Model.BusinessLayer.E9DataSourceCollection objActualEmail = new ZENLENIA.Model.BusinessLayer.E9DataSourceCollection();
                     objTemp.DataSourceID = objSubject.DataSourceID;
 
@@ -1632,10 +1641,9 @@ namespace ZENLENIA.Model.Engine
 
                 List<ZENLENIA.Model.BusinessLayer.E9PollResults> objPollResultList = new ZENLENIA.Model.BusinessLayer.E9PollResultsFactory().GetAllBy(ZENLENIA.Model.BusinessLayer.E9PollResults.E9PollResultsFields.PollID, objPollResult.PollID);
 
+                long totalVotes = objPollResultList.Select(obj => obj.TotalVotes).Sum();
                 if (IsVoterIDExists(ref objPollResultList, objEmail.DataSourceID, objEmail.ID) == false)
                 {
-                    long totalVotes = objPollResultList.Select(obj => obj.TotalVotes).Sum();
-
                     ZENLENIA.Model.BusinessLayer.E9Polls objPoll = new ZENLENIA.Model.BusinessLayer.E9PollsFactory().GetByPrimaryKey(new ZENLENIA.Model.BusinessLayer.E9PollsKeys(objPollResult.PollID));
 
                     if (objPoll.Status == Common.Enums.PollStatus.Opened)
