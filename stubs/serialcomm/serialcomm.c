@@ -103,7 +103,9 @@ int GetCommState(intptr_t h, DCB *dcb)
 	return 1;
 }
 
-/* Reads "baud=B parity=N|O|E|M|S data=5..8 stop=1|1.5|2" into the DCB; other text fails. */
+/* Reads "baud=B parity=N|O|E|M|S data=5..8 stop=1|1.5|2", and "xon=on|off octs=on|off" for flow
+   control, into the DCB; "odsr", "rts" and "dtr" are taken without effect, termios having no DSR
+   flow control and CRTSCTS following octs. Other text fails. */
 int BuildCommDCB(const char *def, DCB *dcb)
 {
 	char buf[256], *save, *tok;
@@ -130,7 +132,9 @@ int BuildCommDCB(const char *def, DCB *dcb)
 			else if (!strcmp(v, "2")) dcb->StopBits = 2;
 			else return 0;
 		}
-		else return 0;
+		else if (!strcasecmp(tok, "xon")) dcb->Flags = !strcasecmp(v, "on") ? dcb->Flags | F_OUTX | F_INX : dcb->Flags & ~(F_OUTX | F_INX);
+		else if (!strcasecmp(tok, "octs")) dcb->Flags = !strcasecmp(v, "on") ? dcb->Flags | F_OUTXCTSFLOW : dcb->Flags & ~F_OUTXCTSFLOW;
+		else if (strcasecmp(tok, "odsr") && strcasecmp(tok, "rts") && strcasecmp(tok, "dtr")) return 0;
 	}
 	return 1;
 }

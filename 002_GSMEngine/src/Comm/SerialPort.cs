@@ -694,7 +694,7 @@ namespace GSMEngine.Comm
 			}
 
 			// Open the serial port
-			handle = SerialCommAPI.CreateFile(portName,
+			handle = SerialCommAPI.CreateFile(portName.StartsWith(@"\\.\") ? portName : @"\\.\" + portName,
 				3221225472,							// Read and write access
 				0,									// Exclusive access
 				IntPtr.Zero,						// Default security
@@ -709,6 +709,8 @@ namespace GSMEngine.Comm
 				throw new ApplicationException(errmsg);
 			}
 
+			try
+			{
 			// Clear errors and flush I/O buffers
 			bool success = InternalClear(true,true,true);
 			// InternalClear checks the handle rather than isOpen, which is still false at this
@@ -749,6 +751,12 @@ namespace GSMEngine.Comm
 			// Build device-control string
 			string devcmdstr = string.Format("baud={0} parity={1} data={2} stop={3}",
 				baudRate,p,(int)dataBits,s);
+			switch (flowControl)
+			{
+				case(GSMEngine.FlowControl.XonXoff):	devcmdstr += " xon=on";break;
+				case(GSMEngine.FlowControl.CtsRts):		devcmdstr += " octs=on rts=hs";break;
+				case(GSMEngine.FlowControl.DsrDtr):		devcmdstr += " odsr=on dtr=hs";break;
+			}
 
 
 			// Build Device Control Block (DCB) for the port
@@ -812,6 +820,14 @@ namespace GSMEngine.Comm
 				throw new ApplicationException(errmsg);
 			}
 
+
+			}
+			catch
+			{
+				SerialCommAPI.CloseHandle(handle);
+				handle = SerialCommAPI.INVALID_HANDLE_VALUE;
+				throw;
+			}
 
 			// Set only after every step succeeded, so IsOpen never reports a port whose settings
 			// were not all applied.
