@@ -211,7 +211,7 @@ namespace QuaveVio
             DbCommand cmd = db.GetSqlStringCommand(commandText);
             cmd.CommandTimeout = 0;
 
-            dataset = db.ExecuteDataSet(cmd);
+            dataset = db.ExecuteDataSet(cmd, transaction);
             return dataset;
         }
 
@@ -220,6 +220,7 @@ namespace QuaveVio
             Database db = CreateDatabase();
             DataSet dataset = new DataSet();
             DbCommand cmd = db.GetSqlStringCommand(commandText);
+            cmd.CommandType = commandType;
             cmd.CommandTimeout = 0;
 
             for (int i = 0; i < paramList.Length; i++)
@@ -243,7 +244,8 @@ namespace QuaveVio
         public static SqlDataReader ExecuteReader(string connectionString, CommandType commandType, string commandText, SqlParameter[] paramList)
         {
             Database db = CreateDatabase();
-            DbCommand cmd = db.GetStoredProcCommand(commandText);
+            DbCommand cmd = db.GetSqlStringCommand(commandText);
+            cmd.CommandType = commandType;
             cmd.CommandTimeout = 0;
             for (int i = 0; i < paramList.Length; i++)
                 cmd.Parameters.Add(paramList[i]);
@@ -260,7 +262,8 @@ namespace QuaveVio
         public static SqlDataReader ExecuteReader(string connectionString, CommandType commandType, string commandText, SqlParameter param)
         {
             Database db = CreateDatabase();
-            DbCommand cmd = db.GetStoredProcCommand(commandText);
+            DbCommand cmd = db.GetSqlStringCommand(commandText);
+            cmd.CommandType = commandType;
             cmd.CommandTimeout = 0;
 
             cmd.Parameters.Add(param);
@@ -295,7 +298,8 @@ namespace QuaveVio
         public static SqlDataReader ExecuteReader(SqlTransaction transaction, CommandType commandType, string commandText, SqlParameter[] paramList)
         {
             Database db = CreateDatabase();
-            DbCommand cmd = db.GetStoredProcCommand(commandText);
+            DbCommand cmd = db.GetSqlStringCommand(commandText);
+            cmd.CommandType = commandType;
             cmd.CommandTimeout = 0;
 
             for (int i = 0; i < paramList.Length; i++)
@@ -340,10 +344,14 @@ namespace QuaveVio
         {
             object result = new object();
             Database db = CreateDatabase();
-            // The values in paramList are matched to the procedure's parameters by position. They
-            // are not added as named parameters, so their order must follow the procedure's
-            // declaration.
-            result = db.ExecuteScalar(spName, paramList);
+            // The parameters in paramList are added to the stored procedure command as named
+            // parameters.
+            DbCommand cmd = db.GetStoredProcCommand(spName);
+            for (int i = 0; i < paramList.Length; i++)
+                cmd.Parameters.Add(paramList[i]);
+
+            result = db.ExecuteScalar(cmd);
+            cmd.Parameters.Clear();
 
             return result;
         }

@@ -2,10 +2,8 @@
 // which no registry serves; only the members QuaveVio.SqlEngine calls, over ADO.NET. Without a transaction each
 // call opens its own connection; with one it runs on the transaction's connection.
 using System;
-using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
-using System.Data.SqlClient;
 
 namespace Microsoft.Practices.EnterpriseLibrary.Data
 {
@@ -61,25 +59,8 @@ namespace Microsoft.Practices.EnterpriseLibrary.Data
 
         public object ExecuteScalar(CommandType commandType, string commandText) => ExecuteScalar(Command(commandType, commandText), null);
         public object ExecuteScalar(DbTransaction transaction, CommandType commandType, string commandText) => ExecuteScalar(Command(commandType, commandText), transaction);
+        public object ExecuteScalar(DbCommand command) => ExecuteScalar(command, null);
         public object ExecuteScalar(DbCommand command, DbTransaction transaction) => Run(command, transaction, c => c.ExecuteScalar());
-
-        // The procedure's parameters are read from the server; the values fill them in order (the return value excluded).
-        public object ExecuteScalar(string storedProcedureName, params object[] parameterValues) => Run(GetStoredProcCommand(storedProcedureName), null, c =>
-        {
-            SqlCommand sqlCommand = c as SqlCommand;
-            if (sqlCommand == null)
-                throw new NotSupportedException("Parameter discovery is supported only for the System.Data.SqlClient provider.");
-            SqlCommandBuilder.DeriveParameters(sqlCommand);
-            List<DbParameter> parameters = new List<DbParameter>();
-            foreach (DbParameter p in c.Parameters)
-                if (p.Direction != ParameterDirection.ReturnValue)
-                    parameters.Add(p);
-            if (parameters.Count != parameterValues.Length)
-                throw new InvalidOperationException("The number of parameters does not match number of values for stored procedure.");
-            for (int i = 0; i < parameters.Count; i++)
-                parameters[i].Value = parameterValues[i] ?? DBNull.Value;
-            return c.ExecuteScalar();
-        });
 
         DbCommand Command(CommandType commandType, string commandText)
         {
