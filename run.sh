@@ -56,7 +56,7 @@ case "${1:-}" in
         ;;
     start)
         deps; build; servers
-        cd 004_MMBounceManager/bin/Debug/net48
+        cd MMBounceManager/bin/Debug/net48
         if [ -n "${DISPLAY:-}" ]; then mono MMBounceManager.exe; else xvfb-run -a mono MMBounceManager.exe; fi
         ;;
     *)
