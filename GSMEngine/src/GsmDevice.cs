@@ -313,14 +313,14 @@ namespace GSMEngine
 
 			if (isConnected)
 			{
-				bool modemIsEchoCapable = false;
+				bool modemAcceptsVerboseResults = false;
 				bool modemIsPduCapable = false;
 
 				// check if modem accepts verbose result codes
 				string res = commDriver.Transact(ATCommands.V1, ATCommands.END_TOKENS, TimeSpan.FromSeconds(2));
 				// Verbose result codes are required because every reply is checked by matching the
 				// OK text.
-				if (Regex.IsMatch(res, ATCommands.OK)) modemIsEchoCapable = true;
+				if (Regex.IsMatch(res, ATCommands.OK)) modemAcceptsVerboseResults = true;
 
 				// disable echo mode for clean parsing of response strings
 				commDriver.Transact(ATCommands.E0, ATCommands.END_TOKENS, TimeSpan.FromSeconds(2));
@@ -329,7 +329,7 @@ namespace GSMEngine
 				if (Regex.IsMatch(res, ATCommands.OK)) modemIsPduCapable = true;
 
 				// supports PDU mode
-				if (modemIsEchoCapable && modemIsPduCapable) supportsPduMode = true;
+				if (modemAcceptsVerboseResults && modemIsPduCapable) supportsPduMode = true;
 			}
 
 			return supportsPduMode;

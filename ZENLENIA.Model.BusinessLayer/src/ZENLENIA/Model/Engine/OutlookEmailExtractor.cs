@@ -391,7 +391,7 @@ namespace ZENLENIA.Model.Engine
                 Outlook.MAPIFolder defaultFolder = outlookNamespace.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderContacts);
                 _CurrentFolder = defaultFolder.FullFolderPath;
 
-                Outlook.MAPIFolder worksheetFolder;
+                Outlook.MAPIFolder contactFolder;
                 IDictionary<string, string> existingContactList = new Dictionary<string, string>();
 
                 string folderName = _InputFolderName;
@@ -407,15 +407,15 @@ namespace ZENLENIA.Model.Engine
 
                 if (IsFolderExists(objActiveContactFolder,folderName))
                 {
-                    worksheetFolder = GetMapiFolder(objActiveContactFolder, folderName);
-                    existingContactList = GetExistingContactList(worksheetFolder);
+                    contactFolder = GetMapiFolder(objActiveContactFolder, folderName);
+                    existingContactList = GetExistingContactList(contactFolder);
                 }
                 else
                 {
-                    worksheetFolder = objActiveContactFolder.Folders.Add(folderName, System.Type.Missing);
+                    contactFolder = objActiveContactFolder.Folders.Add(folderName, System.Type.Missing);
                 }
 
-                _CurrentFolder = worksheetFolder.FullFolderPath;
+                _CurrentFolder = contactFolder.FullFolderPath;
 
                 // TotalItems is moved to TotalFolderItems and restarts at zero to count the
                 // contacts written.
@@ -437,8 +437,8 @@ namespace ZENLENIA.Model.Engine
                     // exists in the target folder.
                     if (!existingContactList.Contains(new KeyValuePair<string, string>(objContact.Email1Address, objContact.FullName)))
                     {
-                        if (worksheetFolder.DefaultItemType == Outlook.OlItemType.olContactItem)
-                            objContact.Move(worksheetFolder);
+                        if (contactFolder.DefaultItemType == Outlook.OlItemType.olContactItem)
+                            objContact.Move(contactFolder);
                     }
 
                     _TotalItems++;
@@ -450,10 +450,10 @@ namespace ZENLENIA.Model.Engine
                 if (objActiveEmailFolder != null)
                 {
                     if (objActiveEmailFolder.Folders.Count > 0)
-                        objActiveContactFolder = worksheetFolder;
+                        objActiveContactFolder = contactFolder;
                 }
                 else
-                    objActiveContactFolder = worksheetFolder;
+                    objActiveContactFolder = contactFolder;
 
                 listRecipients.Clear();
             }

@@ -255,9 +255,9 @@ namespace ZENLENIA.Model.Engine
             int i = 0;
             // DataID holds the last processed contact ID; a resumed campaign starts at the first
             // contact after it.
-            int iInitialDummyID = objDataSourceCollectionList.Count(c => c.ID <= objActiveCampaignProgress.DataID);
+            int startIndex = objDataSourceCollectionList.Count(c => c.ID <= objActiveCampaignProgress.DataID);
 
-            for (int j = iInitialDummyID; j < objDataSourceCollectionList.Count; j++)
+            for (int j = startIndex; j < objDataSourceCollectionList.Count; j++)
             {
                 egi.Message objMessage = new egi.Message();
                 // i walks the sender list round-robin; with three senders, contacts go to senders
@@ -268,7 +268,7 @@ namespace ZENLENIA.Model.Engine
                 {
                     // The device is connected only on the first contact and only if that contact's
                     // sender is GSM; later GSM senders reuse the same device.
-                    if (j == iInitialDummyID)
+                    if (j == startIndex)
                     {
                         if (ConnectToMobileDevice(ref objMessage.objSenderEmail) == false)
                         {
