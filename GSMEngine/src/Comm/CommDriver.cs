@@ -126,8 +126,7 @@ namespace GSMEngine.Comm
 				{
 					// This is a virtual call, so an override may return a file name. Without one
 					// this yields the empty field and no file is read.
-					string init = ConfigFile;
-					SetConfigFile(init);
+					SetConfigFile(ConfigFile);
 				}
 
 				// Load config file

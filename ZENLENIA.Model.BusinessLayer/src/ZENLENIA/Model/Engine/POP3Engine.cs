@@ -40,7 +40,6 @@ namespace ZENLENIA.Model.Engine
 
         private void InitializeClassMembers()
         {
-            objCampaign = new E9Campaigns();
             objCampaign = Wizards.objCampaign;
 
             objMailBoxAccount = new E9SenderAccountsEmail();
@@ -195,10 +194,8 @@ namespace ZENLENIA.Model.Engine
                     objMailBoxAccount.Inbox = _EmailIDList.Count;
                     objMailBoxAccountFactory.Update(objMailBoxAccount);
 
-                    int iCounter = 0;
                     for (int i = 0; i < _EmailIDList.Count; i++)
                     {
-                        iCounter++;
                         if ((i % objCampaignSettings.POP3DeletingBatchSize == 0) && (i > 0))
                         {
                             _POP3Connection.Disconnect();
@@ -1618,8 +1615,7 @@ namespace ZENLENIA.Model.Engine
                             .Update(objList[0]);
 
                         ZENLENIA.Model.BusinessLayer.E9DataSourcesFactory objDataSourceFactory = new ZENLENIA.Model.BusinessLayer.E9DataSourcesFactory();
-                        ZENLENIA.Model.BusinessLayer.E9DataSources objDataSource = new ZENLENIA.Model.BusinessLayer.E9DataSources();
-                        objDataSource = objDataSourceFactory.GetByPrimaryKey(new ZENLENIA.Model.BusinessLayer.E9DataSourcesKeys(objTempEmail.DataSourceID));
+                        ZENLENIA.Model.BusinessLayer.E9DataSources objDataSource = objDataSourceFactory.GetByPrimaryKey(new ZENLENIA.Model.BusinessLayer.E9DataSourcesKeys(objTempEmail.DataSourceID));
                         objDataSource.ValidRecords += -1;
                         objDataSourceFactory.Update(objDataSource);
                     }
@@ -1700,10 +1696,8 @@ namespace ZENLENIA.Model.Engine
             try
             {
                 objResultsList = objResultsList.Where(obj => obj.DataSourceID == dsID).ToList();
-                string data = string.Empty;
                 for (int i = 0; i < objResultsList.Count; i++)
                 {
-                    data = "~" + objResultsList[i].VoterID + "~";
                     if (objResultsList[i].VoterID.Contains("~" + contactID + "~"))
                         return true;
                 }

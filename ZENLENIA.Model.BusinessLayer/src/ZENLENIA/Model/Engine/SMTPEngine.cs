@@ -1896,7 +1896,6 @@ namespace ZENLENIA.Model.Engine
                 System.Text.RegularExpressions.Regex regImg = new System.Text.RegularExpressions.Regex(@"<img.*?src=[\\""|'](?<src>.*?)[\\""|'].*?[/]?>", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                 System.Text.RegularExpressions.MatchCollection matches = regImg.Matches(_MessageBody);
 
-                int increm = 0;
                 foreach (System.Text.RegularExpressions.Match match in matches)
                 {
                     List<string> StrList = (match.Value.Trim().Replace("  ", "")).Split(' ').ToList();
@@ -1944,7 +1943,6 @@ namespace ZENLENIA.Model.Engine
                                         // name, so two images with the same file name in different
                                         // folders share one content ID.
                                         this._MessageBody = this._MessageBody.Replace(actualLocalValue2, completeImg);
-                                        increm++;
                                     }
                                 }
                             }
