@@ -176,7 +176,7 @@ namespace GSMEngine.Comm
 				if(Settings["baudRate"] != null)
 					serialPort.BaudRate = Convert.ToInt32(Settings["baudRate"]);
 				else
-					serialPort.BaudRate = 19200;
+					serialPort.BaudRate = SerialPort.DEFAULT_BAUD_RATE;
 
 				// The number is cast straight to DataBits, so it must equal the numeric value of a
 				// DataBits member; the setter rejects any other value.
@@ -248,24 +248,24 @@ namespace GSMEngine.Comm
 				if(Settings["inputBufferSize"] != null)
 					serialPort.InputBufferSize = Convert.ToInt32(Settings["inputBufferSize"]);
 				else
-					serialPort.InputBufferSize = 1024;
+					serialPort.InputBufferSize = SerialPort.DEFAULT_BUFFER_SIZE;
 
 				if(Settings["outputBufferSize"] != null)
 					serialPort.OutputBufferSize = Convert.ToInt32(Settings["outputBufferSize"]);
 				else
-					serialPort.OutputBufferSize = 1024;
+					serialPort.OutputBufferSize = SerialPort.DEFAULT_BUFFER_SIZE;
 
 				// Milliseconds, greater than zero. SerialPort uses it as the constant part of the
 				// total read timeout.
 				if(Settings["readTimeout"] != null)
 					serialPort.ReadTimeout = Convert.ToInt32(Settings["readTimeout"]);
 				else
-					serialPort.ReadTimeout = 500;
+					serialPort.ReadTimeout = SerialPort.DEFAULT_READ_TIMEOUT;
 
 				if(Settings["writeTimeout"] != null)
 					serialPort.WriteTimeout = Convert.ToInt32(Settings["writeTimeout"]);
 				else
-					serialPort.WriteTimeout = 500;
+					serialPort.WriteTimeout = SerialPort.DEFAULT_WRITE_TIMEOUT;
 			}
 			else
 			{
