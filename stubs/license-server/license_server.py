@@ -1,6 +1,6 @@
 #!/usr/bin/env python3
 """Stand-in for the vendor's licence web service (ProductLicenseValidationServiceSoap,
-SOAP 1.1, namespace http://licensing.example/), used by 003 LicenseUtility.
+SOAP 1.1, namespace http://licensing.example/), used by LicenseUtility.
 
 It ALWAYS REFUSES: CheckLicenseKey/ActivateLicense false, GetDuration 0, GetActivationDate empty,
 GetLicenseType 1 (trial, the code a fresh install gets), GetCustomerInfo an empty customer table,
