@@ -52,12 +52,12 @@ namespace ZENLENIA.Model.BusinessLayer
         /// </summary>
         public int CountAttempts(Int64 campaignID)
         {
-            ZENLENIA.Model.BusinessLayer.E9CampaignAttemptsFactory cafact =
+            ZENLENIA.Model.BusinessLayer.E9CampaignAttemptsFactory attemptsFactory =
                 new E9CampaignAttemptsFactory();
 
-            List<E9CampaignAttempts> campaigns =
-                cafact.GetAllBy(ZENLENIA.Model.BusinessLayer.E9CampaignAttempts.E9CampaignAttemptsFields.CampaignID, campaignID);
-            return campaigns.Count;
+            List<E9CampaignAttempts> attempts =
+                attemptsFactory.GetAllBy(ZENLENIA.Model.BusinessLayer.E9CampaignAttempts.E9CampaignAttemptsFields.CampaignID, campaignID);
+            return attempts.Count;
         }
 
         public E9Campaigns GetByPrimaryKey(E9CampaignsKeys keys)
@@ -104,54 +104,54 @@ namespace ZENLENIA.Model.BusinessLayer
 
             try
             {
-                E9CampaignAttemptsFactory naCampFact = new E9CampaignAttemptsFactory();
-                naCampFact.Delete(E9CampaignAttempts.E9CampaignAttemptsFields.CampaignID, ID);
+                E9CampaignAttemptsFactory factory = new E9CampaignAttemptsFactory();
+                factory.Delete(E9CampaignAttempts.E9CampaignAttemptsFields.CampaignID, ID);
             }
             catch (Exception exc) { exception = exc; }
             try
             {
-                E9CampaignStatsFactory naCampFact = new E9CampaignStatsFactory();
-                naCampFact.Delete(E9CampaignStats.E9CampaignStatsFields.CampaignID, ID);
+                E9CampaignStatsFactory factory = new E9CampaignStatsFactory();
+                factory.Delete(E9CampaignStats.E9CampaignStatsFields.CampaignID, ID);
             }
             catch (Exception exc) { exception = exc; }
             try
             {
-                E9CampaignProgressFactory naCampFact = new E9CampaignProgressFactory();
-                naCampFact.Delete(E9CampaignProgress.E9CampaignProgressFields.CampaignID, ID);
+                E9CampaignProgressFactory factory = new E9CampaignProgressFactory();
+                factory.Delete(E9CampaignProgress.E9CampaignProgressFields.CampaignID, ID);
             }
             catch (Exception exc) { exception = exc; }
 
             try
             {
-                E9CampaignSenderAccountsEmailFactory naCampFact = new E9CampaignSenderAccountsEmailFactory();
-                naCampFact.Delete(E9CampaignSenderAccountsEmail.E9CampaignSenderAccountsEmailFields.CampaignID, ID);
+                E9CampaignSenderAccountsEmailFactory factory = new E9CampaignSenderAccountsEmailFactory();
+                factory.Delete(E9CampaignSenderAccountsEmail.E9CampaignSenderAccountsEmailFields.CampaignID, ID);
             }
             catch (Exception exc) { exception = exc;}
 
             try
             {
-                E9CampaignsEmailSettingsFactory naCampFact = new E9CampaignsEmailSettingsFactory();
-                naCampFact.Delete(E9CampaignsEmailSettings.E9CampaignsEmailSettingsFields.CampaignID, ID);
+                E9CampaignsEmailSettingsFactory factory = new E9CampaignsEmailSettingsFactory();
+                factory.Delete(E9CampaignsEmailSettings.E9CampaignsEmailSettingsFields.CampaignID, ID);
             }
             catch (Exception exc) { exception = exc; }
 
             try
             {
-                E9CampaignAttemptDataSourceSubjectFactory naCampFact = new E9CampaignAttemptDataSourceSubjectFactory();
-                naCampFact.Delete(E9CampaignAttemptDataSourceSubject.E9CampaignAttemptDataSourceSubjectFields.CampaignID, ID);
+                E9CampaignAttemptDataSourceSubjectFactory factory = new E9CampaignAttemptDataSourceSubjectFactory();
+                factory.Delete(E9CampaignAttemptDataSourceSubject.E9CampaignAttemptDataSourceSubjectFields.CampaignID, ID);
             }
             catch (Exception exc) { exception = exc; }
 
             try
             {
-                E9NonProcessedEmailsFactory naCampFact = new E9NonProcessedEmailsFactory();
-                naCampFact.Delete(E9NonProcessedEmails.E9NonProcessedEmailsFields.CampaignID, ID);
+                E9NonProcessedEmailsFactory factory = new E9NonProcessedEmailsFactory();
+                factory.Delete(E9NonProcessedEmails.E9NonProcessedEmailsFields.CampaignID, ID);
             }
             catch (Exception exc) { exception = exc; }
             try
             {
-                E9CampaignScheduleFactory naCampFact = new E9CampaignScheduleFactory();
-                naCampFact.Delete(E9CampaignSchedule.E9CampaignScheduleFields.CampaignID, ID);
+                E9CampaignScheduleFactory factory = new E9CampaignScheduleFactory();
+                factory.Delete(E9CampaignSchedule.E9CampaignScheduleFields.CampaignID, ID);
             }
             catch (Exception exc) { exception = exc; }
         }

@@ -158,13 +158,9 @@ namespace ZENLENIA.Model.BusinessLayer
             }
             return composeEmail;
         }
-        /// <summary>
-        /// Despite the names, targetMessageID is the message copied from and sourceMessageID is the
-        /// new copy.
-        /// </summary>
-        private void CloneAttachments(long targetMessageID, long sourceMessageID)
+        private void CloneAttachments(long sourceMessageID, long targetMessageID)
         {
-            List<E9ComposeBodyAttachments> lstAttachments = new E9ComposeBodyAttachmentsFactory().GetAllBy(E9ComposeBodyAttachments.E9ComposeBodyAttachmentsFields.MessageID, targetMessageID);
+            List<E9ComposeBodyAttachments> lstAttachments = new E9ComposeBodyAttachmentsFactory().GetAllBy(E9ComposeBodyAttachments.E9ComposeBodyAttachmentsFields.MessageID, sourceMessageID);
 
             try
             {
@@ -174,14 +170,14 @@ namespace ZENLENIA.Model.BusinessLayer
                 if (lstAttachments.Count > 0)
                 {
                     // Folder is created only when there is something to copy.
-                    System.IO.Directory.CreateDirectory(path + sourceMessageID);
+                    System.IO.Directory.CreateDirectory(path + targetMessageID);
                 }
 
                 string attachName;
                 foreach (E9ComposeBodyAttachments att in lstAttachments)
                 {
-                    att.MessageID = sourceMessageID;
-                    attachName = path + sourceMessageID + @"\" + att.Name;
+                    att.MessageID = targetMessageID;
+                    attachName = path + targetMessageID + @"\" + att.Name;
                     // File.Copy does not overwrite, so an existing file of the same name throws
                     // and stops the remaining attachments.
                     System.IO.File.Copy(att.Path, attachName);
@@ -195,46 +191,46 @@ namespace ZENLENIA.Model.BusinessLayer
 
             }
         }
-        private void CloneMenu(long targetMessageID, long sourceMessageID)
+        private void CloneMenu(long sourceMessageID, long targetMessageID)
         {
             // Each menu row is re-inserted under the new message ID.
-            List<E9ComposeBodyEmailMenu> lstAttachments = new E9ComposeBodyEmailMenuFactory().GetAllBy(E9ComposeBodyEmailMenu.E9ComposeBodyEmailMenuFields.ComposeEmailID, targetMessageID);
+            List<E9ComposeBodyEmailMenu> lstMenus = new E9ComposeBodyEmailMenuFactory().GetAllBy(E9ComposeBodyEmailMenu.E9ComposeBodyEmailMenuFields.ComposeEmailID, sourceMessageID);
             try
             {
-                foreach (E9ComposeBodyEmailMenu att in lstAttachments)
+                foreach (E9ComposeBodyEmailMenu menu in lstMenus)
                 {
-                    att.ComposeEmailID = sourceMessageID;
-                    new E9ComposeBodyEmailMenuFactory().Insert(att);
+                    menu.ComposeEmailID = targetMessageID;
+                    new E9ComposeBodyEmailMenuFactory().Insert(menu);
                 }
             }
             catch
             {
             }
         }
-        private void CloneRSS(long targetMessageID, long sourceMessageID)
+        private void CloneRSS(long sourceMessageID, long targetMessageID)
         {
-            List<E9ComposeBodyEmailRSS> lstAttachments = new E9ComposeBodyEmailRSSFactory().GetAllBy(E9ComposeBodyEmailRSS.E9ComposeBodyEmailRSSFields.MessageID, targetMessageID);
+            List<E9ComposeBodyEmailRSS> lstFeeds = new E9ComposeBodyEmailRSSFactory().GetAllBy(E9ComposeBodyEmailRSS.E9ComposeBodyEmailRSSFields.MessageID, sourceMessageID);
             try
             {
-                foreach (E9ComposeBodyEmailRSS att in lstAttachments)
+                foreach (E9ComposeBodyEmailRSS feed in lstFeeds)
                 {
-                    att.MessageID = sourceMessageID;
-                    new E9ComposeBodyEmailRSSFactory().Insert(att);
+                    feed.MessageID = targetMessageID;
+                    new E9ComposeBodyEmailRSSFactory().Insert(feed);
                 }
             }
             catch
             {
             }
         }
-        private void ClonePoll(long targetMessageID, long sourceMessageID)
+        private void ClonePoll(long sourceMessageID, long targetMessageID)
         {
-            List<E9ComposeBodyEmailPoll> lstAttachments = new E9ComposeBodyEmailPollFactory().GetAllBy(E9ComposeBodyEmailPoll.E9ComposeBodyEmailPollFields.MessageID, targetMessageID);
+            List<E9ComposeBodyEmailPoll> lstPolls = new E9ComposeBodyEmailPollFactory().GetAllBy(E9ComposeBodyEmailPoll.E9ComposeBodyEmailPollFields.MessageID, sourceMessageID);
             try
             {
-                foreach (E9ComposeBodyEmailPoll att in lstAttachments)
+                foreach (E9ComposeBodyEmailPoll poll in lstPolls)
                 {
-                    att.MessageID = sourceMessageID;
-                    new E9ComposeBodyEmailPollFactory().Insert(att);
+                    poll.MessageID = targetMessageID;
+                    new E9ComposeBodyEmailPollFactory().Insert(poll);
                 }
             }
             catch

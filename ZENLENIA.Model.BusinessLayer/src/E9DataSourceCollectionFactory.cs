@@ -151,42 +151,42 @@ namespace ZENLENIA.Model.BusinessLayer
                 objDataTable.Columns.Add("Status", typeof(bool));
                 objDataTable.Columns.Add("UpdateDate", typeof(DateTime));
                 
-                foreach (E9DataSourceCollection objEventRegistration in list)
+                foreach (E9DataSourceCollection objContact in list)
                 {
                     // Values are placed in the same order as the columns above; changing one order
                     // without the other puts data under the wrong column or fails on the type.
                     objDataTable.Rows.Add(new object[]
                     {
-                        objEventRegistration.ID,
-                        objEventRegistration.DataSourceID,
-                        objEventRegistration.Data1,
-                        objEventRegistration.Data2,
-                        objEventRegistration.Title,
-                        objEventRegistration.FirstName,
-                        objEventRegistration.LastName,
-                        objEventRegistration.Address1,
-                        objEventRegistration.Address2,
-                        objEventRegistration.City,
-                        objEventRegistration.State,
-                        objEventRegistration.ZipCode,
-                        objEventRegistration.Country,
-                        objEventRegistration.Field1,
-                        objEventRegistration.Field2,
-                        objEventRegistration.Field3,
-                        objEventRegistration.Sent,
-                        objEventRegistration.Rejections,
-                        objEventRegistration.NotExist,
-                        objEventRegistration.InboxFull,
-                        objEventRegistration.ConnectionError,
-                        objEventRegistration.Success,
-                        objEventRegistration.Browsed,
-                        objEventRegistration.Read,
-                        objEventRegistration.DeletedNotRead,
-                        objEventRegistration.IPAddress,
-                        objEventRegistration.IPAddressList,
-                        objEventRegistration.Verified,
-                        objEventRegistration.Status,
-                        objEventRegistration.UpdateDate
+                        objContact.ID,
+                        objContact.DataSourceID,
+                        objContact.Data1,
+                        objContact.Data2,
+                        objContact.Title,
+                        objContact.FirstName,
+                        objContact.LastName,
+                        objContact.Address1,
+                        objContact.Address2,
+                        objContact.City,
+                        objContact.State,
+                        objContact.ZipCode,
+                        objContact.Country,
+                        objContact.Field1,
+                        objContact.Field2,
+                        objContact.Field3,
+                        objContact.Sent,
+                        objContact.Rejections,
+                        objContact.NotExist,
+                        objContact.InboxFull,
+                        objContact.ConnectionError,
+                        objContact.Success,
+                        objContact.Browsed,
+                        objContact.Read,
+                        objContact.DeletedNotRead,
+                        objContact.IPAddress,
+                        objContact.IPAddressList,
+                        objContact.Verified,
+                        objContact.Status,
+                        objContact.UpdateDate
                     });
                 }
             }

@@ -2,8 +2,6 @@ using System;
 
 using Common.Enums;
 
-using __ = ZENLENIA.Model.BusinessLayer.E9Events.E9EventsFields;
-
 namespace ZENLENIA.Model.BusinessLayer
 {
     /// <summary>
@@ -22,7 +20,7 @@ namespace ZENLENIA.Model.BusinessLayer
                 if (_iD != value)
                 {
                     _iD = value;
-                    PropertyHasChanged(__.ID.ToString());
+                    PropertyHasChanged(E9EventsFields.ID.ToString());
                 }
             }
         }
@@ -34,7 +32,7 @@ namespace ZENLENIA.Model.BusinessLayer
                 if (_groupID != value)
                 {
                     _groupID = value;
-                    PropertyHasChanged(__.GroupID.ToString());
+                    PropertyHasChanged(E9EventsFields.GroupID.ToString());
                 }
             }
         }
@@ -50,7 +48,7 @@ namespace ZENLENIA.Model.BusinessLayer
                 if (_title != value)
                 {
                     _title = value;
-                    PropertyHasChanged(__.Title.ToString());
+                    PropertyHasChanged(E9EventsFields.Title.ToString());
                 }
             }
         }
@@ -62,7 +60,7 @@ namespace ZENLENIA.Model.BusinessLayer
                 if (_type != value)
                 {
                     _type = value;
-                    PropertyHasChanged(__.Type.ToString());
+                    PropertyHasChanged(E9EventsFields.Type.ToString());
                 }
             }
         }
@@ -78,7 +76,7 @@ namespace ZENLENIA.Model.BusinessLayer
                 if (_startDate != value)
                 {
                     _startDate = value;
-                    PropertyHasChanged(__.StartDate.ToString());
+                    PropertyHasChanged(E9EventsFields.StartDate.ToString());
                 }
             }
         }
@@ -90,7 +88,7 @@ namespace ZENLENIA.Model.BusinessLayer
                 if (_endDate != value)
                 {
                     _endDate = value;
-                    PropertyHasChanged(__.EndDate.ToString());
+                    PropertyHasChanged(E9EventsFields.EndDate.ToString());
                 }
             }
         }
@@ -102,7 +100,7 @@ namespace ZENLENIA.Model.BusinessLayer
                 if (_showDateInfo != value)
                 {
                     _showDateInfo = value;
-                    PropertyHasChanged(__.ShowDateInfo.ToString());
+                    PropertyHasChanged(E9EventsFields.ShowDateInfo.ToString());
                 }
             }
         }
@@ -114,7 +112,7 @@ namespace ZENLENIA.Model.BusinessLayer
                 if (_location != value)
                 {
                     _location = value;
-                    PropertyHasChanged(__.Location.ToString());
+                    PropertyHasChanged(E9EventsFields.Location.ToString());
                 }
             }
         }
@@ -126,7 +124,7 @@ namespace ZENLENIA.Model.BusinessLayer
                 if (_locationAddress1 != value)
                 {
                     _locationAddress1 = value;
-                    PropertyHasChanged(__.LocationAddress1.ToString());
+                    PropertyHasChanged(E9EventsFields.LocationAddress1.ToString());
                 }
             }
         }
@@ -138,7 +136,7 @@ namespace ZENLENIA.Model.BusinessLayer
                 if (_locationAddress2 != value)
                 {
                     _locationAddress2 = value;
-                    PropertyHasChanged(__.LocationAddress2.ToString());
+                    PropertyHasChanged(E9EventsFields.LocationAddress2.ToString());
                 }
             }
         }
@@ -150,7 +148,7 @@ namespace ZENLENIA.Model.BusinessLayer
                 if (_locationCity != value)
                 {
                     _locationCity = value;
-                    PropertyHasChanged(__.LocationCity.ToString());
+                    PropertyHasChanged(E9EventsFields.LocationCity.ToString());
                 }
             }
         }
@@ -162,7 +160,7 @@ namespace ZENLENIA.Model.BusinessLayer
                 if (_locationState != value)
                 {
                     _locationState = value;
-                    PropertyHasChanged(__.LocationState.ToString());
+                    PropertyHasChanged(E9EventsFields.LocationState.ToString());
                 }
             }
         }
@@ -174,7 +172,7 @@ namespace ZENLENIA.Model.BusinessLayer
                 if (_locationPostCode != value)
                 {
                     _locationPostCode = value;
-                    PropertyHasChanged(__.LocationPostCode.ToString());
+                    PropertyHasChanged(E9EventsFields.LocationPostCode.ToString());
                 }
             }
         }
@@ -186,7 +184,7 @@ namespace ZENLENIA.Model.BusinessLayer
                 if (_locationCountry != value)
                 {
                     _locationCountry = value;
-                    PropertyHasChanged(__.LocationCountry.ToString());
+                    PropertyHasChanged(E9EventsFields.LocationCountry.ToString());
                 }
             }
         }
@@ -198,7 +196,7 @@ namespace ZENLENIA.Model.BusinessLayer
                 if (_showLocationInfo != value)
                 {
                     _showLocationInfo = value;
-                    PropertyHasChanged(__.ShowLocationInfo.ToString());
+                    PropertyHasChanged(E9EventsFields.ShowLocationInfo.ToString());
                 }
             }
         }
@@ -210,7 +208,7 @@ namespace ZENLENIA.Model.BusinessLayer
                 if (_contactName != value)
                 {
                     _contactName = value;
-                    PropertyHasChanged(__.ContactName.ToString());
+                    PropertyHasChanged(E9EventsFields.ContactName.ToString());
                 }
             }
         }
@@ -222,7 +220,7 @@ namespace ZENLENIA.Model.BusinessLayer
                 if (_contactEmail != value)
                 {
                     _contactEmail = value;
-                    PropertyHasChanged(__.ContactEmail.ToString());
+                    PropertyHasChanged(E9EventsFields.ContactEmail.ToString());
                 }
             }
         }
@@ -234,7 +232,7 @@ namespace ZENLENIA.Model.BusinessLayer
                 if (_contactPhone != value)
                 {
                     _contactPhone = value;
-                    PropertyHasChanged(__.ContactPhone.ToString());
+                    PropertyHasChanged(E9EventsFields.ContactPhone.ToString());
                 }
             }
         }
@@ -246,7 +244,7 @@ namespace ZENLENIA.Model.BusinessLayer
                 if (_contactOrganization != value)
                 {
                     _contactOrganization = value;
-                    PropertyHasChanged(__.ContactOrganization.ToString());
+                    PropertyHasChanged(E9EventsFields.ContactOrganization.ToString());
                 }
             }
         }
@@ -258,7 +256,7 @@ namespace ZENLENIA.Model.BusinessLayer
                 if (_registrationAutoClose != value)
                 {
                     _registrationAutoClose = value;
-                    PropertyHasChanged(__.RegistrationAutoClose.ToString());
+                    PropertyHasChanged(E9EventsFields.RegistrationAutoClose.ToString());
                 }
             }
         }
@@ -270,7 +268,7 @@ namespace ZENLENIA.Model.BusinessLayer
                 if (_registrationCloseByRegistrants != value)
                 {
                     _registrationCloseByRegistrants = value;
-                    PropertyHasChanged(__.RegistrationCloseByRegistrants.ToString());
+                    PropertyHasChanged(E9EventsFields.RegistrationCloseByRegistrants.ToString());
                 }
             }
         }
@@ -286,7 +284,7 @@ namespace ZENLENIA.Model.BusinessLayer
                 if (_registrationMaxRegistrants != value)
                 {
                     _registrationMaxRegistrants = value;
-                    PropertyHasChanged(__.RegistrationMaxRegistrants.ToString());
+                    PropertyHasChanged(E9EventsFields.RegistrationMaxRegistrants.ToString());
                 }
             }
         }
@@ -298,7 +296,7 @@ namespace ZENLENIA.Model.BusinessLayer
                 if (_registrationCloseByDate != value)
                 {
                     _registrationCloseByDate = value;
-                    PropertyHasChanged(__.RegistrationCloseByDate.ToString());
+                    PropertyHasChanged(E9EventsFields.RegistrationCloseByDate.ToString());
                 }
             }
         }
@@ -314,7 +312,7 @@ namespace ZENLENIA.Model.BusinessLayer
                 if (_registrationCloseDate != value)
                 {
                     _registrationCloseDate = value;
-                    PropertyHasChanged(__.RegistrationCloseDate.ToString());
+                    PropertyHasChanged(E9EventsFields.RegistrationCloseDate.ToString());
                 }
             }
         }
@@ -326,7 +324,7 @@ namespace ZENLENIA.Model.BusinessLayer
                 if (_eventHasFee != value)
                 {
                     _eventHasFee = value;
-                    PropertyHasChanged(__.EventHasFee.ToString());
+                    PropertyHasChanged(E9EventsFields.EventHasFee.ToString());
                 }
             }
         }
@@ -338,7 +336,7 @@ namespace ZENLENIA.Model.BusinessLayer
                 if (_feeCaption != value)
                 {
                     _feeCaption = value;
-                    PropertyHasChanged(__.FeeCaption.ToString());
+                    PropertyHasChanged(E9EventsFields.FeeCaption.ToString());
                 }
             }
         }
@@ -350,7 +348,7 @@ namespace ZENLENIA.Model.BusinessLayer
                 if (_feeCurrency != value)
                 {
                     _feeCurrency = value;
-                    PropertyHasChanged(__.FeeCurrency.ToString());
+                    PropertyHasChanged(E9EventsFields.FeeCurrency.ToString());
                 }
             }
         }
@@ -366,7 +364,7 @@ namespace ZENLENIA.Model.BusinessLayer
                 if (_feeActualPrice != value)
                 {
                     _feeActualPrice = value;
-                    PropertyHasChanged(__.FeeActualPrice.ToString());
+                    PropertyHasChanged(E9EventsFields.FeeActualPrice.ToString());
                 }
             }
         }
@@ -378,7 +376,7 @@ namespace ZENLENIA.Model.BusinessLayer
                 if (_feeEarly != value)
                 {
                     _feeEarly = value;
-                    PropertyHasChanged(__.FeeEarly.ToString());
+                    PropertyHasChanged(E9EventsFields.FeeEarly.ToString());
                 }
             }
         }
@@ -390,7 +388,7 @@ namespace ZENLENIA.Model.BusinessLayer
                 if (_feeEarlyDate != value)
                 {
                     _feeEarlyDate = value;
-                    PropertyHasChanged(__.FeeEarlyDate.ToString());
+                    PropertyHasChanged(E9EventsFields.FeeEarlyDate.ToString());
                 }
             }
         }
@@ -402,7 +400,7 @@ namespace ZENLENIA.Model.BusinessLayer
                 if (_feeEarlyPrice != value)
                 {
                     _feeEarlyPrice = value;
-                    PropertyHasChanged(__.FeeEarlyPrice.ToString());
+                    PropertyHasChanged(E9EventsFields.FeeEarlyPrice.ToString());
                 }
             }
         }
@@ -414,7 +412,7 @@ namespace ZENLENIA.Model.BusinessLayer
                 if (_feeLate != value)
                 {
                     _feeLate = value;
-                    PropertyHasChanged(__.FeeLate.ToString());
+                    PropertyHasChanged(E9EventsFields.FeeLate.ToString());
                 }
             }
         }
@@ -426,7 +424,7 @@ namespace ZENLENIA.Model.BusinessLayer
                 if (_feeLateDate != value)
                 {
                     _feeLateDate = value;
-                    PropertyHasChanged(__.FeeLateDate.ToString());
+                    PropertyHasChanged(E9EventsFields.FeeLateDate.ToString());
                 }
             }
         }
@@ -438,7 +436,7 @@ namespace ZENLENIA.Model.BusinessLayer
                 if (_feeLatePrice != value)
                 {
                     _feeLatePrice = value;
-                    PropertyHasChanged(__.FeeLatePrice.ToString());
+                    PropertyHasChanged(E9EventsFields.FeeLatePrice.ToString());
                 }
             }
         }
@@ -450,7 +448,7 @@ namespace ZENLENIA.Model.BusinessLayer
                 if (_payAtDoor != value)
                 {
                     _payAtDoor = value;
-                    PropertyHasChanged(__.PayAtDoor.ToString());
+                    PropertyHasChanged(E9EventsFields.PayAtDoor.ToString());
                 }
             }
         }
@@ -462,7 +460,7 @@ namespace ZENLENIA.Model.BusinessLayer
                 if (_payByCreditCard != value)
                 {
                     _payByCreditCard = value;
-                    PropertyHasChanged(__.PayByCreditCard.ToString());
+                    PropertyHasChanged(E9EventsFields.PayByCreditCard.ToString());
                 }
             }
         }
@@ -478,7 +476,7 @@ namespace ZENLENIA.Model.BusinessLayer
                 if (_creditCardType != value)
                 {
                     _creditCardType = value;
-                    PropertyHasChanged(__.CreditCardType.ToString());
+                    PropertyHasChanged(E9EventsFields.CreditCardType.ToString());
                 }
             }
         }
@@ -490,7 +488,7 @@ namespace ZENLENIA.Model.BusinessLayer
                 if (_payByCheck != value)
                 {
                     _payByCheck = value;
-                    PropertyHasChanged(__.PayByCheck.ToString());
+                    PropertyHasChanged(E9EventsFields.PayByCheck.ToString());
                 }
             }
         }
@@ -502,7 +500,7 @@ namespace ZENLENIA.Model.BusinessLayer
                 if (_checkPayableTo != value)
                 {
                     _checkPayableTo = value;
-                    PropertyHasChanged(__.CheckPayableTo.ToString());
+                    PropertyHasChanged(E9EventsFields.CheckPayableTo.ToString());
                 }
             }
         }
@@ -514,7 +512,7 @@ namespace ZENLENIA.Model.BusinessLayer
                 if (_checkAddress1 != value)
                 {
                     _checkAddress1 = value;
-                    PropertyHasChanged(__.CheckAddress1.ToString());
+                    PropertyHasChanged(E9EventsFields.CheckAddress1.ToString());
                 }
             }
         }
@@ -526,7 +524,7 @@ namespace ZENLENIA.Model.BusinessLayer
                 if (_checkAddress2 != value)
                 {
                     _checkAddress2 = value;
-                    PropertyHasChanged(__.CheckAddress2.ToString());
+                    PropertyHasChanged(E9EventsFields.CheckAddress2.ToString());
                 }
             }
         }
@@ -538,7 +536,7 @@ namespace ZENLENIA.Model.BusinessLayer
                 if (_checkCity != value)
                 {
                     _checkCity = value;
-                    PropertyHasChanged(__.CheckCity.ToString());
+                    PropertyHasChanged(E9EventsFields.CheckCity.ToString());
                 }
             }
         }
@@ -550,7 +548,7 @@ namespace ZENLENIA.Model.BusinessLayer
                 if (_checkState != value)
                 {
                     _checkState = value;
-                    PropertyHasChanged(__.CheckState.ToString());
+                    PropertyHasChanged(E9EventsFields.CheckState.ToString());
                 }
             }
         }
@@ -562,7 +560,7 @@ namespace ZENLENIA.Model.BusinessLayer
                 if (_checkPostCode != value)
                 {
                     _checkPostCode = value;
-                    PropertyHasChanged(__.CheckPostCode.ToString());
+                    PropertyHasChanged(E9EventsFields.CheckPostCode.ToString());
                 }
             }
         }
@@ -574,7 +572,7 @@ namespace ZENLENIA.Model.BusinessLayer
                 if (_checkCountry != value)
                 {
                     _checkCountry = value;
-                    PropertyHasChanged(__.CheckCountry.ToString());
+                    PropertyHasChanged(E9EventsFields.CheckCountry.ToString());
                 }
             }
         }
@@ -586,7 +584,7 @@ namespace ZENLENIA.Model.BusinessLayer
                 if (_payByDirectDeposit != value)
                 {
                     _payByDirectDeposit = value;
-                    PropertyHasChanged(__.PayByDirectDeposit.ToString());
+                    PropertyHasChanged(E9EventsFields.PayByDirectDeposit.ToString());
                 }
             }
         }
@@ -598,7 +596,7 @@ namespace ZENLENIA.Model.BusinessLayer
                 if (_directDepositBankName != value)
                 {
                     _directDepositBankName = value;
-                    PropertyHasChanged(__.DirectDepositBankName.ToString());
+                    PropertyHasChanged(E9EventsFields.DirectDepositBankName.ToString());
                 }
             }
         }
@@ -610,7 +608,7 @@ namespace ZENLENIA.Model.BusinessLayer
                 if (_directDepositBankAddress != value)
                 {
                     _directDepositBankAddress = value;
-                    PropertyHasChanged(__.DirectDepositBankAddress.ToString());
+                    PropertyHasChanged(E9EventsFields.DirectDepositBankAddress.ToString());
                 }
             }
         }
@@ -622,7 +620,7 @@ namespace ZENLENIA.Model.BusinessLayer
                 if (_directDepositIBANCode != value)
                 {
                     _directDepositIBANCode = value;
-                    PropertyHasChanged(__.DirectDepositIBANCode.ToString());
+                    PropertyHasChanged(E9EventsFields.DirectDepositIBANCode.ToString());
                 }
             }
         }
@@ -634,7 +632,7 @@ namespace ZENLENIA.Model.BusinessLayer
                 if (_directDepositAccountNumber != value)
                 {
                     _directDepositAccountNumber = value;
-                    PropertyHasChanged(__.DirectDepositAccountNumber.ToString());
+                    PropertyHasChanged(E9EventsFields.DirectDepositAccountNumber.ToString());
                 }
             }
         }
@@ -646,7 +644,7 @@ namespace ZENLENIA.Model.BusinessLayer
                 if (_directDepositReciepientName != value)
                 {
                     _directDepositReciepientName = value;
-                    PropertyHasChanged(__.DirectDepositReciepientName.ToString());
+                    PropertyHasChanged(E9EventsFields.DirectDepositReciepientName.ToString());
                 }
             }
         }
@@ -658,7 +656,7 @@ namespace ZENLENIA.Model.BusinessLayer
                 if (_eventPageExists != value)
                 {
                     _eventPageExists = value;
-                    PropertyHasChanged(__.EventPageExists.ToString());
+                    PropertyHasChanged(E9EventsFields.EventPageExists.ToString());
                 }
             }
         }
@@ -670,7 +668,7 @@ namespace ZENLENIA.Model.BusinessLayer
                 if (_eventPageUrl != value)
                 {
                     _eventPageUrl = value;
-                    PropertyHasChanged(__.EventPageUrl.ToString());
+                    PropertyHasChanged(E9EventsFields.EventPageUrl.ToString());
                 }
             }
         }
@@ -682,7 +680,7 @@ namespace ZENLENIA.Model.BusinessLayer
                 if (_registrationPageExternal != value)
                 {
                     _registrationPageExternal = value;
-                    PropertyHasChanged(__.RegistrationPageExternal.ToString());
+                    PropertyHasChanged(E9EventsFields.RegistrationPageExternal.ToString());
                 }
             }
         }
@@ -694,7 +692,7 @@ namespace ZENLENIA.Model.BusinessLayer
                 if (_registrationPageUrl != value)
                 {
                     _registrationPageUrl = value;
-                    PropertyHasChanged(__.RegistrationPageUrl.ToString());
+                    PropertyHasChanged(E9EventsFields.RegistrationPageUrl.ToString());
                 }
             }
         }
@@ -706,7 +704,7 @@ namespace ZENLENIA.Model.BusinessLayer
                 if (_status != value)
                 {
                     _status = value;
-                    PropertyHasChanged(__.Status.ToString());
+                    PropertyHasChanged(E9EventsFields.Status.ToString());
                 }
             }
         }
@@ -718,7 +716,7 @@ namespace ZENLENIA.Model.BusinessLayer
                 if (_publishDate != value)
                 {
                     _publishDate = value;
-                    PropertyHasChanged(__.PublishDate.ToString());
+                    PropertyHasChanged(E9EventsFields.PublishDate.ToString());
                 }
             }
         }
@@ -734,7 +732,7 @@ namespace ZENLENIA.Model.BusinessLayer
                 if (_submitDate != value)
                 {
                     _submitDate = value;
-                    PropertyHasChanged(__.SubmitDate.ToString());
+                    PropertyHasChanged(E9EventsFields.SubmitDate.ToString());
                 }
             }
         }
@@ -746,7 +744,7 @@ namespace ZENLENIA.Model.BusinessLayer
                 if (_updateDate != value)
                 {
                     _updateDate = value;
-                    PropertyHasChanged(__.UpdateDate.ToString());
+                    PropertyHasChanged(E9EventsFields.UpdateDate.ToString());
                 }
             }
         }
@@ -765,135 +763,135 @@ namespace ZENLENIA.Model.BusinessLayer
         {
             // The second argument is the display name, and it is written out separately from the
             // key. Renaming a field means changing both.
-            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          __.ID.ToString(),                                "ID"));
+            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          E9EventsFields.ID.ToString(),                                "ID"));
 
-            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          __.GroupID.ToString(),                           "GroupID"));
+            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          E9EventsFields.GroupID.ToString(),                           "GroupID"));
 
-            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          __.Title.ToString(),                             "Title"));
+            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          E9EventsFields.Title.ToString(),                             "Title"));
             // The limit is a count of string characters. A 1000-character title passes and a
             // 1001-character one fails.
-            ValidationRules.AddRules(new Validation.ValidateRuleStringMaxLength(  __.Title.ToString(),                             "Title", 1000));
+            ValidationRules.AddRules(new Validation.ValidateRuleStringMaxLength(  E9EventsFields.Title.ToString(),                             "Title", 1000));
 
-            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          __.Type.ToString(),                              "Type"));
-            ValidationRules.AddRules(new Validation.ValidateRuleStringMaxLength(  __.Type.ToString(),                              "Type", 150));
+            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          E9EventsFields.Type.ToString(),                              "Type"));
+            ValidationRules.AddRules(new Validation.ValidateRuleStringMaxLength(  E9EventsFields.Type.ToString(),                              "Type", 150));
 
-            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          __.StartDate.ToString(),                         "StartDate"));
+            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          E9EventsFields.StartDate.ToString(),                         "StartDate"));
 
-            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          __.EndDate.ToString(),                           "EndDate"));
+            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          E9EventsFields.EndDate.ToString(),                           "EndDate"));
 
-            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          __.ShowDateInfo.ToString(),                      "ShowDateInfo"));
+            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          E9EventsFields.ShowDateInfo.ToString(),                      "ShowDateInfo"));
 
-            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          __.Location.ToString(),                          "Location"));
-            ValidationRules.AddRules(new Validation.ValidateRuleStringMaxLength(  __.Location.ToString(),                          "Location", 300));
+            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          E9EventsFields.Location.ToString(),                          "Location"));
+            ValidationRules.AddRules(new Validation.ValidateRuleStringMaxLength(  E9EventsFields.Location.ToString(),                          "Location", 300));
 
-            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          __.LocationAddress1.ToString(),                  "LocationAddress1"));
-            ValidationRules.AddRules(new Validation.ValidateRuleStringMaxLength(  __.LocationAddress1.ToString(),                  "LocationAddress1", 250));
+            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          E9EventsFields.LocationAddress1.ToString(),                  "LocationAddress1"));
+            ValidationRules.AddRules(new Validation.ValidateRuleStringMaxLength(  E9EventsFields.LocationAddress1.ToString(),                  "LocationAddress1", 250));
 
-            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          __.LocationAddress2.ToString(),                  "LocationAddress2"));
-            ValidationRules.AddRules(new Validation.ValidateRuleStringMaxLength(  __.LocationAddress2.ToString(),                  "LocationAddress2", 250));
+            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          E9EventsFields.LocationAddress2.ToString(),                  "LocationAddress2"));
+            ValidationRules.AddRules(new Validation.ValidateRuleStringMaxLength(  E9EventsFields.LocationAddress2.ToString(),                  "LocationAddress2", 250));
 
-            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          __.LocationCity.ToString(),                      "LocationCity"));
-            ValidationRules.AddRules(new Validation.ValidateRuleStringMaxLength(  __.LocationCity.ToString(),                      "LocationCity", 150));
+            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          E9EventsFields.LocationCity.ToString(),                      "LocationCity"));
+            ValidationRules.AddRules(new Validation.ValidateRuleStringMaxLength(  E9EventsFields.LocationCity.ToString(),                      "LocationCity", 150));
 
-            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          __.LocationState.ToString(),                     "LocationState"));
-            ValidationRules.AddRules(new Validation.ValidateRuleStringMaxLength(  __.LocationState.ToString(),                     "LocationState", 150));
+            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          E9EventsFields.LocationState.ToString(),                     "LocationState"));
+            ValidationRules.AddRules(new Validation.ValidateRuleStringMaxLength(  E9EventsFields.LocationState.ToString(),                     "LocationState", 150));
 
-            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          __.LocationPostCode.ToString(),                  "LocationPostCode"));
+            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          E9EventsFields.LocationPostCode.ToString(),                  "LocationPostCode"));
             // Post codes are limited to 50 characters, which is shorter than the 150 allowed for
             // city, state and country.
-            ValidationRules.AddRules(new Validation.ValidateRuleStringMaxLength(  __.LocationPostCode.ToString(),                  "LocationPostCode", 50));
+            ValidationRules.AddRules(new Validation.ValidateRuleStringMaxLength(  E9EventsFields.LocationPostCode.ToString(),                  "LocationPostCode", 50));
 
-            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          __.LocationCountry.ToString(),                   "LocationCountry"));
-            ValidationRules.AddRules(new Validation.ValidateRuleStringMaxLength(  __.LocationCountry.ToString(),                   "LocationCountry", 150));
+            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          E9EventsFields.LocationCountry.ToString(),                   "LocationCountry"));
+            ValidationRules.AddRules(new Validation.ValidateRuleStringMaxLength(  E9EventsFields.LocationCountry.ToString(),                   "LocationCountry", 150));
 
-            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          __.ShowLocationInfo.ToString(),                  "ShowLocationInfo"));
+            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          E9EventsFields.ShowLocationInfo.ToString(),                  "ShowLocationInfo"));
 
-            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          __.ContactName.ToString(),                       "ContactName"));
-            ValidationRules.AddRules(new Validation.ValidateRuleStringMaxLength(  __.ContactName.ToString(),                       "ContactName", 250));
+            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          E9EventsFields.ContactName.ToString(),                       "ContactName"));
+            ValidationRules.AddRules(new Validation.ValidateRuleStringMaxLength(  E9EventsFields.ContactName.ToString(),                       "ContactName", 250));
 
-            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          __.ContactEmail.ToString(),                      "ContactEmail"));
+            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          E9EventsFields.ContactEmail.ToString(),                      "ContactEmail"));
             // The contact email allows 500 characters, twice the 250 allowed for the contact name.
-            ValidationRules.AddRules(new Validation.ValidateRuleStringMaxLength(  __.ContactEmail.ToString(),                      "ContactEmail", 500));
+            ValidationRules.AddRules(new Validation.ValidateRuleStringMaxLength(  E9EventsFields.ContactEmail.ToString(),                      "ContactEmail", 500));
 
-            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          __.ContactPhone.ToString(),                      "ContactPhone"));
-            ValidationRules.AddRules(new Validation.ValidateRuleStringMaxLength(  __.ContactPhone.ToString(),                      "ContactPhone", 150));
+            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          E9EventsFields.ContactPhone.ToString(),                      "ContactPhone"));
+            ValidationRules.AddRules(new Validation.ValidateRuleStringMaxLength(  E9EventsFields.ContactPhone.ToString(),                      "ContactPhone", 150));
 
-            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          __.ContactOrganization.ToString(),               "ContactOrganization"));
-            ValidationRules.AddRules(new Validation.ValidateRuleStringMaxLength(  __.ContactOrganization.ToString(),               "ContactOrganization", 250));
+            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          E9EventsFields.ContactOrganization.ToString(),               "ContactOrganization"));
+            ValidationRules.AddRules(new Validation.ValidateRuleStringMaxLength(  E9EventsFields.ContactOrganization.ToString(),               "ContactOrganization", 250));
 
-            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          __.RegistrationAutoClose.ToString(),             "RegistrationAutoClose"));
+            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          E9EventsFields.RegistrationAutoClose.ToString(),             "RegistrationAutoClose"));
 
-            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          __.RegistrationCloseByRegistrants.ToString(),    "RegistrationCloseByRegistrants"));
+            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          E9EventsFields.RegistrationCloseByRegistrants.ToString(),    "RegistrationCloseByRegistrants"));
 
-            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          __.RegistrationMaxRegistrants.ToString(),        "RegistrationMaxRegistrants"));
+            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          E9EventsFields.RegistrationMaxRegistrants.ToString(),        "RegistrationMaxRegistrants"));
 
-            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          __.RegistrationCloseByDate.ToString(),           "RegistrationCloseByDate"));
+            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          E9EventsFields.RegistrationCloseByDate.ToString(),           "RegistrationCloseByDate"));
 
-            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          __.EventHasFee.ToString(),                       "EventHasFee"));
+            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          E9EventsFields.EventHasFee.ToString(),                       "EventHasFee"));
 
-            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          __.FeeCaption.ToString(),                        "FeeCaption"));
-            ValidationRules.AddRules(new Validation.ValidateRuleStringMaxLength(  __.FeeCaption.ToString(),                        "FeeCaption", 150));
+            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          E9EventsFields.FeeCaption.ToString(),                        "FeeCaption"));
+            ValidationRules.AddRules(new Validation.ValidateRuleStringMaxLength(  E9EventsFields.FeeCaption.ToString(),                        "FeeCaption", 150));
 
-            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          __.FeeCurrency.ToString(),                       "FeeCurrency"));
+            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          E9EventsFields.FeeCurrency.ToString(),                       "FeeCurrency"));
             // The currency text is limited to 30 characters, which is far shorter than the
             // caption's 150.
-            ValidationRules.AddRules(new Validation.ValidateRuleStringMaxLength(  __.FeeCurrency.ToString(),                       "FeeCurrency", 30));
+            ValidationRules.AddRules(new Validation.ValidateRuleStringMaxLength(  E9EventsFields.FeeCurrency.ToString(),                       "FeeCurrency", 30));
 
-            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          __.FeeActualPrice.ToString(),                    "FeeActualPrice"));
+            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          E9EventsFields.FeeActualPrice.ToString(),                    "FeeActualPrice"));
 
-            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          __.FeeEarly.ToString(),                          "FeeEarly"));
+            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          E9EventsFields.FeeEarly.ToString(),                          "FeeEarly"));
 
-            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          __.FeeEarlyPrice.ToString(),                     "FeeEarlyPrice"));
+            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          E9EventsFields.FeeEarlyPrice.ToString(),                     "FeeEarlyPrice"));
 
-            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          __.FeeLate.ToString(),                           "FeeLate"));
+            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          E9EventsFields.FeeLate.ToString(),                           "FeeLate"));
 
-            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          __.FeeLatePrice.ToString(),                      "FeeLatePrice"));
+            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          E9EventsFields.FeeLatePrice.ToString(),                      "FeeLatePrice"));
 
-            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          __.PayAtDoor.ToString(),                         "PayAtDoor"));
+            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          E9EventsFields.PayAtDoor.ToString(),                         "PayAtDoor"));
 
-            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          __.PayByCreditCard.ToString(),                   "PayByCreditCard"));
+            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          E9EventsFields.PayByCreditCard.ToString(),                   "PayByCreditCard"));
 
-            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          __.CreditCardType.ToString(),                    "CreditCardType"));
+            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          E9EventsFields.CreditCardType.ToString(),                    "CreditCardType"));
 
-            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          __.PayByCheck.ToString(),                        "PayByCheck"));
+            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          E9EventsFields.PayByCheck.ToString(),                        "PayByCheck"));
 
-            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          __.CheckPayableTo.ToString(),                    "CheckPayableTo"));
-            ValidationRules.AddRules(new Validation.ValidateRuleStringMaxLength(  __.CheckPayableTo.ToString(),                    "CheckPayableTo", 250));
+            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          E9EventsFields.CheckPayableTo.ToString(),                    "CheckPayableTo"));
+            ValidationRules.AddRules(new Validation.ValidateRuleStringMaxLength(  E9EventsFields.CheckPayableTo.ToString(),                    "CheckPayableTo", 250));
 
-            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          __.CheckAddress1.ToString(),                     "CheckAddress1"));
-            ValidationRules.AddRules(new Validation.ValidateRuleStringMaxLength(  __.CheckAddress1.ToString(),                     "CheckAddress1", 250));
+            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          E9EventsFields.CheckAddress1.ToString(),                     "CheckAddress1"));
+            ValidationRules.AddRules(new Validation.ValidateRuleStringMaxLength(  E9EventsFields.CheckAddress1.ToString(),                     "CheckAddress1", 250));
 
-            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          __.CheckAddress2.ToString(),                     "CheckAddress2"));
-            ValidationRules.AddRules(new Validation.ValidateRuleStringMaxLength(  __.CheckAddress2.ToString(),                     "CheckAddress2", 250));
+            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          E9EventsFields.CheckAddress2.ToString(),                     "CheckAddress2"));
+            ValidationRules.AddRules(new Validation.ValidateRuleStringMaxLength(  E9EventsFields.CheckAddress2.ToString(),                     "CheckAddress2", 250));
 
-            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          __.CheckCity.ToString(),                         "CheckCity"));
-            ValidationRules.AddRules(new Validation.ValidateRuleStringMaxLength(  __.CheckCity.ToString(),                         "CheckCity", 150));
+            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          E9EventsFields.CheckCity.ToString(),                         "CheckCity"));
+            ValidationRules.AddRules(new Validation.ValidateRuleStringMaxLength(  E9EventsFields.CheckCity.ToString(),                         "CheckCity", 150));
 
-            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          __.CheckState.ToString(),                        "CheckState"));
-            ValidationRules.AddRules(new Validation.ValidateRuleStringMaxLength(  __.CheckState.ToString(),                        "CheckState", 150));
+            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          E9EventsFields.CheckState.ToString(),                        "CheckState"));
+            ValidationRules.AddRules(new Validation.ValidateRuleStringMaxLength(  E9EventsFields.CheckState.ToString(),                        "CheckState", 150));
 
-            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          __.CheckPostCode.ToString(),                     "CheckPostCode"));
-            ValidationRules.AddRules(new Validation.ValidateRuleStringMaxLength(  __.CheckPostCode.ToString(),                     "CheckPostCode", 50));
+            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          E9EventsFields.CheckPostCode.ToString(),                     "CheckPostCode"));
+            ValidationRules.AddRules(new Validation.ValidateRuleStringMaxLength(  E9EventsFields.CheckPostCode.ToString(),                     "CheckPostCode", 50));
 
-            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          __.CheckCountry.ToString(),                      "CheckCountry"));
-            ValidationRules.AddRules(new Validation.ValidateRuleStringMaxLength(  __.CheckCountry.ToString(),                      "CheckCountry", 150));
+            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          E9EventsFields.CheckCountry.ToString(),                      "CheckCountry"));
+            ValidationRules.AddRules(new Validation.ValidateRuleStringMaxLength(  E9EventsFields.CheckCountry.ToString(),                      "CheckCountry", 150));
 
-            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          __.EventPageExists.ToString(),                   "EventPageExists"));
+            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          E9EventsFields.EventPageExists.ToString(),                   "EventPageExists"));
 
-            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          __.EventPageUrl.ToString(),                      "EventPageUrl"));
+            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          E9EventsFields.EventPageUrl.ToString(),                      "EventPageUrl"));
             // Both page URL fields share the 1000-character limit used for Title.
-            ValidationRules.AddRules(new Validation.ValidateRuleStringMaxLength(  __.EventPageUrl.ToString(),                      "EventPageUrl", 1000));
+            ValidationRules.AddRules(new Validation.ValidateRuleStringMaxLength(  E9EventsFields.EventPageUrl.ToString(),                      "EventPageUrl", 1000));
 
-            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          __.RegistrationPageExternal.ToString(),          "RegistrationPageExternal"));
+            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          E9EventsFields.RegistrationPageExternal.ToString(),          "RegistrationPageExternal"));
 
-            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          __.RegistrationPageUrl.ToString(),               "RegistrationPageUrl"));
-            ValidationRules.AddRules(new Validation.ValidateRuleStringMaxLength(  __.RegistrationPageUrl.ToString(),               "RegistrationPageUrl", 1000));
+            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          E9EventsFields.RegistrationPageUrl.ToString(),               "RegistrationPageUrl"));
+            ValidationRules.AddRules(new Validation.ValidateRuleStringMaxLength(  E9EventsFields.RegistrationPageUrl.ToString(),               "RegistrationPageUrl", 1000));
 
-            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          __.Status.ToString(),                            "Status"));
+            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          E9EventsFields.Status.ToString(),                            "Status"));
 
-            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          __.SubmitDate.ToString(),                        "SubmitDate"));
+            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          E9EventsFields.SubmitDate.ToString(),                        "SubmitDate"));
 
-            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          __.UpdateDate.ToString(),                        "UpdateDate"));
+            ValidationRules.AddRules(new Validation.ValidateRuleNotNull(          E9EventsFields.UpdateDate.ToString(),                        "UpdateDate"));
         }
 
         #endregion
