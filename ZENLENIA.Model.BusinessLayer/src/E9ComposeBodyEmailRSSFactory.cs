@@ -138,8 +138,7 @@ namespace ZENLENIA.Model.BusinessLayer
                         "font-weight: bold;\tfont-size: 16px;color: #003366;\">Untitled</span></td></tr>");
 
 
-                DateTime dtPublishDate = new DateTime();
-                dtPublishDate = DateTime.UtcNow.Date;
+                DateTime dtPublishDate = DateTime.UtcNow.Date;
 
                 foreach (XmlNode objRow in objRows)
                 {
@@ -233,9 +232,8 @@ namespace ZENLENIA.Model.BusinessLayer
                     int Width = Convert.ToInt32(100 / Convert.ToDouble(objRSSList.Count));
                     foreach (E9ComposeBodyEmailRSS obj in objRSSList)
                     {
-                        E9ComposeBodyEmailRSS objRSS = obj;
                         result += "<td style='width:" + Width + "%;vertical-align:top;border:1px dotted #CCCCCC; border-collapse:collapse; padding:3px'>";
-                        result += ComposeRSSFeed(objRSS, objMessage);
+                        result += ComposeRSSFeed(obj, objMessage);
                         result += "</td>";
                     }
                     result += "</tr>";
@@ -244,10 +242,9 @@ namespace ZENLENIA.Model.BusinessLayer
                 {
                     foreach (E9ComposeBodyEmailRSS obj in objRSSList)
                     {
-                        E9ComposeBodyEmailRSS objRSS = obj;
                         result += "<tr>";
                         result += "<td style='vertical-align:top;border:1px dotted #CCCCCC; border-collapse:collapse; padding-bottom:10px'>";
-                        result += ComposeRSSFeed(objRSS, objMessage);
+                        result += ComposeRSSFeed(obj, objMessage);
                         result += "</td>";
                         result += "</tr>";
                     }

@@ -130,9 +130,7 @@ namespace ZENLENIA.Model.BusinessLayer
 
         private string OptionResultGraphColumn(int percentage, string optionText)
         {
-            Random rnd = new Random();
-
-            string htmlGraph = "<div style=\"background-color:" + ColorTranslator.ToHtml(Color.Navy) + "; text-align:right; height:2px; width:" + Convert.ToInt32(percentage) + "%; font-size: x-small;\">&nbsp;</div>";
+            string htmlGraph = "<div style=\"background-color:" + ColorTranslator.ToHtml(Color.Navy) + "; text-align:right; height:2px; width:" + percentage + "%; font-size: x-small;\">&nbsp;</div>";
 
             string columnHtml = "<tr><td style=\"text-align:left;vertical-align:middle;padding:7px; padding-top:12px; padding-bottom:12px; border-bottom:1px solid #99CC00; background-color:#FFFFFF; font-weight:1000; font-size:12px; color:#003366; font-family:Arial, Helvetica, sans-serif; \">" + optionText + " - " + percentage + "%" + htmlGraph + "</td></tr>";
 

@@ -196,9 +196,9 @@ namespace ZENLENIA.Model.BusinessLayer.DataLayer
         /// </summary>
         internal void PopulateBusinessObjectFromDataView(E9ComposeBodyEmailPoll businessObject, DataRowView row)
         {
-            businessObject.ID = (Int64) (Convert.ToInt64(row[E9ComposeBodyEmailPoll.E9ComposeBodyEmailPollFields.ID.ToString()]));
-            businessObject.MessageID = (Int64) (Convert.ToInt64(row[E9ComposeBodyEmailPoll.E9ComposeBodyEmailPollFields.MessageID.ToString()]));
-            businessObject.PollID = (Int64) (Convert.ToInt64(row[E9ComposeBodyEmailPoll.E9ComposeBodyEmailPollFields.PollID.ToString()]));
+            businessObject.ID = Convert.ToInt64(row[E9ComposeBodyEmailPoll.E9ComposeBodyEmailPollFields.ID.ToString()]);
+            businessObject.MessageID = Convert.ToInt64(row[E9ComposeBodyEmailPoll.E9ComposeBodyEmailPollFields.MessageID.ToString()]);
+            businessObject.PollID = Convert.ToInt64(row[E9ComposeBodyEmailPoll.E9ComposeBodyEmailPollFields.PollID.ToString()]);
         }
 
         internal List<E9ComposeBodyEmailPoll> PopulateObjectsFromDataView(DataView dv)

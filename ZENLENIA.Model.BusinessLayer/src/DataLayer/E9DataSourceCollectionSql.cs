@@ -374,7 +374,7 @@ namespace ZENLENIA.Model.BusinessLayer.DataLayer
         public E9DataSourceCollection SelectByPrimaryKey(E9DataSourceCollectionKeys keys)
         {
 
-            DataView dataView = GetByKeys(_ObjectName, (object)keys.ID);
+            DataView dataView = GetByKeys(_ObjectName, keys.ID);
 
             try
             {
@@ -533,7 +533,7 @@ namespace ZENLENIA.Model.BusinessLayer.DataLayer
         {
             try
             {
-                return DeleteByKeys(_ObjectName, "ID", (object)keys.ID);
+                return DeleteByKeys(_ObjectName, "ID", keys.ID);
             }
             catch (Exception ex)
             {

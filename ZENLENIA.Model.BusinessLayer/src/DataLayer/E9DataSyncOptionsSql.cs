@@ -159,7 +159,7 @@ namespace ZENLENIA.Model.BusinessLayer.DataLayer
         public E9DataSyncOptions SelectByPrimaryKey(E9DataSyncOptionsKeys keys)
         {
 
-            DataView dataView = GetByKeys(_ObjectName, (object)keys.ID);
+            DataView dataView = GetByKeys(_ObjectName, keys.ID);
 
             try
             {
@@ -226,7 +226,7 @@ namespace ZENLENIA.Model.BusinessLayer.DataLayer
         {
             try
             {
-                return DeleteByKeys(_ObjectName, "ID", (object)keys.ID);
+                return DeleteByKeys(_ObjectName, "ID", keys.ID);
             }
             catch (Exception ex)
             {

@@ -230,21 +230,21 @@ namespace ZENLENIA.Model.BusinessLayer.DataLayer
         /// </summary>
         internal void PopulateBusinessObjectFromDataView(E9EventRegistrantsExportSettings businessObject, DataRowView row)
         {
-            businessObject.ID = (Int64) (Convert.ToInt64(row[E9EventRegistrantsExportSettings.E9EventRegistrantsExportSettingsFields.ID.ToString()]));
-            businessObject.EventID = (Int64) (Convert.ToInt64(row[E9EventRegistrantsExportSettings.E9EventRegistrantsExportSettingsFields.EventID.ToString()]));
-            businessObject.DSN = (string) (Convert.ToString(row[E9EventRegistrantsExportSettings.E9EventRegistrantsExportSettingsFields.DSN.ToString()]));
-            businessObject.Database = (string) (Convert.ToString(row[E9EventRegistrantsExportSettings.E9EventRegistrantsExportSettingsFields.Database.ToString()]));
-            businessObject.UserID = (string) (Convert.ToString(row[E9EventRegistrantsExportSettings.E9EventRegistrantsExportSettingsFields.UserID.ToString()]));
-            businessObject.Password = (string) (Convert.ToString(row[E9EventRegistrantsExportSettings.E9EventRegistrantsExportSettingsFields.Password.ToString()]));
-            businessObject.DataTable = (string) (Convert.ToString(row[E9EventRegistrantsExportSettings.E9EventRegistrantsExportSettingsFields.DataTable.ToString()]));
+            businessObject.ID = Convert.ToInt64(row[E9EventRegistrantsExportSettings.E9EventRegistrantsExportSettingsFields.ID.ToString()]);
+            businessObject.EventID = Convert.ToInt64(row[E9EventRegistrantsExportSettings.E9EventRegistrantsExportSettingsFields.EventID.ToString()]);
+            businessObject.DSN = Convert.ToString(row[E9EventRegistrantsExportSettings.E9EventRegistrantsExportSettingsFields.DSN.ToString()]);
+            businessObject.Database = Convert.ToString(row[E9EventRegistrantsExportSettings.E9EventRegistrantsExportSettingsFields.Database.ToString()]);
+            businessObject.UserID = Convert.ToString(row[E9EventRegistrantsExportSettings.E9EventRegistrantsExportSettingsFields.UserID.ToString()]);
+            businessObject.Password = Convert.ToString(row[E9EventRegistrantsExportSettings.E9EventRegistrantsExportSettingsFields.Password.ToString()]);
+            businessObject.DataTable = Convert.ToString(row[E9EventRegistrantsExportSettings.E9EventRegistrantsExportSettingsFields.DataTable.ToString()]);
             // RoundupTimeHr is read as 32-bit while the other numbers are 64-bit; a stored value
             // outside the Int32 range throws here.
-            businessObject.RoundupTimeHr = (Int32) (Convert.ToInt32(row[E9EventRegistrantsExportSettings.E9EventRegistrantsExportSettingsFields.RoundupTimeHr.ToString()]));
-            businessObject.Fields = (string) (Convert.ToString(row[E9EventRegistrantsExportSettings.E9EventRegistrantsExportSettingsFields.Fields.ToString()]));
-            businessObject.LastExportedRowID = (Int64) (Convert.ToInt64(row[E9EventRegistrantsExportSettings.E9EventRegistrantsExportSettingsFields.LastExportedRowID.ToString()]));
+            businessObject.RoundupTimeHr = Convert.ToInt32(row[E9EventRegistrantsExportSettings.E9EventRegistrantsExportSettingsFields.RoundupTimeHr.ToString()]);
+            businessObject.Fields = Convert.ToString(row[E9EventRegistrantsExportSettings.E9EventRegistrantsExportSettingsFields.Fields.ToString()]);
+            businessObject.LastExportedRowID = Convert.ToInt64(row[E9EventRegistrantsExportSettings.E9EventRegistrantsExportSettingsFields.LastExportedRowID.ToString()]);
             businessObject.LastExportDate = Convert.ToDateTime(row[E9EventRegistrantsExportSettings.E9EventRegistrantsExportSettingsFields.LastExportDate.ToString()]);
-            businessObject.FailedRecordID = (string)(Convert.ToString(row[E9EventRegistrantsExportSettings.E9EventRegistrantsExportSettingsFields.FailedRecordID.ToString()]));
-            businessObject.SuccessRecordID = (string)(Convert.ToString(row[E9EventRegistrantsExportSettings.E9EventRegistrantsExportSettingsFields.SuccessRecordID.ToString()]));
+            businessObject.FailedRecordID = Convert.ToString(row[E9EventRegistrantsExportSettings.E9EventRegistrantsExportSettingsFields.FailedRecordID.ToString()]);
+            businessObject.SuccessRecordID = Convert.ToString(row[E9EventRegistrantsExportSettings.E9EventRegistrantsExportSettingsFields.SuccessRecordID.ToString()]);
         }
 
         /// <summary>

@@ -342,230 +342,230 @@ namespace ZENLENIA.Model.BusinessLayer.DataLayer
         {
             // ID is read without a DBNull check. A null ID column makes Convert.ToInt32 throw, so
             // the column must always hold a value.
-            businessObject.ID = System.Convert.ToInt32(row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.ID).ToString()]);
+            businessObject.ID = System.Convert.ToInt32(row[E9MiscAppSettings.E9MiscAppSettingsFields.ID.ToString()]);
             // Each setting is copied only when its column is not DBNull. Otherwise the property
             // keeps whatever value a newly constructed E9MiscAppSettings gives it, not the
             // defaults applied on write.
-            if (row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.AttachmentsMaxLimit).ToString()] != System.DBNull.Value)
+            if (row[E9MiscAppSettings.E9MiscAppSettingsFields.AttachmentsMaxLimit.ToString()] != System.DBNull.Value)
             {
-                businessObject.AttachmentsMaxLimit = System.Convert.ToInt32(row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.AttachmentsMaxLimit).ToString()]);
+                businessObject.AttachmentsMaxLimit = System.Convert.ToInt32(row[E9MiscAppSettings.E9MiscAppSettingsFields.AttachmentsMaxLimit.ToString()]);
             }
-            if (row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.AttachmentsMaxSizeMB).ToString()] != System.DBNull.Value)
+            if (row[E9MiscAppSettings.E9MiscAppSettingsFields.AttachmentsMaxSizeMB.ToString()] != System.DBNull.Value)
             {
-                businessObject.AttachmentsMaxSizeMB = System.Convert.ToInt32(row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.AttachmentsMaxSizeMB).ToString()]);
+                businessObject.AttachmentsMaxSizeMB = System.Convert.ToInt32(row[E9MiscAppSettings.E9MiscAppSettingsFields.AttachmentsMaxSizeMB.ToString()]);
             }
-            if (row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.AttachmentsShowFileSize).ToString()] != System.DBNull.Value)
+            if (row[E9MiscAppSettings.E9MiscAppSettingsFields.AttachmentsShowFileSize.ToString()] != System.DBNull.Value)
             {
-                businessObject.AttachmentsShowFileSize = System.Convert.ToBoolean(row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.AttachmentsShowFileSize).ToString()]);
+                businessObject.AttachmentsShowFileSize = System.Convert.ToBoolean(row[E9MiscAppSettings.E9MiscAppSettingsFields.AttachmentsShowFileSize.ToString()]);
             }
-            if (row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.ContactListImportExportFormats).ToString()] != System.DBNull.Value)
+            if (row[E9MiscAppSettings.E9MiscAppSettingsFields.ContactListImportExportFormats.ToString()] != System.DBNull.Value)
             {
-                businessObject.ContactListImportExportFormats = System.Convert.ToString(row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.ContactListImportExportFormats).ToString()]);
+                businessObject.ContactListImportExportFormats = System.Convert.ToString(row[E9MiscAppSettings.E9MiscAppSettingsFields.ContactListImportExportFormats.ToString()]);
             }
-            if (row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.ContactListImportExportDefaultLocation).ToString()] != System.DBNull.Value)
+            if (row[E9MiscAppSettings.E9MiscAppSettingsFields.ContactListImportExportDefaultLocation.ToString()] != System.DBNull.Value)
             {
-                businessObject.ContactListImportExportDefaultLocation = System.Convert.ToString(row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.ContactListImportExportDefaultLocation).ToString()]);
+                businessObject.ContactListImportExportDefaultLocation = System.Convert.ToString(row[E9MiscAppSettings.E9MiscAppSettingsFields.ContactListImportExportDefaultLocation.ToString()]);
             }
-            if (row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.ContactListImportExportRememberLastLocation).ToString()] != System.DBNull.Value)
+            if (row[E9MiscAppSettings.E9MiscAppSettingsFields.ContactListImportExportRememberLastLocation.ToString()] != System.DBNull.Value)
             {
-                businessObject.ContactListImportExportRememberLastLocation = System.Convert.ToBoolean(row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.ContactListImportExportRememberLastLocation).ToString()]);
+                businessObject.ContactListImportExportRememberLastLocation = System.Convert.ToBoolean(row[E9MiscAppSettings.E9MiscAppSettingsFields.ContactListImportExportRememberLastLocation.ToString()]);
             }
-            if (row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.ReplicationMirrorContactList).ToString()] != System.DBNull.Value)
+            if (row[E9MiscAppSettings.E9MiscAppSettingsFields.ReplicationMirrorContactList.ToString()] != System.DBNull.Value)
             {
-                businessObject.ReplicationMirrorContactList = System.Convert.ToBoolean(row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.ReplicationMirrorContactList).ToString()]);
+                businessObject.ReplicationMirrorContactList = System.Convert.ToBoolean(row[E9MiscAppSettings.E9MiscAppSettingsFields.ReplicationMirrorContactList.ToString()]);
             }
-            if (row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.ReplicationInsertNewContacts).ToString()] != System.DBNull.Value)
+            if (row[E9MiscAppSettings.E9MiscAppSettingsFields.ReplicationInsertNewContacts.ToString()] != System.DBNull.Value)
             {
-                businessObject.ReplicationInsertNewContacts = System.Convert.ToBoolean(row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.ReplicationInsertNewContacts).ToString()]);
+                businessObject.ReplicationInsertNewContacts = System.Convert.ToBoolean(row[E9MiscAppSettings.E9MiscAppSettingsFields.ReplicationInsertNewContacts.ToString()]);
             }
-            if (row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.ReplicationUpdateExistingContacts).ToString()] != System.DBNull.Value)
+            if (row[E9MiscAppSettings.E9MiscAppSettingsFields.ReplicationUpdateExistingContacts.ToString()] != System.DBNull.Value)
             {
-                businessObject.ReplicationUpdateExistingContacts = System.Convert.ToBoolean(row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.ReplicationUpdateExistingContacts).ToString()]);
+                businessObject.ReplicationUpdateExistingContacts = System.Convert.ToBoolean(row[E9MiscAppSettings.E9MiscAppSettingsFields.ReplicationUpdateExistingContacts.ToString()]);
             }
-            if (row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.ReplicationUnsubscribeIfNotAvailable).ToString()] != System.DBNull.Value)
+            if (row[E9MiscAppSettings.E9MiscAppSettingsFields.ReplicationUnsubscribeIfNotAvailable.ToString()] != System.DBNull.Value)
             {
-                businessObject.ReplicationUnsubscribeIfNotAvailable = System.Convert.ToBoolean(row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.ReplicationUnsubscribeIfNotAvailable).ToString()]);
+                businessObject.ReplicationUnsubscribeIfNotAvailable = System.Convert.ToBoolean(row[E9MiscAppSettings.E9MiscAppSettingsFields.ReplicationUnsubscribeIfNotAvailable.ToString()]);
             }
-            if (row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.ReplicationDeleteIfNotRemoved).ToString()] != System.DBNull.Value)
+            if (row[E9MiscAppSettings.E9MiscAppSettingsFields.ReplicationDeleteIfNotRemoved.ToString()] != System.DBNull.Value)
             {
-                businessObject.ReplicationDeleteIfNotRemoved = System.Convert.ToBoolean(row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.ReplicationDeleteIfNotRemoved).ToString()]);
+                businessObject.ReplicationDeleteIfNotRemoved = System.Convert.ToBoolean(row[E9MiscAppSettings.E9MiscAppSettingsFields.ReplicationDeleteIfNotRemoved.ToString()]);
             }
-            if (row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.ReplicationSyncronizationPeriodHours).ToString()] != System.DBNull.Value)
+            if (row[E9MiscAppSettings.E9MiscAppSettingsFields.ReplicationSyncronizationPeriodHours.ToString()] != System.DBNull.Value)
             {
-                businessObject.ReplicationSyncronizationPeriodHours = System.Convert.ToInt32(row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.ReplicationSyncronizationPeriodHours).ToString()]);
+                businessObject.ReplicationSyncronizationPeriodHours = System.Convert.ToInt32(row[E9MiscAppSettings.E9MiscAppSettingsFields.ReplicationSyncronizationPeriodHours.ToString()]);
             }
-            if (row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.ContactListWizardViewDataSourceRecordLimit).ToString()] != System.DBNull.Value)
+            if (row[E9MiscAppSettings.E9MiscAppSettingsFields.ContactListWizardViewDataSourceRecordLimit.ToString()] != System.DBNull.Value)
             {
-                businessObject.ContactListWizardViewDataSourceRecordLimit = System.Convert.ToInt32(row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.ContactListWizardViewDataSourceRecordLimit).ToString()]);
+                businessObject.ContactListWizardViewDataSourceRecordLimit = System.Convert.ToInt32(row[E9MiscAppSettings.E9MiscAppSettingsFields.ContactListWizardViewDataSourceRecordLimit.ToString()]);
             }
-            if (row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.EmailAccountDefaultSMTPPort).ToString()] != System.DBNull.Value)
+            if (row[E9MiscAppSettings.E9MiscAppSettingsFields.EmailAccountDefaultSMTPPort.ToString()] != System.DBNull.Value)
             {
-                businessObject.EmailAccountDefaultSMTPPort = System.Convert.ToInt32(row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.EmailAccountDefaultSMTPPort).ToString()]);
+                businessObject.EmailAccountDefaultSMTPPort = System.Convert.ToInt32(row[E9MiscAppSettings.E9MiscAppSettingsFields.EmailAccountDefaultSMTPPort.ToString()]);
             }
-            if (row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.EmailAccountDefaultPOP3Port).ToString()] != System.DBNull.Value)
+            if (row[E9MiscAppSettings.E9MiscAppSettingsFields.EmailAccountDefaultPOP3Port.ToString()] != System.DBNull.Value)
             {
-                businessObject.EmailAccountDefaultPOP3Port = System.Convert.ToInt32(row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.EmailAccountDefaultPOP3Port).ToString()]);
+                businessObject.EmailAccountDefaultPOP3Port = System.Convert.ToInt32(row[E9MiscAppSettings.E9MiscAppSettingsFields.EmailAccountDefaultPOP3Port.ToString()]);
             }
-            if (row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.LogDefaultLocation).ToString()] != System.DBNull.Value)
+            if (row[E9MiscAppSettings.E9MiscAppSettingsFields.LogDefaultLocation.ToString()] != System.DBNull.Value)
             {
-                businessObject.LogDefaultLocation = System.Convert.ToString(row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.LogDefaultLocation).ToString()]);
+                businessObject.LogDefaultLocation = System.Convert.ToString(row[E9MiscAppSettings.E9MiscAppSettingsFields.LogDefaultLocation.ToString()]);
             }
-            if (row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.LogMaxSizeMB).ToString()] != System.DBNull.Value)
+            if (row[E9MiscAppSettings.E9MiscAppSettingsFields.LogMaxSizeMB.ToString()] != System.DBNull.Value)
             {
-                businessObject.LogMaxSizeMB = System.Convert.ToInt32(row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.LogMaxSizeMB).ToString()]);
+                businessObject.LogMaxSizeMB = System.Convert.ToInt32(row[E9MiscAppSettings.E9MiscAppSettingsFields.LogMaxSizeMB.ToString()]);
             }
-            if (row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.LogArchive).ToString()] != System.DBNull.Value)
+            if (row[E9MiscAppSettings.E9MiscAppSettingsFields.LogArchive.ToString()] != System.DBNull.Value)
             {
-                businessObject.LogArchive = System.Convert.ToBoolean(row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.LogArchive).ToString()]);
+                businessObject.LogArchive = System.Convert.ToBoolean(row[E9MiscAppSettings.E9MiscAppSettingsFields.LogArchive.ToString()]);
             }
-            if (row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.CampaignStatsShowBy).ToString()] != System.DBNull.Value)
+            if (row[E9MiscAppSettings.E9MiscAppSettingsFields.CampaignStatsShowBy.ToString()] != System.DBNull.Value)
             {
                 // Convert.ToByte throws OverflowException for stored values outside 0 to 255.
-                businessObject.CampaignStatsShowBy = System.Convert.ToByte(row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.CampaignStatsShowBy).ToString()]);
+                businessObject.CampaignStatsShowBy = System.Convert.ToByte(row[E9MiscAppSettings.E9MiscAppSettingsFields.CampaignStatsShowBy.ToString()]);
             }
-            if (row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.CampaignStatsChartType).ToString()] != System.DBNull.Value)
+            if (row[E9MiscAppSettings.E9MiscAppSettingsFields.CampaignStatsChartType.ToString()] != System.DBNull.Value)
             {
-                businessObject.CampaignStatsChartType = System.Convert.ToByte(row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.CampaignStatsChartType).ToString()]);
+                businessObject.CampaignStatsChartType = System.Convert.ToByte(row[E9MiscAppSettings.E9MiscAppSettingsFields.CampaignStatsChartType.ToString()]);
             }
-            if (row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.CampaignStatsChart3D).ToString()] != System.DBNull.Value)
+            if (row[E9MiscAppSettings.E9MiscAppSettingsFields.CampaignStatsChart3D.ToString()] != System.DBNull.Value)
             {
-                businessObject.CampaignStatsChart3D = System.Convert.ToBoolean(row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.CampaignStatsChart3D).ToString()]);
+                businessObject.CampaignStatsChart3D = System.Convert.ToBoolean(row[E9MiscAppSettings.E9MiscAppSettingsFields.CampaignStatsChart3D.ToString()]);
             }
-            if (row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.CampaignStatsAllGroups).ToString()] != System.DBNull.Value)
+            if (row[E9MiscAppSettings.E9MiscAppSettingsFields.CampaignStatsAllGroups.ToString()] != System.DBNull.Value)
             {
-                businessObject.CampaignStatsAllGroups = System.Convert.ToBoolean(row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.CampaignStatsAllGroups).ToString()]);
+                businessObject.CampaignStatsAllGroups = System.Convert.ToBoolean(row[E9MiscAppSettings.E9MiscAppSettingsFields.CampaignStatsAllGroups.ToString()]);
             }
-            if (row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.CampaignStatsAllGroupsSortField).ToString()] != System.DBNull.Value)
+            if (row[E9MiscAppSettings.E9MiscAppSettingsFields.CampaignStatsAllGroupsSortField.ToString()] != System.DBNull.Value)
             {
-                businessObject.CampaignStatsAllGroupsSortField = System.Convert.ToString(row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.CampaignStatsAllGroupsSortField).ToString()]);
+                businessObject.CampaignStatsAllGroupsSortField = System.Convert.ToString(row[E9MiscAppSettings.E9MiscAppSettingsFields.CampaignStatsAllGroupsSortField.ToString()]);
             }
-            if (row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.CampaignStatsAllGroupsSortAscending).ToString()] != System.DBNull.Value)
+            if (row[E9MiscAppSettings.E9MiscAppSettingsFields.CampaignStatsAllGroupsSortAscending.ToString()] != System.DBNull.Value)
             {
-                businessObject.CampaignStatsAllGroupsSortAscending = System.Convert.ToBoolean(row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.CampaignStatsAllGroupsSortAscending).ToString()]);
+                businessObject.CampaignStatsAllGroupsSortAscending = System.Convert.ToBoolean(row[E9MiscAppSettings.E9MiscAppSettingsFields.CampaignStatsAllGroupsSortAscending.ToString()]);
             }
-            if (row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.CampaignStatsAllCampaigns).ToString()] != System.DBNull.Value)
+            if (row[E9MiscAppSettings.E9MiscAppSettingsFields.CampaignStatsAllCampaigns.ToString()] != System.DBNull.Value)
             {
-                businessObject.CampaignStatsAllCampaigns = System.Convert.ToBoolean(row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.CampaignStatsAllCampaigns).ToString()]);
+                businessObject.CampaignStatsAllCampaigns = System.Convert.ToBoolean(row[E9MiscAppSettings.E9MiscAppSettingsFields.CampaignStatsAllCampaigns.ToString()]);
             }
-            if (row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.CampaignStatsAllCampaignsSortField).ToString()] != System.DBNull.Value)
+            if (row[E9MiscAppSettings.E9MiscAppSettingsFields.CampaignStatsAllCampaignsSortField.ToString()] != System.DBNull.Value)
             {
-                businessObject.CampaignStatsAllCampaignsSortField = System.Convert.ToString(row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.CampaignStatsAllCampaignsSortField).ToString()]);
+                businessObject.CampaignStatsAllCampaignsSortField = System.Convert.ToString(row[E9MiscAppSettings.E9MiscAppSettingsFields.CampaignStatsAllCampaignsSortField.ToString()]);
             }
-            if (row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.CampaignStatsAllCampaignsSortAscending).ToString()] != System.DBNull.Value)
+            if (row[E9MiscAppSettings.E9MiscAppSettingsFields.CampaignStatsAllCampaignsSortAscending.ToString()] != System.DBNull.Value)
             {
-                businessObject.CampaignStatsAllCampaignsSortAscending = System.Convert.ToBoolean(row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.CampaignStatsAllCampaignsSortAscending).ToString()]);
+                businessObject.CampaignStatsAllCampaignsSortAscending = System.Convert.ToBoolean(row[E9MiscAppSettings.E9MiscAppSettingsFields.CampaignStatsAllCampaignsSortAscending.ToString()]);
             }
-            if (row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.CampaignStatsAllAttempts).ToString()] != System.DBNull.Value)
+            if (row[E9MiscAppSettings.E9MiscAppSettingsFields.CampaignStatsAllAttempts.ToString()] != System.DBNull.Value)
             {
-                businessObject.CampaignStatsAllAttempts = System.Convert.ToBoolean(row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.CampaignStatsAllAttempts).ToString()]);
+                businessObject.CampaignStatsAllAttempts = System.Convert.ToBoolean(row[E9MiscAppSettings.E9MiscAppSettingsFields.CampaignStatsAllAttempts.ToString()]);
             }
-            if (row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.CampaignStatsAllAttemptsSortField).ToString()] != System.DBNull.Value)
+            if (row[E9MiscAppSettings.E9MiscAppSettingsFields.CampaignStatsAllAttemptsSortField.ToString()] != System.DBNull.Value)
             {
-                businessObject.CampaignStatsAllAttemptsSortField = System.Convert.ToString(row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.CampaignStatsAllAttemptsSortField).ToString()]);
+                businessObject.CampaignStatsAllAttemptsSortField = System.Convert.ToString(row[E9MiscAppSettings.E9MiscAppSettingsFields.CampaignStatsAllAttemptsSortField.ToString()]);
             }
-            if (row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.CampaignStatsAllAttemptsSortAscending).ToString()] != System.DBNull.Value)
+            if (row[E9MiscAppSettings.E9MiscAppSettingsFields.CampaignStatsAllAttemptsSortAscending.ToString()] != System.DBNull.Value)
             {
-                businessObject.CampaignStatsAllAttemptsSortAscending = System.Convert.ToBoolean(row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.CampaignStatsAllAttemptsSortAscending).ToString()]);
+                businessObject.CampaignStatsAllAttemptsSortAscending = System.Convert.ToBoolean(row[E9MiscAppSettings.E9MiscAppSettingsFields.CampaignStatsAllAttemptsSortAscending.ToString()]);
             }
-            if (row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.CampaignStatsAllContactLists).ToString()] != System.DBNull.Value)
+            if (row[E9MiscAppSettings.E9MiscAppSettingsFields.CampaignStatsAllContactLists.ToString()] != System.DBNull.Value)
             {
-                businessObject.CampaignStatsAllContactLists = System.Convert.ToBoolean(row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.CampaignStatsAllContactLists).ToString()]);
+                businessObject.CampaignStatsAllContactLists = System.Convert.ToBoolean(row[E9MiscAppSettings.E9MiscAppSettingsFields.CampaignStatsAllContactLists.ToString()]);
             }
-            if (row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.CampaignStatsAllContactListsSortField).ToString()] != System.DBNull.Value)
+            if (row[E9MiscAppSettings.E9MiscAppSettingsFields.CampaignStatsAllContactListsSortField.ToString()] != System.DBNull.Value)
             {
-                businessObject.CampaignStatsAllContactListsSortField = System.Convert.ToString(row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.CampaignStatsAllContactListsSortField).ToString()]);
+                businessObject.CampaignStatsAllContactListsSortField = System.Convert.ToString(row[E9MiscAppSettings.E9MiscAppSettingsFields.CampaignStatsAllContactListsSortField.ToString()]);
             }
-            if (row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.CampaignStatsAllContactListsSortAscending).ToString()] != System.DBNull.Value)
+            if (row[E9MiscAppSettings.E9MiscAppSettingsFields.CampaignStatsAllContactListsSortAscending.ToString()] != System.DBNull.Value)
             {
-                businessObject.CampaignStatsAllContactListsSortAscending = System.Convert.ToBoolean(row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.CampaignStatsAllContactListsSortAscending).ToString()]);
+                businessObject.CampaignStatsAllContactListsSortAscending = System.Convert.ToBoolean(row[E9MiscAppSettings.E9MiscAppSettingsFields.CampaignStatsAllContactListsSortAscending.ToString()]);
             }
-            if (row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.CampaignStatsShowFields).ToString()] != System.DBNull.Value)
+            if (row[E9MiscAppSettings.E9MiscAppSettingsFields.CampaignStatsShowFields.ToString()] != System.DBNull.Value)
             {
-                businessObject.CampaignStatsShowFields = System.Convert.ToString(row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.CampaignStatsShowFields).ToString()]);
+                businessObject.CampaignStatsShowFields = System.Convert.ToString(row[E9MiscAppSettings.E9MiscAppSettingsFields.CampaignStatsShowFields.ToString()]);
             }
-            if (row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.CampaignStatsHideFields).ToString()] != System.DBNull.Value)
+            if (row[E9MiscAppSettings.E9MiscAppSettingsFields.CampaignStatsHideFields.ToString()] != System.DBNull.Value)
             {
-                businessObject.CampaignStatsHideFields = System.Convert.ToString(row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.CampaignStatsHideFields).ToString()]);
+                businessObject.CampaignStatsHideFields = System.Convert.ToString(row[E9MiscAppSettings.E9MiscAppSettingsFields.CampaignStatsHideFields.ToString()]);
             }
-            if (row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.BackupWholeSystem).ToString()] != System.DBNull.Value)
+            if (row[E9MiscAppSettings.E9MiscAppSettingsFields.BackupWholeSystem.ToString()] != System.DBNull.Value)
             {
-                businessObject.BackupWholeSystem = System.Convert.ToBoolean(row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.BackupWholeSystem).ToString()]);
+                businessObject.BackupWholeSystem = System.Convert.ToBoolean(row[E9MiscAppSettings.E9MiscAppSettingsFields.BackupWholeSystem.ToString()]);
             }
-            if (row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.BackupLocation).ToString()] != System.DBNull.Value)
+            if (row[E9MiscAppSettings.E9MiscAppSettingsFields.BackupLocation.ToString()] != System.DBNull.Value)
             {
-                businessObject.BackupLocation = System.Convert.ToString(row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.BackupLocation).ToString()]);
+                businessObject.BackupLocation = System.Convert.ToString(row[E9MiscAppSettings.E9MiscAppSettingsFields.BackupLocation.ToString()]);
             }
-            if (row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.BackupAfterDays).ToString()] != System.DBNull.Value)
+            if (row[E9MiscAppSettings.E9MiscAppSettingsFields.BackupAfterDays.ToString()] != System.DBNull.Value)
             {
-                businessObject.BackupAfterDays = System.Convert.ToInt32(row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.BackupAfterDays).ToString()]);
+                businessObject.BackupAfterDays = System.Convert.ToInt32(row[E9MiscAppSettings.E9MiscAppSettingsFields.BackupAfterDays.ToString()]);
             }
-            if (row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.BackupOverwrite).ToString()] != System.DBNull.Value)
+            if (row[E9MiscAppSettings.E9MiscAppSettingsFields.BackupOverwrite.ToString()] != System.DBNull.Value)
             {
-                businessObject.BackupOverwrite = System.Convert.ToBoolean(row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.BackupOverwrite).ToString()]);
+                businessObject.BackupOverwrite = System.Convert.ToBoolean(row[E9MiscAppSettings.E9MiscAppSettingsFields.BackupOverwrite.ToString()]);
             }
-            if (row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.UpdatesCheckAutomatic).ToString()] != System.DBNull.Value)
+            if (row[E9MiscAppSettings.E9MiscAppSettingsFields.UpdatesCheckAutomatic.ToString()] != System.DBNull.Value)
             {
-                businessObject.UpdatesCheckAutomatic = System.Convert.ToBoolean(row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.UpdatesCheckAutomatic).ToString()]);
+                businessObject.UpdatesCheckAutomatic = System.Convert.ToBoolean(row[E9MiscAppSettings.E9MiscAppSettingsFields.UpdatesCheckAutomatic.ToString()]);
             }
-            if (row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.UpdatesCheckAtStartup).ToString()] != System.DBNull.Value)
+            if (row[E9MiscAppSettings.E9MiscAppSettingsFields.UpdatesCheckAtStartup.ToString()] != System.DBNull.Value)
             {
-                businessObject.UpdatesCheckAtStartup = System.Convert.ToBoolean(row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.UpdatesCheckAtStartup).ToString()]);
+                businessObject.UpdatesCheckAtStartup = System.Convert.ToBoolean(row[E9MiscAppSettings.E9MiscAppSettingsFields.UpdatesCheckAtStartup.ToString()]);
             }
-            if (row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.UpdatesCheckAtShutdown).ToString()] != System.DBNull.Value)
+            if (row[E9MiscAppSettings.E9MiscAppSettingsFields.UpdatesCheckAtShutdown.ToString()] != System.DBNull.Value)
             {
-                businessObject.UpdatesCheckAtShutdown = System.Convert.ToBoolean(row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.UpdatesCheckAtShutdown).ToString()]);
+                businessObject.UpdatesCheckAtShutdown = System.Convert.ToBoolean(row[E9MiscAppSettings.E9MiscAppSettingsFields.UpdatesCheckAtShutdown.ToString()]);
             }
-            if (row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.UpdatesCheckAfterDays).ToString()] != System.DBNull.Value)
+            if (row[E9MiscAppSettings.E9MiscAppSettingsFields.UpdatesCheckAfterDays.ToString()] != System.DBNull.Value)
             {
-                businessObject.UpdatesCheckAfterDays = System.Convert.ToInt32(row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.UpdatesCheckAfterDays).ToString()]);
+                businessObject.UpdatesCheckAfterDays = System.Convert.ToInt32(row[E9MiscAppSettings.E9MiscAppSettingsFields.UpdatesCheckAfterDays.ToString()]);
             }
-            if (row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.BounceManagerRunAtWinStartup).ToString()] != System.DBNull.Value)
+            if (row[E9MiscAppSettings.E9MiscAppSettingsFields.BounceManagerRunAtWinStartup.ToString()] != System.DBNull.Value)
             {
-                businessObject.BounceManagerRunAtWinStartup = System.Convert.ToBoolean(row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.BounceManagerRunAtWinStartup).ToString()]);
+                businessObject.BounceManagerRunAtWinStartup = System.Convert.ToBoolean(row[E9MiscAppSettings.E9MiscAppSettingsFields.BounceManagerRunAtWinStartup.ToString()]);
             }
-            if (row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.BounceManagerStartAfterMinutes).ToString()] != System.DBNull.Value)
+            if (row[E9MiscAppSettings.E9MiscAppSettingsFields.BounceManagerStartAfterMinutes.ToString()] != System.DBNull.Value)
             {
-                businessObject.BounceManagerStartAfterMinutes = System.Convert.ToInt32(row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.BounceManagerStartAfterMinutes).ToString()]);
+                businessObject.BounceManagerStartAfterMinutes = System.Convert.ToInt32(row[E9MiscAppSettings.E9MiscAppSettingsFields.BounceManagerStartAfterMinutes.ToString()]);
             }
-            if (row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.BounceManagerRunAutoAttempt).ToString()] != System.DBNull.Value)
+            if (row[E9MiscAppSettings.E9MiscAppSettingsFields.BounceManagerRunAutoAttempt.ToString()] != System.DBNull.Value)
             {
-                businessObject.BounceManagerRunAutoAttempt = System.Convert.ToBoolean(row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.BounceManagerRunAutoAttempt).ToString()]);
+                businessObject.BounceManagerRunAutoAttempt = System.Convert.ToBoolean(row[E9MiscAppSettings.E9MiscAppSettingsFields.BounceManagerRunAutoAttempt.ToString()]);
             }
-            if (row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.BounceManagerEnableStatsCollectionService).ToString()] != System.DBNull.Value)
+            if (row[E9MiscAppSettings.E9MiscAppSettingsFields.BounceManagerEnableStatsCollectionService.ToString()] != System.DBNull.Value)
             {
-                businessObject.BounceManagerEnableStatsCollectionService = System.Convert.ToBoolean(row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.BounceManagerEnableStatsCollectionService).ToString()]);
+                businessObject.BounceManagerEnableStatsCollectionService = System.Convert.ToBoolean(row[E9MiscAppSettings.E9MiscAppSettingsFields.BounceManagerEnableStatsCollectionService.ToString()]);
             }
-            if (row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.BounceManagerEnableContentBackupServiceOnServer).ToString()] != System.DBNull.Value)
+            if (row[E9MiscAppSettings.E9MiscAppSettingsFields.BounceManagerEnableContentBackupServiceOnServer.ToString()] != System.DBNull.Value)
             {
-                businessObject.BounceManagerEnableContentBackupServiceOnServer = System.Convert.ToBoolean(row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.BounceManagerEnableContentBackupServiceOnServer).ToString()]);
+                businessObject.BounceManagerEnableContentBackupServiceOnServer = System.Convert.ToBoolean(row[E9MiscAppSettings.E9MiscAppSettingsFields.BounceManagerEnableContentBackupServiceOnServer.ToString()]);
             }
-            if (row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.BounceManagerEnableDataReplicationService).ToString()] != System.DBNull.Value)
+            if (row[E9MiscAppSettings.E9MiscAppSettingsFields.BounceManagerEnableDataReplicationService.ToString()] != System.DBNull.Value)
             {
-                businessObject.BounceManagerEnableDataReplicationService = System.Convert.ToBoolean(row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.BounceManagerEnableDataReplicationService).ToString()]);
+                businessObject.BounceManagerEnableDataReplicationService = System.Convert.ToBoolean(row[E9MiscAppSettings.E9MiscAppSettingsFields.BounceManagerEnableDataReplicationService.ToString()]);
             }
-            if (row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.BounceManagerAskQuestionBeforeStart).ToString()] != System.DBNull.Value)
+            if (row[E9MiscAppSettings.E9MiscAppSettingsFields.BounceManagerAskQuestionBeforeStart.ToString()] != System.DBNull.Value)
             {
-                businessObject.BounceManagerAskQuestionBeforeStart = System.Convert.ToBoolean(row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.BounceManagerAskQuestionBeforeStart).ToString()]);
+                businessObject.BounceManagerAskQuestionBeforeStart = System.Convert.ToBoolean(row[E9MiscAppSettings.E9MiscAppSettingsFields.BounceManagerAskQuestionBeforeStart.ToString()]);
             }
-            if (row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.SkinID).ToString()] != System.DBNull.Value)
+            if (row[E9MiscAppSettings.E9MiscAppSettingsFields.SkinID.ToString()] != System.DBNull.Value)
             {
-                businessObject.SkinID = System.Convert.ToString(row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.SkinID).ToString()]);
+                businessObject.SkinID = System.Convert.ToString(row[E9MiscAppSettings.E9MiscAppSettingsFields.SkinID.ToString()]);
             }
-            if (row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.OnExitAskQuestion).ToString()] != System.DBNull.Value)
+            if (row[E9MiscAppSettings.E9MiscAppSettingsFields.OnExitAskQuestion.ToString()] != System.DBNull.Value)
             {
-                businessObject.OnExitAskQuestion = System.Convert.ToBoolean(row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.OnExitAskQuestion).ToString()]);
+                businessObject.OnExitAskQuestion = System.Convert.ToBoolean(row[E9MiscAppSettings.E9MiscAppSettingsFields.OnExitAskQuestion.ToString()]);
             }
-            if (row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.EnablePassword).ToString()] != System.DBNull.Value)
+            if (row[E9MiscAppSettings.E9MiscAppSettingsFields.EnablePassword.ToString()] != System.DBNull.Value)
             {
-                businessObject.EnablePassword = System.Convert.ToBoolean(row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.EnablePassword).ToString()]);
+                businessObject.EnablePassword = System.Convert.ToBoolean(row[E9MiscAppSettings.E9MiscAppSettingsFields.EnablePassword.ToString()]);
             }
             // A stored null password leaves the property at its constructed value, and Decrypt is
             // not called.
-            if (row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.Password).ToString()] != System.DBNull.Value)
+            if (row[E9MiscAppSettings.E9MiscAppSettingsFields.Password.ToString()] != System.DBNull.Value)
             {
                 // The stored text is decrypted here, so the object always holds the readable
                 // password and Insert or Update can encrypt it again.
-                businessObject.Password = Common.Cryptography.Decrypt(System.Convert.ToString(row[((object)E9MiscAppSettings.E9MiscAppSettingsFields.Password).ToString()]));
+                businessObject.Password = Common.Cryptography.Decrypt(System.Convert.ToString(row[E9MiscAppSettings.E9MiscAppSettingsFields.Password.ToString()]));
             }
         }
 
