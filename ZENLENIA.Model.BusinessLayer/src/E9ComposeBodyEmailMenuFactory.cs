@@ -196,9 +196,9 @@ namespace ZENLENIA.Model.BusinessLayer
             // A missing file yields an empty string rather than an exception.
             if (File.Exists(strStyleHTMLFile))
             {
-                // The file is opened for read and write while other readers are allowed, so
-                // another process that holds it for writing makes this open fail.
-                using (FileStream objFileStream = new FileStream(strStyleHTMLFile, System.IO.FileMode.Open, FileAccess.ReadWrite, FileShare.Read))
+                // The file is opened for reading while other readers are allowed, so another
+                // process that holds it for writing makes this open fail.
+                using (FileStream objFileStream = new FileStream(strStyleHTMLFile, System.IO.FileMode.Open, FileAccess.Read, FileShare.Read))
                 {
                     TextReader reader = new StreamReader(objFileStream);
                     strStyleHTML = reader.ReadToEnd();
