@@ -26,7 +26,7 @@ namespace ZENLENIA.Model.Engine
         private BusinessLayer.E9CampaignsFactory objCampaignFactory;
         private BusinessLayer.E9CampaignProgressFactory objCampaignProgressFactory;
         private BusinessLayer.E9SenderAccountsEmailFactory objSenderEmailFactory;
-        private BusinessLayer.E9ComposeSMSBodyFactory objComposeEmailFactory;
+        private BusinessLayer.E9ComposeSMSBodyFactory objComposeSMSFactory;
 
         /// <summary>
         /// Only entries whose status is Progress are processed, in list order; the caller fills
@@ -107,7 +107,7 @@ namespace ZENLENIA.Model.Engine
             objComposedSMS = new E9ComposeSMSBody();
 
             objSenderEmailFactory = new E9SenderAccountsEmailFactory();
-            objComposeEmailFactory = new E9ComposeSMSBodyFactory();
+            objComposeSMSFactory = new E9ComposeSMSBodyFactory();
 
             objMailMessage = new MailMessage();
 
@@ -160,7 +160,7 @@ namespace ZENLENIA.Model.Engine
         {
             try
             {
-                objComposedSMS = objComposeEmailFactory.GetByPrimaryKey(new E9ComposeSMSBodyKeys(objCampaignSettings.ComposedEmailID));
+                objComposedSMS = objComposeSMSFactory.GetByPrimaryKey(new E9ComposeSMSBodyKeys(objCampaignSettings.ComposedEmailID));
                 _MessageBody = objComposedSMS.Text;
             }
             catch (Exception ex)
@@ -350,8 +350,8 @@ namespace ZENLENIA.Model.Engine
                         objSenderEmailFactory = new E9SenderAccountsEmailFactory();
                         objSenderEmailFactory.Update(objMessageList[i].objSenderEmail);
 
-                        objComposeEmailFactory = new E9ComposeSMSBodyFactory();
-                        objComposeEmailFactory.Update(objComposedSMS);
+                        objComposeSMSFactory = new E9ComposeSMSBodyFactory();
+                        objComposeSMSFactory.Update(objComposedSMS);
 
                         // Removing at i shifts later entries down, so i is decremented to check
                         // the new item at the same index.
