@@ -32,6 +32,7 @@ namespace Tests
             public E9CampaignAttempts Attempt;
             public E9ComposeBodyEmail Message;
             public E9SenderAccountsEmail Sender;
+            public E9CampaignsEmailSettings Settings;
             public List<List<E9DataSourceCollection>> Lists = new List<List<E9DataSourceCollection>>();
 
             public Run(string body, BodyType view, int smtpPort, params string[][] lists)
@@ -53,7 +54,7 @@ namespace Tests
                 Sender = UserData.Insert(new E9SenderAccountsEmail { GroupID = 1, Name = "Sender", Email = "sender@" + Token + ".test", UserID = "sender", Password = "sender-pass",
                     SMTP = "127.0.0.1", SMTPPort = smtpPort, POP3 = "127.0.0.1", POP3Port = 11010 }, new E9SenderAccountsEmailFactory().Insert);
                 UserData.Insert(new E9CampaignSenderAccountsEmail { CampaignID = Campaign.ID, AttemptID = Attempt.ID, SenderAccountsEmailID = Sender.ID }, new E9CampaignSenderAccountsEmailFactory().Insert);
-                UserData.Insert(new E9CampaignsEmailSettings { CampaignID = Campaign.ID, AttemptID = Attempt.ID, ComposedEmailID = Message.ID, SendingDelay = 20000, ResendFailedEmails = 0,
+                Settings = UserData.Insert(new E9CampaignsEmailSettings { CampaignID = Campaign.ID, AttemptID = Attempt.ID, ComposedEmailID = Message.ID, SendingDelay = 20000, ResendFailedEmails = 0,
                     SMTPTimeOut = 20000, SMTPConnLimit = 1, DoAuthentication = true, POP3DeletingBatchSize = 1 }, new E9CampaignsEmailSettingsFactory().Insert);
             }
 
@@ -107,6 +108,39 @@ namespace Tests
             E9CampaignStats stats = new E9CampaignStatsFactory().GetAllBy(E9CampaignStats.E9CampaignStatsFields.AttemptID, run.Attempt.ID).Single();
             Assert.Equal(DateTime.Today, stats.Date.Date);
             Assert.Equal(2, stats.Sent);
+        }
+
+        [Fact]
+        public void SendsThatOverlapEachCarryTheirOwnContactsMail()
+        {
+            Run run = new Run("<p>Dear {First Name}</p>", BodyType.HTML, Smtp, new[] { "ann", "bob", "cy", "dan", "eve", "fay" });
+            run.Settings.SendingDelay = 0;
+            Assert.True(new E9CampaignsEmailSettingsFactory().Update(run.Settings));
+            run.Engine().StartCampaign();
+
+            List<string> mails = run.Mails();
+            foreach (E9DataSourceCollection contact in run.Lists[0])
+            {
+                string mail = mails.Single(m => m.Contains("X-RcptTo: " + contact.Data1 + "\n"));
+                Assert.Contains("X-ContactID: " + contact.ID + "\n", mail);
+                Assert.Contains("Dear " + contact.FirstName + "<", Html(mail));
+            }
+            Assert.Equal(6, mails.Count);
+            Assert.Equal(6, new E9ComposeBodyEmailFactory().GetByPrimaryKey(new E9ComposeBodyEmailKeys(run.Message.ID)).Sent);
+        }
+
+        [Fact]
+        public void APlainTextMessageGetsTheSalutationAndTheContactsData()
+        {
+            Run run = new Run("", BodyType.PlainText, Smtp, new[] { "gus" });
+            run.Message.PlainTextBody = "Hello {First Name} of {City}";
+            run.Message.SalutationRequired = true;
+            run.Message.SalutationTitle = "Dear";
+            run.Message.SalutationName = "FirstName";
+            Assert.True(new E9ComposeBodyEmailFactory().Update(run.Message));
+            run.Engine().StartCampaign();
+
+            Assert.Matches(@"Dear gus-first\s+Hello gus-first of GUS-CITY", Html(run.Mails().Single()));
         }
 
         [Fact]
@@ -220,6 +254,23 @@ namespace Tests
             List<E9CampaignProgress> progress = run.Progress().OrderBy(p => p.DataSourceID).ToList();
             Assert.Equal(new long[] { 1, 1, 0 }, new[] { progress[0].Sent, progress[0].Failed, progress[0].Duplicate });
             Assert.Equal(new long[] { 0, 0, 1 }, new[] { progress[1].Sent, progress[1].Failed, progress[1].Duplicate });
+        }
+
+        [Fact]
+        public void AFailedContactIsResentAsOftenAsTheSettingsSayUnderItsOwnList()
+        {
+            // The second list was sent on an earlier day.
+            Run run = new Run("<p>Hello</p>", BodyType.HTML, Smtp, new[] { "bad@@x" }, new[] { "hal" });
+            run.Settings.ResendFailedEmails = 2;
+            Assert.True(new E9CampaignsEmailSettingsFactory().Update(run.Settings));
+            E9CampaignProgress sent = run.Progress().Single(p => p.DataSourceID == run.Lists[1][0].DataSourceID);
+            sent.Status = CampaignProgressStatus.Completed;
+            Assert.True(new E9CampaignProgressFactory().Update(sent));
+            SMTPEngine engine = run.Engine();
+            engine.StartCampaign();
+
+            Assert.Equal(3, engine.ResendProcessed);
+            Assert.Equal(run.Lists[0][0].DataSourceID, new E9CampaignStatsFactory().GetAllBy(E9CampaignStats.E9CampaignStatsFields.AttemptID, run.Attempt.ID).Single().DataSourceID);
         }
     }
 }

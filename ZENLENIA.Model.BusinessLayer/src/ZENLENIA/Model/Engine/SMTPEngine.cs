@@ -99,6 +99,10 @@ namespace ZENLENIA.Model.Engine
         /// </summary>
         private List<Thread> objThreadList;
         /// <summary>
+        /// Held by a send thread while it composes its message and by the counting of finished sends
+        /// </summary>
+        private readonly object objComposeLock = new object();
+        /// <summary>
         /// Resend the failed emails
         /// </summary>
         private int _ResendSent = 0;
@@ -574,7 +578,9 @@ namespace ZENLENIA.Model.Engine
                         break;
                     }
                     // Failed entries are reloaded from the database after the main pass, filtered
-                    // to this campaign, attempt and data source.
+                    // to this campaign, attempt and data source; the progress is made active here too
+                    // when it was sent before.
+                    objActiveCampaignProgress = objCampaignProgressList[n];
                     objResendEmails = new E9NonProcessedEmailsFactory().GetAllBy(E9NonProcessedEmails.E9NonProcessedEmailsFields.CampaignID, objActiveCampaignProgress.CampaignID);
                     objResendEmails = objResendEmails.Where(objRE => objRE.AttemptID == objActiveCampaignProgress.AttemptID && objRE.DataSourceID == objActiveCampaignProgress.DataSourceID).ToList();
 
@@ -717,6 +723,10 @@ namespace ZENLENIA.Model.Engine
             objSentList.Clear();
             for (int n = 0; n < objCampaignProgressList.Count; n++)
             {
+                // A progress with no failed entry to resend is passed over, so the active progress
+                // stays the one whose entries are resent and no stats row is made for the others.
+                if (!objResendEmails.Any(obj => obj.DataSourceID == objCampaignProgressList[n].DataSourceID && obj.AttemptID == objCampaignProgressList[n].AttemptID && obj.CampaignID == objCampaignProgressList[n].CampaignID))
+                    continue;
 
                 if (CheckLimit())
                 {
@@ -1039,145 +1049,149 @@ namespace ZENLENIA.Model.Engine
         {
             try
             {
-
-                for (int i = 0; i < objMessageList.Count; i++)
+                // The counters below live in fields that send threads also compose with, so the
+                // finished sends are counted while no thread is composing.
+                lock (objComposeLock)
                 {
-                    // Entries of objThreadList and objMessageList are matched by index, because
-                    // SendIntoBatches adds one message and its thread on each pass; the two lists
-                    // must be added to and removed from together or the counts land on the wrong
-                    // contact.
-                    if (!objThreadList[i].IsAlive)
+                    for (int i = 0; i < objMessageList.Count; i++)
                     {
-                        // DataID only moves forward, so it keeps the highest contact ID finished
-                        // so far even when threads finish out of order.
-                        if (objActiveCampaignProgress.DataID < objMessageList[i].oEmailAddress.ID)
+                        // Entries of objThreadList and objMessageList are matched by index, because
+                        // SendIntoBatches adds one message and its thread on each pass; the two lists
+                        // must be added to and removed from together or the counts land on the wrong
+                        // contact.
+                        if (!objThreadList[i].IsAlive)
                         {
-                            objActiveCampaignProgress.DataID = objMessageList[i].oEmailAddress.ID;
-                            objTotalCampaignProgress.DataID = objMessageList[i].oEmailAddress.ID;
-                        }
-
-                        if (objMessageList[i].oStatus)
-                        {
-                            _ConsectiveFailed = 0;
-                            // Sent is raised only while it is below Total, so a repeat finish for
-                            // the same contact cannot push Sent past the number of records.
-                            if (objActiveCampaignProgress.Total > objActiveCampaignProgress.Sent)
+                            // DataID only moves forward, so it keeps the highest contact ID finished
+                            // so far even when threads finish out of order.
+                            if (objActiveCampaignProgress.DataID < objMessageList[i].oEmailAddress.ID)
                             {
-                                objActiveCampaignProgress.Sent = objActiveCampaignProgress.Sent + 1;
-                                objActiveStats.Sent = objActiveStats.Sent + 1;
-                                objTotalCampaignProgress.Sent = objTotalCampaignProgress.Sent + 1;
-                                objMessageList[i].objSenderEmail.Sent = objMessageList[i].objSenderEmail.Sent + 1;
-                                objComposedEmail.Sent = objComposedEmail.Sent + 1;
-                                objMessageList[i].oEmailAddress.Sent = objMessageList[i].oEmailAddress.Sent + 1;
+                                objActiveCampaignProgress.DataID = objMessageList[i].oEmailAddress.ID;
+                                objTotalCampaignProgress.DataID = objMessageList[i].oEmailAddress.ID;
                             }
-                            // On a resend pass a success also takes one off Failed, so a contact
-                            // that failed once and then went through counts as sent, not as both.
-                            if (_Resend)
+
+                            if (objMessageList[i].oStatus)
                             {
-                                // Failed is lowered only while it is above zero, so it never goes
-                                // negative when resends outnumber the failures recorded for this
-                                // progress.
-                                if (objActiveCampaignProgress.Failed > 0)
+                                _ConsectiveFailed = 0;
+                                // Sent is raised only while it is below Total, so a repeat finish for
+                                // the same contact cannot push Sent past the number of records.
+                                if (objActiveCampaignProgress.Total > objActiveCampaignProgress.Sent)
                                 {
-                                    objActiveCampaignProgress.Failed = objActiveCampaignProgress.Failed - 1;
-                                    objActiveStats.Failed = objActiveStats.Failed - 1;
-                                    objTotalCampaignProgress.Failed = objTotalCampaignProgress.Failed - 1;
-                                    _ResendSent++;
+                                    objActiveCampaignProgress.Sent = objActiveCampaignProgress.Sent + 1;
+                                    objActiveStats.Sent = objActiveStats.Sent + 1;
+                                    objTotalCampaignProgress.Sent = objTotalCampaignProgress.Sent + 1;
+                                    objMessageList[i].objSenderEmail.Sent = objMessageList[i].objSenderEmail.Sent + 1;
+                                    objComposedEmail.Sent = objComposedEmail.Sent + 1;
+                                    objMessageList[i].oEmailAddress.Sent = objMessageList[i].oEmailAddress.Sent + 1;
                                 }
-                                //delete records
-                                DeleteFromFailedList(objMessageList[i].oEmailAddress);
+                                // On a resend pass a success also takes one off Failed, so a contact
+                                // that failed once and then went through counts as sent, not as both.
+                                if (_Resend)
+                                {
+                                    // Failed is lowered only while it is above zero, so it never goes
+                                    // negative when resends outnumber the failures recorded for this
+                                    // progress.
+                                    if (objActiveCampaignProgress.Failed > 0)
+                                    {
+                                        objActiveCampaignProgress.Failed = objActiveCampaignProgress.Failed - 1;
+                                        objActiveStats.Failed = objActiveStats.Failed - 1;
+                                        objTotalCampaignProgress.Failed = objTotalCampaignProgress.Failed - 1;
+                                        _ResendSent++;
+                                    }
+                                    //delete records
+                                    DeleteFromFailedList(objMessageList[i].oEmailAddress);
 
-                            }
-                            if (objMailMessage.DeliveryNotificationOptions == DeliveryNotificationOptions.OnFailure)
-                            {
-                                objMessageList[i].objSenderEmail.Good = objMessageList[i].objSenderEmail.Good + 1;
-                                objComposedEmail.Good = objComposedEmail.Good + 1;
+                                }
+                                if (objMailMessage.DeliveryNotificationOptions == DeliveryNotificationOptions.OnFailure)
+                                {
+                                    objMessageList[i].objSenderEmail.Good = objMessageList[i].objSenderEmail.Good + 1;
+                                    objComposedEmail.Good = objComposedEmail.Good + 1;
+                                }
+                                else
+                                    if (objMailMessage.DeliveryNotificationOptions == DeliveryNotificationOptions.OnSuccess)
+                                {
+                                    objMessageList[i].objSenderEmail.Bad = objMessageList[i].objSenderEmail.Bad + 1;
+                                    objComposedEmail.Bad = objComposedEmail.Bad + 1;
+                                }
                             }
                             else
-                                if (objMailMessage.DeliveryNotificationOptions == DeliveryNotificationOptions.OnSuccess)
                             {
-                                objMessageList[i].objSenderEmail.Bad = objMessageList[i].objSenderEmail.Bad + 1;
-                                objComposedEmail.Bad = objComposedEmail.Bad + 1;
-                            }
-                        }
-                        else
-                        {
-                            // A duplicate is counted apart from failures: it adds to Duplicate and
-                            // is never written to the failed list.
-                            if (objMessageList[i].isDuplicate)
-                            {
-                                objActiveCampaignProgress.Duplicate = objActiveCampaignProgress.Duplicate + 1;
-                                objTotalCampaignProgress.Duplicate = objTotalCampaignProgress.Duplicate + 1;
-                                objActiveStats.Duplicate = objActiveStats.Duplicate + 1;
-                            }
-
-                            // Failures are written to the non-processed list only on the first
-                            // pass; during a resend they only raise _ResendFailed, so the list is
-                            // not refilled by its own retries.
-                            if (!_Resend)
-                            {
-                                if (!objMessageList[i].isDuplicate)
+                                // A duplicate is counted apart from failures: it adds to Duplicate and
+                                // is never written to the failed list.
+                                if (objMessageList[i].isDuplicate)
                                 {
-                                    // Failed is capped at Total for the same reason Sent is, so
-                                    // Sent + Failed + Duplicate stays usable as a resume point.
-                                    if (objActiveCampaignProgress.Total > objActiveCampaignProgress.Failed)
-                                    {
-                                        objActiveCampaignProgress.Failed = objActiveCampaignProgress.Failed + 1;
-                                        objActiveStats.Failed = objActiveStats.Failed + 1;
-                                        objTotalCampaignProgress.Failed = objTotalCampaignProgress.Failed + 1;
-                                    }
-                                    AddToFailedList(objMessageList[i].oEmailAddress);
+                                    objActiveCampaignProgress.Duplicate = objActiveCampaignProgress.Duplicate + 1;
+                                    objTotalCampaignProgress.Duplicate = objTotalCampaignProgress.Duplicate + 1;
+                                    objActiveStats.Duplicate = objActiveStats.Duplicate + 1;
                                 }
+
+                                // Failures are written to the non-processed list only on the first
+                                // pass; during a resend they only raise _ResendFailed, so the list is
+                                // not refilled by its own retries.
+                                if (!_Resend)
+                                {
+                                    if (!objMessageList[i].isDuplicate)
+                                    {
+                                        // Failed is capped at Total for the same reason Sent is, so
+                                        // Sent + Failed + Duplicate stays usable as a resume point.
+                                        if (objActiveCampaignProgress.Total > objActiveCampaignProgress.Failed)
+                                        {
+                                            objActiveCampaignProgress.Failed = objActiveCampaignProgress.Failed + 1;
+                                            objActiveStats.Failed = objActiveStats.Failed + 1;
+                                            objTotalCampaignProgress.Failed = objTotalCampaignProgress.Failed + 1;
+                                        }
+                                        AddToFailedList(objMessageList[i].oEmailAddress);
+                                    }
+                                }
+                                else if (!objMessageList[i].isDuplicate)
+                                    _ResendFailed++;
+
+                                // Duplicates do not count toward the run of consecutive failures, so a
+                                // list with many repeated addresses does not raise the warning below.
+                                if (!objMessageList[i].isDuplicate)
+                                    _ConsectiveFailed++;
+
+                                // After 31 failures in a row with no success between them, the user is
+                                // warned once and the count restarts from zero, so the warning returns
+                                // after every further 31.
+                                if (_ConsectiveFailed > 30)
+                                {
+                                    System.Windows.Forms.MessageBox.Show("Please stop this campaign and check your SMTP settings, emails are not going through");
+                                    _ConsectiveFailed = 0;
+                                }
+
                             }
-                            else if (!objMessageList[i].isDuplicate)
-                                _ResendFailed++;
-
-                            // Duplicates do not count toward the run of consecutive failures, so a
-                            // list with many repeated addresses does not raise the warning below.
-                            if (!objMessageList[i].isDuplicate)
-                                _ConsectiveFailed++;
-
-                            // After 31 failures in a row with no success between them, the user is
-                            // warned once and the count restarts from zero, so the warning returns
-                            // after every further 31.
-                            if (_ConsectiveFailed > 30)
+                            try
                             {
-                                System.Windows.Forms.MessageBox.Show("Please stop this campaign and check your SMTP settings, emails are not going through");
-                                _ConsectiveFailed = 0;
+                                // Every finished contact goes into objSentList, whether it succeeded
+                                // or failed; IsAlreadySent reads this list to mark later rows with the
+                                // same address as duplicates.
+                                objSentList.Add(objMessageList[i].oEmailAddress);
                             }
+                            catch
+                            { }
 
+                            //////now update changes
+                            objCampaignStatsFactory = new E9CampaignStatsFactory();
+                            objCampaignStatsFactory.Update(objActiveStats);
+
+                            objCampaignProgressFactory = new E9CampaignProgressFactory();
+                            objCampaignProgressFactory.Update(objActiveCampaignProgress);
+
+                            objSenderEmailFactory = new E9SenderAccountsEmailFactory();
+                            objSenderEmailFactory.Update(objMessageList[i].objSenderEmail);
+
+                            objComposeEmailFactory = new E9ComposeBodyEmailFactory();
+                            objComposeEmailFactory.Update(objComposedEmail);
+
+                            new E9DataSourceCollectionFactory(objMessageList[i].oEmailAddress.DataSourceID).Update(objMessageList[i].oEmailAddress);
+
+                            ///remove the item
+                            objThreadList.RemoveAt(i);
+                            objMessageList.RemoveAt(i);
+                            // Without this step back, the item that slides into position i after
+                            // RemoveAt would be skipped until the next refresh.
+                            i--;
                         }
-                        try
-                        {
-                            // Every finished contact goes into objSentList, whether it succeeded
-                            // or failed; IsAlreadySent reads this list to mark later rows with the
-                            // same address as duplicates.
-                            objSentList.Add(objMessageList[i].oEmailAddress);
-                        }
-                        catch
-                        { }
-
-                        //////now update changes
-                        objCampaignStatsFactory = new E9CampaignStatsFactory();
-                        objCampaignStatsFactory.Update(objActiveStats);
-
-                        objCampaignProgressFactory = new E9CampaignProgressFactory();
-                        objCampaignProgressFactory.Update(objActiveCampaignProgress);
-
-                        objSenderEmailFactory = new E9SenderAccountsEmailFactory();
-                        objSenderEmailFactory.Update(objMessageList[i].objSenderEmail);
-
-                        objComposeEmailFactory = new E9ComposeBodyEmailFactory();
-                        objComposeEmailFactory.Update(objComposedEmail);
-
-                        new E9DataSourceCollectionFactory(objMessageList[i].oEmailAddress.DataSourceID).Update(objMessageList[i].oEmailAddress);
-
-                        ///remove the item
-                        objThreadList.RemoveAt(i);
-                        objMessageList.RemoveAt(i);
-                        // Without this step back, the item that slides into position i after
-                        // RemoveAt would be skipped until the next refresh.
-                        i--;
                     }
                 }
             }
@@ -1246,287 +1260,294 @@ namespace ZENLENIA.Model.Engine
             try
             {
                 ZENLENIA.Model.Application.Message oMessage = (ZENLENIA.Model.Application.Message)oMsg;
-                // A new MailMessage is built for each send, but it is kept in a field shared by
-                // all threads.
-                objMailMessage = new MailMessage();
-                System.Text.Encoding mailEncoding = GetEncoding(objComposedEmail.Encoding);
-
-                //Enable setting of all readable variables
-                objComposedEmail = objComposeEmailFactory.GetByPrimaryKey(new E9ComposeBodyEmailKeys(objCampaignSettings.ComposedEmailID));
-
-                if (objComposedEmail.DeliveryReciept == ZENLENIA.Model.Application.MessageOptions.DeliveryReciepts.Delay)
-                    objMailMessage.DeliveryNotificationOptions = DeliveryNotificationOptions.Delay;
-                else if (objComposedEmail.DeliveryReciept == ZENLENIA.Model.Application.MessageOptions.DeliveryReciepts.Never)
-                    objMailMessage.DeliveryNotificationOptions = DeliveryNotificationOptions.Never;
-                else if (objComposedEmail.DeliveryReciept == ZENLENIA.Model.Application.MessageOptions.DeliveryReciepts.None)
-                    objMailMessage.DeliveryNotificationOptions = DeliveryNotificationOptions.None;
-                else if (objComposedEmail.DeliveryReciept == ZENLENIA.Model.Application.MessageOptions.DeliveryReciepts.OnFailure)
-                    objMailMessage.DeliveryNotificationOptions = DeliveryNotificationOptions.OnFailure;
-                else if (objComposedEmail.DeliveryReciept == ZENLENIA.Model.Application.MessageOptions.DeliveryReciepts.OnSuccess)
-                    objMailMessage.DeliveryNotificationOptions = DeliveryNotificationOptions.OnSuccess;
-
-                objMailMessage.Headers.Add("Importance", objComposedEmail.Importance.ToString());
-                objMailMessage.Headers.Add("Sensitivity", objComposedEmail.Sensitivity.ToString());
-
-
-                objMailMessage.Headers.Add("X-MsgId", objComposedEmail.ID.ToString());
-                objMailMessage.Headers.Add("X-Time", DateTime.Now.ToString());
-                objMailMessage.Headers.Add("X-BrowsedIP", "127.0.0.1");
-
-
-
-                objMailMessage.Subject = objComposedEmail.Subject;
-
-                _MessageBody = objComposedEmail.Body;
-                // A null HTML body falls back to the plain text body, and a null plain text body
-                // to an empty string.
-                if (_MessageBody == null)
+                MailMessage mail;
+                // A send can outlast SendingDelay, so threads overlap: each composes its message in the
+                // shared fields under objComposeLock and sends its own MailMessage after it.
+                lock (objComposeLock)
                 {
-                    _MessageBody = objComposedEmail.PlainTextBody;
+                    // A new MailMessage is built for each send, but it is kept in a field shared by
+                    // all threads.
+                    objMailMessage = new MailMessage();
+                    System.Text.Encoding mailEncoding = GetEncoding(objComposedEmail.Encoding);
+
+                    //Enable setting of all readable variables
+                    objComposedEmail = objComposeEmailFactory.GetByPrimaryKey(new E9ComposeBodyEmailKeys(objCampaignSettings.ComposedEmailID));
+
+                    if (objComposedEmail.DeliveryReciept == ZENLENIA.Model.Application.MessageOptions.DeliveryReciepts.Delay)
+                        objMailMessage.DeliveryNotificationOptions = DeliveryNotificationOptions.Delay;
+                    else if (objComposedEmail.DeliveryReciept == ZENLENIA.Model.Application.MessageOptions.DeliveryReciepts.Never)
+                        objMailMessage.DeliveryNotificationOptions = DeliveryNotificationOptions.Never;
+                    else if (objComposedEmail.DeliveryReciept == ZENLENIA.Model.Application.MessageOptions.DeliveryReciepts.None)
+                        objMailMessage.DeliveryNotificationOptions = DeliveryNotificationOptions.None;
+                    else if (objComposedEmail.DeliveryReciept == ZENLENIA.Model.Application.MessageOptions.DeliveryReciepts.OnFailure)
+                        objMailMessage.DeliveryNotificationOptions = DeliveryNotificationOptions.OnFailure;
+                    else if (objComposedEmail.DeliveryReciept == ZENLENIA.Model.Application.MessageOptions.DeliveryReciepts.OnSuccess)
+                        objMailMessage.DeliveryNotificationOptions = DeliveryNotificationOptions.OnSuccess;
+
+                    objMailMessage.Headers.Add("Importance", objComposedEmail.Importance.ToString());
+                    objMailMessage.Headers.Add("Sensitivity", objComposedEmail.Sensitivity.ToString());
+
+
+                    objMailMessage.Headers.Add("X-MsgId", objComposedEmail.ID.ToString());
+                    objMailMessage.Headers.Add("X-Time", DateTime.Now.ToString());
+                    objMailMessage.Headers.Add("X-BrowsedIP", "127.0.0.1");
+
+
+
+                    objMailMessage.Subject = objComposedEmail.Subject;
+
+                    _MessageBody = objComposedEmail.Body;
+                    // A null HTML body falls back to the plain text body, and a null plain text body
+                    // to an empty string.
                     if (_MessageBody == null)
-                        _MessageBody = string.Empty;
-
-                }
-                // A body with {-Salutation} has every plain {Salutation} removed first, then
-                // {-Salutation} becomes {Salutation}, so only that marked spot receives the
-                // greeting.
-                if (_MessageBody.Contains("{-Salutation}"))
-                {
-                    _MessageBody = _MessageBody.Replace(@"{Salutation}", string.Empty);
-                    _MessageBody = _MessageBody.Replace(@"{-Salutation}", "{Salutation}");
-                }
-                if (objComposedEmail.ViewType == ZENLENIA.Model.Application.MessageOptions.MessageBodyType.RSSHTML)
-                {
-                    _MessageBody = _MessageBody + _RssBody;
-                }
-                else if (objComposedEmail.ViewType == ZENLENIA.Model.Application.MessageOptions.MessageBodyType.PollHTML)
-                {
-                    E9ComposeBodyEmailPoll objPoll = new E9ComposeBodyEmailPoll();
-                    try
                     {
-                        // Only the first poll linked to this message is used; with none, indexing
-                        // throws and the body is sent without the poll.
-                        objPoll = new E9ComposeBodyEmailPollFactory().GetAllBy(E9ComposeBodyEmailPoll.E9ComposeBodyEmailPollFields.MessageID, objComposedEmail.ID)[0];
-                        if (objComposedEmail.SalutationRequired)
+                        _MessageBody = objComposedEmail.PlainTextBody;
+                        if (_MessageBody == null)
+                            _MessageBody = string.Empty;
+
+                    }
+                    // A body with {-Salutation} has every plain {Salutation} removed first, then
+                    // {-Salutation} becomes {Salutation}, so only that marked spot receives the
+                    // greeting.
+                    if (_MessageBody.Contains("{-Salutation}"))
+                    {
+                        _MessageBody = _MessageBody.Replace(@"{Salutation}", string.Empty);
+                        _MessageBody = _MessageBody.Replace(@"{-Salutation}", "{Salutation}");
+                    }
+                    if (objComposedEmail.ViewType == ZENLENIA.Model.Application.MessageOptions.MessageBodyType.RSSHTML)
+                    {
+                        _MessageBody = _MessageBody + _RssBody;
+                    }
+                    else if (objComposedEmail.ViewType == ZENLENIA.Model.Application.MessageOptions.MessageBodyType.PollHTML)
+                    {
+                        E9ComposeBodyEmailPoll objPoll = new E9ComposeBodyEmailPoll();
+                        try
                         {
-                            string salute = @"<p>{Salutation}</p>";
-                            // With a salutation title set, the title and name in the style are
-                            // swapped for the {Salutation} marker so PutContactData can fill it
-                            // per contact.
-                            if (objComposedEmail.SalutationTitle != string.Empty)
-                                salute = System.Text.RegularExpressions.Regex.Replace(objComposedEmail.SalutationStyle, objComposedEmail.SalutationTitle + " " + objComposedEmail.SalutationName, "{Salutation}", RegexOptions.IgnoreCase);
+                            // Only the first poll linked to this message is used; with none, indexing
+                            // throws and the body is sent without the poll.
+                            objPoll = new E9ComposeBodyEmailPollFactory().GetAllBy(E9ComposeBodyEmailPoll.E9ComposeBodyEmailPollFields.MessageID, objComposedEmail.ID)[0];
+                            if (objComposedEmail.SalutationRequired)
+                            {
+                                string salute = @"<p>{Salutation}</p>";
+                                // With a salutation title set, the title and name in the style are
+                                // swapped for the {Salutation} marker so PutContactData can fill it
+                                // per contact.
+                                if (objComposedEmail.SalutationTitle != string.Empty)
+                                    salute = System.Text.RegularExpressions.Regex.Replace(objComposedEmail.SalutationStyle, objComposedEmail.SalutationTitle + " " + objComposedEmail.SalutationName, "{Salutation}", RegexOptions.IgnoreCase);
 
-                            // The salutation is put in front only when the body has no
-                            // {Salutation} marker of its own.
-                            if (!_MessageBody.Contains("{Salutation}"))
-                                _MessageBody = salute + _MessageBody;
+                                // The salutation is put in front only when the body has no
+                                // {Salutation} marker of its own.
+                                if (!_MessageBody.Contains("{Salutation}"))
+                                    _MessageBody = salute + _MessageBody;
 
+                            }
+                            _MessageBody = new E9PollsFactory().ComposePollBody(_MessageBody, objPoll.PollID, objPoll.MessageID, objCampaign.ID, objActiveCampaignProgress.AttemptID, objActiveCampaignProgress.DataSourceID, oMessage.objSenderEmail, oMessage.oEmailAddress);
                         }
-                        _MessageBody = new E9PollsFactory().ComposePollBody(_MessageBody, objPoll.PollID, objPoll.MessageID, objCampaign.ID, objActiveCampaignProgress.AttemptID, objActiveCampaignProgress.DataSourceID, oMessage.objSenderEmail, oMessage.oEmailAddress);
-                    }
-                    catch (Exception excp)
-                    {
-                        Logs.ErrorLog(excp);
-                    }
-                }
-                else if (objComposedEmail.ViewType == ZENLENIA.Model.Application.MessageOptions.MessageBodyType.EventHTML)
-                {
-                    E9ComposeBodyEmailEvent objEvent = new E9ComposeBodyEmailEvent();
-                    try
-                    {
-                        // Only the first event linked to this message is used; with none, indexing
-                        // throws and the body is sent without the event.
-                        objEvent = new E9ComposeBodyEmailEventFactory().GetAllBy(E9ComposeBodyEmailEvent.E9ComposeBodyEmailEventFields.MessageID, objComposedEmail.ID)[0];
-                        if (objComposedEmail.SalutationRequired)
+                        catch (Exception excp)
                         {
-                            string salute = @"<p>{Salutation}</p>";
-                            if (objComposedEmail.SalutationTitle != string.Empty)
-                                salute = System.Text.RegularExpressions.Regex.Replace(objComposedEmail.SalutationStyle, objComposedEmail.SalutationTitle + " " + objComposedEmail.SalutationName, "{Salutation}", RegexOptions.IgnoreCase);
+                            Logs.ErrorLog(excp);
+                        }
+                    }
+                    else if (objComposedEmail.ViewType == ZENLENIA.Model.Application.MessageOptions.MessageBodyType.EventHTML)
+                    {
+                        E9ComposeBodyEmailEvent objEvent = new E9ComposeBodyEmailEvent();
+                        try
+                        {
+                            // Only the first event linked to this message is used; with none, indexing
+                            // throws and the body is sent without the event.
+                            objEvent = new E9ComposeBodyEmailEventFactory().GetAllBy(E9ComposeBodyEmailEvent.E9ComposeBodyEmailEventFields.MessageID, objComposedEmail.ID)[0];
+                            if (objComposedEmail.SalutationRequired)
+                            {
+                                string salute = @"<p>{Salutation}</p>";
+                                if (objComposedEmail.SalutationTitle != string.Empty)
+                                    salute = System.Text.RegularExpressions.Regex.Replace(objComposedEmail.SalutationStyle, objComposedEmail.SalutationTitle + " " + objComposedEmail.SalutationName, "{Salutation}", RegexOptions.IgnoreCase);
 
-                            if (!_MessageBody.Contains("{Salutation}"))
-                                _MessageBody = salute + _MessageBody;
+                                if (!_MessageBody.Contains("{Salutation}"))
+                                    _MessageBody = salute + _MessageBody;
 
+                            }
+
+                            _MessageBody = new E9EventsFactory().ComposeEventBody(_MessageBody, objEvent.EventID, objEvent.MessageID, objCampaign.ID, objActiveCampaignProgress.AttemptID, objActiveCampaignProgress.DataSourceID, oMessage.objSenderEmail, oMessage.oEmailAddress);
+                        }
+                        catch (Exception excp)
+                        {
+                            Logs.ErrorLog(excp);
+                        }
+                    }
+                    bool editableTemplate = new E9ComposeBodyEmailFactory().IsEditableTemplate(objComposedEmail.TemplateID);
+                    // Contact data is filled in before links are rewritten, so personal values placed
+                    // inside links are wrapped by the redirect as well.
+                    PutContactData(ref _MessageBody, ref oMessage, editableTemplate);
+                    //update menu
+                    string menuHTML = string.Empty;
+                    E9ComposeBodyEmailMenu objEmailMenu = new E9ComposeBodyEmailMenu();
+                    if (!(objComposedEmail.ViewType == ZENLENIA.Model.Application.MessageOptions.MessageBodyType.PlainText))
+                    {
+                        // Ads are added before link rewriting, so links in the ads are tracked too.
+                        AttachAds(ref _MessageBody);
+
+                        List<E9ComposeBodyEmailMenu> objMenuList = new E9ComposeBodyEmailMenuFactory().GetAllBy(E9ComposeBodyEmailMenu.E9ComposeBodyEmailMenuFields.ComposeEmailID, objComposedEmail.ID);
+
+                        if (objMenuList.Count > 0)
+                        {
+                            objEmailMenu = objMenuList[0];
+                            menuHTML = new E9ComposeBodyEmailMenuFactory().GetMenuHTML(objEmailMenu);
+                            // Menu links go through the same tracking redirect as body links.
+                            menuHTML = ResetBodyLinks(menuHTML, ref oMessage);
+                        }
+                        _MessageBody = ResetBodyLinks(_MessageBody, ref oMessage);
+
+                        // The footer is added after link rewriting, so its unsubscribe and profile
+                        // links are not wrapped by the redirect.
+                        AttachFooter(ref _MessageBody, ref oMessage);
+                        if (objComposedEmail.EmbedTemplate)
+                            EmbedTemplate(ref _MessageBody, objComposedEmail.TemplateID, objComposedEmail.TemplateSize);
+                        // Local image paths are replaced with cid references in _MessageBody here, so
+                        // this has to run before the template is applied to it.
+                        List<System.Net.Mail.LinkedResource> linkedList = AttachInsideImages();
+                        string _body = string.Empty;
+
+                        // An editable template already holds the layout in the body, so no template is
+                        // wrapped around it.
+                        if (editableTemplate)
+                            _body = _MessageBody;
+                        else
+                            _body = new E9ComposeBodyEmailFactory().ApplyTemplate(_MessageBody, objComposedEmail.TemplateID, objComposedEmail.TemplateSize, objComposedEmail.EmbedTemplate);
+
+                        if (menuHTML != string.Empty)
+                            AddMessageMenu(ref _body, menuHTML, editableTemplate, objEmailMenu);
+                        else
+                            AddMessageMenu(ref _body, menuHTML, editableTemplate, null);
+
+                        AlternateView alterView = System.Net.Mail.AlternateView.CreateAlternateViewFromString(_body, null, "text/html");
+                        foreach (System.Net.Mail.LinkedResource oLinked in linkedList)
+                            alterView.LinkedResources.Add(oLinked);
+                        objMailMessage.AlternateViews.Add(alterView);
+                        // The HTML and plain text kind adds a second text/plain view with the same
+                        // plain body.
+                        if (objComposedEmail.ViewType == ZENLENIA.Model.Application.MessageOptions.MessageBodyType.HTMLPlainText)
+                        {
+                            AlternateView alterViewNonHTML = System.Net.Mail.AlternateView.CreateAlternateViewFromString(objComposedEmail.PlainTextBody, null, "text/plain");
+                            objMailMessage.AlternateViews.Add(alterViewNonHTML);
                         }
 
-                        _MessageBody = new E9EventsFactory().ComposeEventBody(_MessageBody, objEvent.EventID, objEvent.MessageID, objCampaign.ID, objActiveCampaignProgress.AttemptID, objActiveCampaignProgress.DataSourceID, oMessage.objSenderEmail, oMessage.oEmailAddress);
                     }
-                    catch (Exception excp)
-                    {
-                        Logs.ErrorLog(excp);
-                    }
-                }
-                bool editableTemplate = new E9ComposeBodyEmailFactory().IsEditableTemplate(objComposedEmail.TemplateID);
-                // Contact data is filled in before links are rewritten, so personal values placed
-                // inside links are wrapped by the redirect as well.
-                PutContactData(ref _MessageBody, ref oMessage, editableTemplate);
-                //update menu
-                string menuHTML = string.Empty;
-                E9ComposeBodyEmailMenu objEmailMenu = new E9ComposeBodyEmailMenu();
-                if (!(objComposedEmail.ViewType == ZENLENIA.Model.Application.MessageOptions.MessageBodyType.PlainText))
-                {
-                    // Ads are added before link rewriting, so links in the ads are tracked too.
-                    AttachAds(ref _MessageBody);
-
-                    List<E9ComposeBodyEmailMenu> objMenuList = new E9ComposeBodyEmailMenuFactory().GetAllBy(E9ComposeBodyEmailMenu.E9ComposeBodyEmailMenuFields.ComposeEmailID, objComposedEmail.ID);
-
-                    if (objMenuList.Count > 0)
-                    {
-                        objEmailMenu = objMenuList[0];
-                        menuHTML = new E9ComposeBodyEmailMenuFactory().GetMenuHTML(objEmailMenu);
-                        // Menu links go through the same tracking redirect as body links.
-                        menuHTML = ResetBodyLinks(menuHTML, ref oMessage);
-                    }
-                    _MessageBody = ResetBodyLinks(_MessageBody, ref oMessage);
-
-                    // The footer is added after link rewriting, so its unsubscribe and profile
-                    // links are not wrapped by the redirect.
-                    AttachFooter(ref _MessageBody, ref oMessage);
-                    if (objComposedEmail.EmbedTemplate)
-                        EmbedTemplate(ref _MessageBody, objComposedEmail.TemplateID, objComposedEmail.TemplateSize);
-                    // Local image paths are replaced with cid references in _MessageBody here, so
-                    // this has to run before the template is applied to it.
-                    List<System.Net.Mail.LinkedResource> linkedList = AttachInsideImages();
-                    string _body = string.Empty;
-
-                    // An editable template already holds the layout in the body, so no template is
-                    // wrapped around it.
-                    if (editableTemplate)
-                        _body = _MessageBody;
                     else
-                        _body = new E9ComposeBodyEmailFactory().ApplyTemplate(_MessageBody, objComposedEmail.TemplateID, objComposedEmail.TemplateSize, objComposedEmail.EmbedTemplate);
-
-                    if (menuHTML != string.Empty)
-                        AddMessageMenu(ref _body, menuHTML, editableTemplate, objEmailMenu);
-                    else
-                        AddMessageMenu(ref _body, menuHTML, editableTemplate, null);
-
-                    AlternateView alterView = System.Net.Mail.AlternateView.CreateAlternateViewFromString(_body, null, "text/html");
-                    foreach (System.Net.Mail.LinkedResource oLinked in linkedList)
-                        alterView.LinkedResources.Add(oLinked);
-                    objMailMessage.AlternateViews.Add(alterView);
-                    // The HTML and plain text kind adds a second text/plain view with the same
-                    // plain body.
-                    if (objComposedEmail.ViewType == ZENLENIA.Model.Application.MessageOptions.MessageBodyType.HTMLPlainText)
                     {
-                        AlternateView alterViewNonHTML = System.Net.Mail.AlternateView.CreateAlternateViewFromString(objComposedEmail.PlainTextBody, null, "text/plain");
+                        AlternateView alterViewNonHTML = System.Net.Mail.AlternateView.CreateAlternateViewFromString(_MessageBody, null, "text/plain");
                         objMailMessage.AlternateViews.Add(alterViewNonHTML);
                     }
-
-                }
-                else
-                {
-                    AlternateView alterViewNonHTML = System.Net.Mail.AlternateView.CreateAlternateViewFromString(objComposedEmail.PlainTextBody, null, "text/plain");
-                    objMailMessage.AlternateViews.Add(alterViewNonHTML);
-                }
-                BindAttachments(objComposedEmail.ID);
+                    BindAttachments(objComposedEmail.ID);
 
 
-                objMailMessage.BodyEncoding = mailEncoding;
+                    objMailMessage.BodyEncoding = mailEncoding;
 
-                if (objComposedEmail.SenderAddressOption == ZENLENIA.Model.Application.MessageOptions.SenderAddressOptions.Sender)
-                {
-                    if (objComposedEmail.FromEmailCaption != string.Empty && objComposedEmail.FromEmailCaption != null)
-                        objMailMessage.Sender = new System.Net.Mail.MailAddress(oMessage.objSenderEmail.Email, objComposedEmail.FromEmailCaption, mailEncoding);
-                    else
-                        objMailMessage.Sender = new System.Net.Mail.MailAddress(oMessage.objSenderEmail.Email, oMessage.objSenderEmail.Name, mailEncoding);
-                }
-                else if (objComposedEmail.SenderAddressOption == ZENLENIA.Model.Application.MessageOptions.SenderAddressOptions.Reciever)
-                    objMailMessage.Sender = new System.Net.Mail.MailAddress(oMessage.oEmailAddress.Data1, objComposedEmail.FromEmailCaption, mailEncoding);
-                else if (objComposedEmail.SenderAddressOption == ZENLENIA.Model.Application.MessageOptions.SenderAddressOptions.Other)
-                    objMailMessage.Sender = new System.Net.Mail.MailAddress(objComposedEmail.SenderAddressOther, string.Empty, mailEncoding);
-
-
-                if (objComposedEmail.FromAddressOption == ZENLENIA.Model.Application.MessageOptions.FromAddressOptions.Sender)
-                {
-                    if (objComposedEmail.FromEmailCaption != string.Empty && objComposedEmail.FromEmailCaption != null)
-                        objMailMessage.From = new System.Net.Mail.MailAddress(oMessage.objSenderEmail.Email, objComposedEmail.FromEmailCaption, mailEncoding);
-                    else
-                        objMailMessage.From = new System.Net.Mail.MailAddress(oMessage.objSenderEmail.Email, oMessage.objSenderEmail.Name, mailEncoding);
-                }
-                else if (objComposedEmail.FromAddressOption == ZENLENIA.Model.Application.MessageOptions.FromAddressOptions.Reciever)
-                    objMailMessage.From = new System.Net.Mail.MailAddress(oMessage.oEmailAddress.Data1, objComposedEmail.FromEmailCaption, mailEncoding);
-                else if (objComposedEmail.FromAddressOption == ZENLENIA.Model.Application.MessageOptions.FromAddressOptions.Other)
-                    objMailMessage.From = new System.Net.Mail.MailAddress(objComposedEmail.FromAddressOther, objComposedEmail.FromEmailCaption, mailEncoding);
-
-
-                if (objComposedEmail.ReplyToOption == ZENLENIA.Model.Application.MessageOptions.ReplyAddressOptions.Sender)
-                    objMailMessage.ReplyTo = new System.Net.Mail.MailAddress(oMessage.objSenderEmail.Email, oMessage.objSenderEmail.Name, mailEncoding);
-                else if
-                    (objComposedEmail.ReplyToOption == ZENLENIA.Model.Application.MessageOptions.ReplyAddressOptions.Other)
-                    objMailMessage.ReplyTo = new System.Net.Mail.MailAddress(objComposedEmail.ReplyToOther, string.Empty, mailEncoding);
-
-
-                // The contact is placed in only one of To, Cc or Bcc, chosen by AddressField; any
-                // other value leaves all three empty.
-                if (objComposedEmail.AddressField == "To")
-                {
-                    objMailMessage.To.Clear();
-                    objMailMessage.To.Add(new System.Net.Mail.MailAddress(oMessage.oEmailAddress.Data1, string.Empty, mailEncoding));
-                }
-                else if (objComposedEmail.AddressField == "Cc")
-                {
-                    objMailMessage.CC.Clear();
-                    objMailMessage.CC.Add(new System.Net.Mail.MailAddress(oMessage.oEmailAddress.Data1, string.Empty, mailEncoding));
-                }
-                else if (objComposedEmail.AddressField == "Bcc")
-                {
-                    objMailMessage.Bcc.Clear();
-                    objMailMessage.Bcc.Add(new System.Net.Mail.MailAddress(oMessage.oEmailAddress.Data1, string.Empty, mailEncoding));
-                }
-                try
-                {
-                    // The second address is added as Cc only when the setting is on and it is not
-                    // blank; a null second address throws and is skipped by the empty catch.
-                    if (objCampaignSettings.SendToAltEmail && oMessage.oEmailAddress.Data2.Trim() != string.Empty)
-                        objMailMessage.CC.Add(new System.Net.Mail.MailAddress(oMessage.oEmailAddress.Data2, string.Empty, mailEncoding));
-                }
-                catch
-                { }
-                if (objComposedEmail.RequestReadReciept)
-                {
-                    if (objComposedEmail.SendRecieptOption == ZENLENIA.Model.Application.MessageOptions.RecieptAddressOptions.Sender)
+                    if (objComposedEmail.SenderAddressOption == ZENLENIA.Model.Application.MessageOptions.SenderAddressOptions.Sender)
                     {
-                        // Each header is removed before it is added so it appears only once.
-                        objMailMessage.Headers.Remove("Disposition-Notification-To");
-                        objMailMessage.Headers.Add("Disposition-Notification-To", "<" + oMessage.objSenderEmail.Email + ">");
-                        objMailMessage.Headers.Remove("Return-Receipt-To");
-                        objMailMessage.Headers.Add("Return-Receipt-To", "<" + oMessage.objSenderEmail.Email + ">");
+                        if (objComposedEmail.FromEmailCaption != string.Empty && objComposedEmail.FromEmailCaption != null)
+                            objMailMessage.Sender = new System.Net.Mail.MailAddress(oMessage.objSenderEmail.Email, objComposedEmail.FromEmailCaption, mailEncoding);
+                        else
+                            objMailMessage.Sender = new System.Net.Mail.MailAddress(oMessage.objSenderEmail.Email, oMessage.objSenderEmail.Name, mailEncoding);
                     }
-                    else if (objComposedEmail.SendRecieptOption == ZENLENIA.Model.Application.MessageOptions.RecieptAddressOptions.Other)
+                    else if (objComposedEmail.SenderAddressOption == ZENLENIA.Model.Application.MessageOptions.SenderAddressOptions.Reciever)
+                        objMailMessage.Sender = new System.Net.Mail.MailAddress(oMessage.oEmailAddress.Data1, objComposedEmail.FromEmailCaption, mailEncoding);
+                    else if (objComposedEmail.SenderAddressOption == ZENLENIA.Model.Application.MessageOptions.SenderAddressOptions.Other)
+                        objMailMessage.Sender = new System.Net.Mail.MailAddress(objComposedEmail.SenderAddressOther, string.Empty, mailEncoding);
+
+
+                    if (objComposedEmail.FromAddressOption == ZENLENIA.Model.Application.MessageOptions.FromAddressOptions.Sender)
                     {
-                        objMailMessage.Headers.Remove("Disposition-Notification-To");
-                        objMailMessage.Headers.Add("Disposition-Notification-To", "<" + objComposedEmail.SendRecieptOther + ">");
-                        objMailMessage.Headers.Remove("Return-Receipt-To");
-                        objMailMessage.Headers.Add("Return-Receipt-To", "<" + objComposedEmail.SendRecieptOther + ">");
-
+                        if (objComposedEmail.FromEmailCaption != string.Empty && objComposedEmail.FromEmailCaption != null)
+                            objMailMessage.From = new System.Net.Mail.MailAddress(oMessage.objSenderEmail.Email, objComposedEmail.FromEmailCaption, mailEncoding);
+                        else
+                            objMailMessage.From = new System.Net.Mail.MailAddress(oMessage.objSenderEmail.Email, oMessage.objSenderEmail.Name, mailEncoding);
                     }
-                }
+                    else if (objComposedEmail.FromAddressOption == ZENLENIA.Model.Application.MessageOptions.FromAddressOptions.Reciever)
+                        objMailMessage.From = new System.Net.Mail.MailAddress(oMessage.oEmailAddress.Data1, objComposedEmail.FromEmailCaption, mailEncoding);
+                    else if (objComposedEmail.FromAddressOption == ZENLENIA.Model.Application.MessageOptions.FromAddressOptions.Other)
+                        objMailMessage.From = new System.Net.Mail.MailAddress(objComposedEmail.FromAddressOther, objComposedEmail.FromEmailCaption, mailEncoding);
 
-                if (objComposedEmail.Unsubscribe)
-                {
-                    objMailMessage.Headers.Remove("List-Unsubscribe");
-                    // List-Unsubscribe holds two choices, a mailto to the From address and the web
-                    // link, as angle-bracketed items split by a comma.
-                    objMailMessage.Headers.Add("List-Unsubscribe", "<mailto:" + objMailMessage.From.Address + ">" + ",<" + UnsubscribeLink(ref oMessage) + ">");
-                }
-                if (objComposedEmail.UpdateProfile)
-                {
-                    objMailMessage.Headers.Remove("List-Subscribe");
-                    objMailMessage.Headers.Add("List-Subscribe", "<mailto:" + objMailMessage.From.Address + ">" + ",<" + UpdateProfileLink(ref oMessage) + ">");
-                }
 
-                //-DataSource
-                objMailMessage.Headers.Remove("X-Address");
-                objMailMessage.Headers.Add("X-Address", oMessage.oEmailAddress.Data1);
-                objMailMessage.Headers.Remove("X-DataSourceID");
-                objMailMessage.Headers.Add("X-DataSourceID", oMessage.oEmailAddress.DataSourceID.ToString());
-                objMailMessage.Headers.Remove("X-ContactID");
-                objMailMessage.Headers.Add("X-ContactID", oMessage.oEmailAddress.ID.ToString());
-                objMailMessage.Headers.Remove("X-CampaignID");
-                objMailMessage.Headers.Add("X-CampaignID", objCampaign.ID.ToString());
-                objMailMessage.Headers.Remove("X-AttemptID");
-                objMailMessage.Headers.Add("X-AttemptID", objActiveCampaignProgress.AttemptID.ToString());
-                DeliverToSMTP(oMessage, objMailMessage);
+                    if (objComposedEmail.ReplyToOption == ZENLENIA.Model.Application.MessageOptions.ReplyAddressOptions.Sender)
+                        objMailMessage.ReplyTo = new System.Net.Mail.MailAddress(oMessage.objSenderEmail.Email, oMessage.objSenderEmail.Name, mailEncoding);
+                    else if
+                        (objComposedEmail.ReplyToOption == ZENLENIA.Model.Application.MessageOptions.ReplyAddressOptions.Other)
+                        objMailMessage.ReplyTo = new System.Net.Mail.MailAddress(objComposedEmail.ReplyToOther, string.Empty, mailEncoding);
+
+
+                    // The contact is placed in only one of To, Cc or Bcc, chosen by AddressField; any
+                    // other value leaves all three empty.
+                    if (objComposedEmail.AddressField == "To")
+                    {
+                        objMailMessage.To.Clear();
+                        objMailMessage.To.Add(new System.Net.Mail.MailAddress(oMessage.oEmailAddress.Data1, string.Empty, mailEncoding));
+                    }
+                    else if (objComposedEmail.AddressField == "Cc")
+                    {
+                        objMailMessage.CC.Clear();
+                        objMailMessage.CC.Add(new System.Net.Mail.MailAddress(oMessage.oEmailAddress.Data1, string.Empty, mailEncoding));
+                    }
+                    else if (objComposedEmail.AddressField == "Bcc")
+                    {
+                        objMailMessage.Bcc.Clear();
+                        objMailMessage.Bcc.Add(new System.Net.Mail.MailAddress(oMessage.oEmailAddress.Data1, string.Empty, mailEncoding));
+                    }
+                    try
+                    {
+                        // The second address is added as Cc only when the setting is on and it is not
+                        // blank; a null second address throws and is skipped by the empty catch.
+                        if (objCampaignSettings.SendToAltEmail && oMessage.oEmailAddress.Data2.Trim() != string.Empty)
+                            objMailMessage.CC.Add(new System.Net.Mail.MailAddress(oMessage.oEmailAddress.Data2, string.Empty, mailEncoding));
+                    }
+                    catch
+                    { }
+                    if (objComposedEmail.RequestReadReciept)
+                    {
+                        if (objComposedEmail.SendRecieptOption == ZENLENIA.Model.Application.MessageOptions.RecieptAddressOptions.Sender)
+                        {
+                            // Each header is removed before it is added so it appears only once.
+                            objMailMessage.Headers.Remove("Disposition-Notification-To");
+                            objMailMessage.Headers.Add("Disposition-Notification-To", "<" + oMessage.objSenderEmail.Email + ">");
+                            objMailMessage.Headers.Remove("Return-Receipt-To");
+                            objMailMessage.Headers.Add("Return-Receipt-To", "<" + oMessage.objSenderEmail.Email + ">");
+                        }
+                        else if (objComposedEmail.SendRecieptOption == ZENLENIA.Model.Application.MessageOptions.RecieptAddressOptions.Other)
+                        {
+                            objMailMessage.Headers.Remove("Disposition-Notification-To");
+                            objMailMessage.Headers.Add("Disposition-Notification-To", "<" + objComposedEmail.SendRecieptOther + ">");
+                            objMailMessage.Headers.Remove("Return-Receipt-To");
+                            objMailMessage.Headers.Add("Return-Receipt-To", "<" + objComposedEmail.SendRecieptOther + ">");
+
+                        }
+                    }
+
+                    if (objComposedEmail.Unsubscribe)
+                    {
+                        objMailMessage.Headers.Remove("List-Unsubscribe");
+                        // List-Unsubscribe holds two choices, a mailto to the From address and the web
+                        // link, as angle-bracketed items split by a comma.
+                        objMailMessage.Headers.Add("List-Unsubscribe", "<mailto:" + objMailMessage.From.Address + ">" + ",<" + UnsubscribeLink(ref oMessage) + ">");
+                    }
+                    if (objComposedEmail.UpdateProfile)
+                    {
+                        objMailMessage.Headers.Remove("List-Subscribe");
+                        objMailMessage.Headers.Add("List-Subscribe", "<mailto:" + objMailMessage.From.Address + ">" + ",<" + UpdateProfileLink(ref oMessage) + ">");
+                    }
+
+                    //-DataSource
+                    objMailMessage.Headers.Remove("X-Address");
+                    objMailMessage.Headers.Add("X-Address", oMessage.oEmailAddress.Data1);
+                    objMailMessage.Headers.Remove("X-DataSourceID");
+                    objMailMessage.Headers.Add("X-DataSourceID", oMessage.oEmailAddress.DataSourceID.ToString());
+                    objMailMessage.Headers.Remove("X-ContactID");
+                    objMailMessage.Headers.Add("X-ContactID", oMessage.oEmailAddress.ID.ToString());
+                    objMailMessage.Headers.Remove("X-CampaignID");
+                    objMailMessage.Headers.Add("X-CampaignID", objCampaign.ID.ToString());
+                    objMailMessage.Headers.Remove("X-AttemptID");
+                    objMailMessage.Headers.Add("X-AttemptID", objActiveCampaignProgress.AttemptID.ToString());
+                    mail = objMailMessage;
+                }
+                DeliverToSMTP(oMessage, mail);
 
             }
             catch (Exception excp)
@@ -1746,7 +1767,7 @@ namespace ZENLENIA.Model.Engine
                         _Body = objComposedEmail.PlainTextBody.Replace("{Salutation}", salute);
                     }
 
-                    _Body = AddUserOtherInfo(objComposedEmail.PlainTextBody, obj);
+                    _Body = AddUserOtherInfo(_Body, obj);
 
                 }
             }
