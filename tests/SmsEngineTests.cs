@@ -120,11 +120,14 @@ namespace Tests
             Assert.Equal(new[] { new[] { "+447700900123", "Price: 5€ {today} @home, 100% [new]" } }, Records(ModemRecord, 1));
         }
 
-        [Fact]
-        public void CampaignSendsEachContactThroughTheNextSenderAndCountsIt()
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void CampaignSendsEachContactThroughTheNextSenderAndCountsIt(bool gsmFirst)
         {
             string text = string.Join(" ", Enumerable.Range(1, 30).Select(i => "word" + i));
-            engine = Campaign(text, new[] { Gsm(), Gateway(Password) }, "+447700900001", "+447700900002");
+            string[] numbers = { "+447700900001", "+447700900002" };
+            engine = Campaign(text, gsmFirst ? new[] { Gsm(), Gateway(Password) } : new[] { Gateway(Password), Gsm() }, numbers);
 
             engine.StartCampaign();
 
@@ -135,9 +138,9 @@ namespace Tests
             Assert.All(new E9SenderAccountsEmailFactory().GetAll(), s => Assert.Equal(1, s.Sent));
             // the GSM sender sends the text in parts of 160 characters, in order
             List<string[]> parts = Records(ModemRecord, (text.Length + 159) / 160);
-            Assert.Equal(new[] { "+447700900001" }, parts.Select(p => p[0]).Distinct());
+            Assert.Equal(new[] { numbers[gsmFirst ? 0 : 1] }, parts.Select(p => p[0]).Distinct());
             Assert.Equal(text, string.Concat(parts.Select(p => p[1])));
-            Assert.Equal(new[] { new[] { "+447700900002", text } }, Records(GatewayRecord, 1, "to"));
+            Assert.Equal(new[] { new[] { numbers[gsmFirst ? 1 : 0], text } }, Records(GatewayRecord, 1, "to"));
         }
 
         [Fact]

@@ -52,8 +52,8 @@ namespace ZENLENIA.Model.Engine
         private List<Thread> objThreadList;
 
         /// <summary>
-        /// Opened once per batch by the first GSM sender and shared by every later GSM send in that
-        /// batch.
+        /// Opened once by the first GSM sender and shared by every later GSM send of the campaign. It
+        /// stays running after the campaign, since it sends its queued messages in the background.
         /// </summary>
         private GsmDevice device = null;
 
@@ -266,9 +266,9 @@ namespace ZENLENIA.Model.Engine
 
                 if (objMessage.objSenderEmail.SMSAccountType == Common.Enums.SMSAccountType.GSM)
                 {
-                    // The device is connected only on the first contact and only if that contact's
-                    // sender is GSM; later GSM senders reuse the same device.
-                    if (j == startIndex)
+                    // The device is connected by the first GSM sender; later GSM senders, in this
+                    // batch and the next, reuse the same device.
+                    if (device == null)
                     {
                         if (ConnectToMobileDevice(ref objMessage.objSenderEmail) == false)
                         {
