@@ -33,12 +33,13 @@ namespace Tests
             File.WriteAllText(Path.Combine(store, path), text);
         }
 
-        void Extract(string folder, bool mirror)
+        OutlookEmailExtractor Extract(string folder, bool mirror)
         {
             OutlookEmailExtractor extractor = new OutlookEmailExtractor { InputFolderName = folder, CreateContactFoldersAsEmailFolders = mirror };
             extractor.ExtractEmails();
             for (int i = 0; i < 300 && !extractor.Completed; i++) Thread.Sleep(100);
             Assert.True(extractor.Completed);
+            return extractor;
         }
 
         /// <summary>Address → full name of each contact file in the contact folder (below Contacts), in file order.</summary>
@@ -70,6 +71,19 @@ namespace Tests
             Assert.Equal(new[] { "bob@example.org=", "carol@example.org=Carol Diaz", "orders@example.org=", "ann@example.org=Ann Lee", "dave@example.org=" }, Contacts("Mirror/Inbox"));
             Assert.Equal(new[] { "ann@example.org=", "news@shop.example.com=Shop", "help@shop.example.com=", "dave@example.org=" }, Contacts("Mirror/Inbox/Offers"));
             Assert.Equal(new[] { "erin@example.net=Erin Park", "ann@example.org=" }, Contacts("Mirror/Sent Items"));
+
+            // with no folder name, the mail folders' contact folders go into Contacts itself
+            Extract("", false);
+            Assert.Equal(new[] { "Inbox", "Inbox/Offers", "Mirror", "Sent Items" }, Directory.GetDirectories(Path.Combine(store, "Contacts")).Select(Path.GetFileName)
+                .Concat(Directory.GetDirectories(Path.Combine(store, "Contacts", "Inbox")).Select(d => "Inbox/" + Path.GetFileName(d))).OrderBy(d => d, StringComparer.Ordinal));
+            Assert.Equal(new[] { "erin@example.net=Erin Park", "ann@example.org=" }, Contacts("Sent Items"));
+        }
+
+        [Fact]
+        public void AStoreThatCannotBeOpenedEndsTheRunWithItsError()
+        {
+            Environment.SetEnvironmentVariable("OUTLOOK_STORE", store + "-missing");
+            Assert.Contains("-missing", Extract("Harvest", false).Activity);
         }
     }
 }

@@ -84,9 +84,10 @@ namespace Microsoft.Office.Interop.Outlook
 
 		internal Folders(MAPIFolder parent) { this.parent = parent; }
 
-		/// <summary>A new subfolder holding what its parent holds (Type is not used).</summary>
+		/// <summary>A new subfolder holding what its parent holds (Type is not used); as in Outlook, it must have a name.</summary>
 		public MAPIFolder Add(string Name, object Type)
 		{
+			if (string.IsNullOrEmpty(Name)) throw new ArgumentException("A folder needs a name.", "Name");
 			string dir = Path.Combine(parent.Dir, Name);
 			Directory.CreateDirectory(dir);
 			return new MAPIFolder(dir, Name, parent, parent.DefaultItemType);

@@ -229,22 +229,32 @@ namespace ZENLENIA.Model.Engine
         /// </summary>
         private void TraverseFolders()
         {
-            outlookNamespace = outlookApp.GetNamespace("mapi");
-            outlookNamespace.Logon(_ProfileName, _Password, System.Type.Missing, System.Type.Missing);
-
-            // In per-folder mode this first call creates the top contact folder named after the
-            // empty active folder name and clears the list before the scan.
-            if (_CreateContactFoldersAsEmailFolders)
+            try
             {
-                CopyExtractedContacts();
+                outlookNamespace = outlookApp.GetNamespace("mapi");
+                outlookNamespace.Logon(_ProfileName, _Password, System.Type.Missing, System.Type.Missing);
+
+                // In per-folder mode this first call creates the top contact folder named by
+                // InputFolderName and clears the list before the scan; with no name the mail
+                // folders' contact folders go straight into the default Contacts folder.
+                if (_CreateContactFoldersAsEmailFolders && _InputFolderName != string.Empty)
+                {
+                    CopyExtractedContacts();
+                }
+
+                TraverseFoldersNExtractEmails(outlookNamespace.Folders);
+
+                // In single-folder mode all collected addresses are written once after the whole tree
+                // is scanned.
+                if (!_CreateContactFoldersAsEmailFolders)
+                    CopyExtractedContacts();
             }
-
-            TraverseFoldersNExtractEmails(outlookNamespace.Folders);
-
-            // In single-folder mode all collected addresses are written once after the whole tree
-            // is scanned.
-            if (!_CreateContactFoldersAsEmailFolders)
-                CopyExtractedContacts();
+            catch (Exception ex)
+            {
+                // A failed logon or folder walk ends the run; the error is left in Activity for the
+                // caller, which still sees Completed.
+                _Activity = ex.Message;
+            }
 
             _Completed = true;
             
