@@ -11,8 +11,8 @@ namespace QuaveVio
         /// <summary>
         /// The value "ConnStr" acts as a marker. While it is unchanged, CreateDatabase uses the
         /// configured database entry of that name. Any other value is taken as a full SQL Server
-        /// connection string. Assigning it changes the target database for every later call in the
-        /// AppDomain.
+        /// connection string. Assigning it changes the target database of every later call in the
+        /// AppDomain that runs on a transaction or is passed ConnStr.
         /// </summary>
         public static string ConnStr = "ConnStr";
         public static int CommandTimeOut = 30;
@@ -23,18 +23,27 @@ namespace QuaveVio
         /// </summary>
         public static Database CreateDatabase()
         {
+            return CreateDatabase(ConnStr);
+        }
+
+        /// <summary>
+        /// A Database for the connection string a method is given; "ConnStr" names the configured
+        /// entry.
+        /// </summary>
+        public static Database CreateDatabase(string connectionString)
+        {
             Database db;
             // Uses an ordinal string comparison. A connection string that happens to equal
             // "ConnStr" exactly is treated as the configured entry name, not as a connection
             // string.
-            if (ConnStr == "ConnStr")
+            if (connectionString == "ConnStr")
                 db = DatabaseFactory.CreateDatabase("ConnStr");
             else
             {
                 // The generic database is paired with the SqlClient provider, so the parameters
                 // added in the methods below must be SqlParameter instances.
                 DbProviderFactory factory = DbProviderFactories.GetFactory("System.Data.SqlClient");
-                db = new GenericDatabase(ConnStr, factory); 
+                db = new GenericDatabase(connectionString, factory); 
             }
 
             return db;
@@ -42,7 +51,7 @@ namespace QuaveVio
 
         public static int ExecuteNonQuery(string connectionString, CommandType commandType, string commandText)
         {
-            Database db = CreateDatabase();
+            Database db = CreateDatabase(connectionString);
             DbCommand cmd = db.GetSqlStringCommand(commandText);
             // A CommandTimeout of 0 means ADO.NET waits without limit. A long-running statement
             // blocks the caller until the server finishes or the connection fails.
@@ -55,7 +64,7 @@ namespace QuaveVio
 
         public static int ExecuteNonQuery(string connectionString, string spName, params object[] paramList)
         {
-            Database db = CreateDatabase();
+            Database db = CreateDatabase(connectionString);
             DbCommand cmd = db.GetStoredProcCommand(spName);
             cmd.CommandTimeout = 0;
 
@@ -78,7 +87,7 @@ namespace QuaveVio
 
         public static int ExecuteNonQuery(string connectionString, CommandType commandType, string commandText, params SqlParameter[] paramList)
         {
-            Database db = CreateDatabase();
+            Database db = CreateDatabase(connectionString);
             DbCommand cmd = db.GetSqlStringCommand(commandText);
             cmd.CommandTimeout = 0;
             cmd.CommandType = commandType;
@@ -94,7 +103,7 @@ namespace QuaveVio
 
         public static int ExecuteNonQuery(string connectionString, CommandType commandType, string commandText, SqlParameter param)
         {
-            Database db = CreateDatabase();
+            Database db = CreateDatabase(connectionString);
             DbCommand cmd = db.GetSqlStringCommand(commandText);
             cmd.CommandTimeout = 0;
             cmd.CommandType = commandType;
@@ -144,7 +153,7 @@ namespace QuaveVio
 
         public static DataSet ExecuteDataset(string connectionString, CommandType commandType, string commandText)
         {
-            Database db = CreateDatabase();
+            Database db = CreateDatabase(connectionString);
             DataSet dataset = new DataSet();
             DbCommand cmd = db.GetSqlStringCommand(commandText);
             cmd.CommandTimeout = 0;
@@ -157,7 +166,7 @@ namespace QuaveVio
 
         public static DataSet ExecuteDataset(string connectionString, CommandType commandType, string commandText, SqlParameter[] paramList)
         {
-            Database db = CreateDatabase();
+            Database db = CreateDatabase(connectionString);
             DataSet dataset = new DataSet();
             DbCommand cmd = db.GetSqlStringCommand(commandText);
             cmd.CommandType = commandType;
@@ -174,7 +183,7 @@ namespace QuaveVio
 
         public static DataSet ExecuteDataset(string connectionString, CommandType commandType, string commandText, SqlParameter param)
         {
-            Database db = CreateDatabase();
+            Database db = CreateDatabase(connectionString);
             DataSet dataset = new DataSet();
             DbCommand cmd = db.GetSqlStringCommand(commandText);
             cmd.CommandType = commandType;
@@ -190,7 +199,7 @@ namespace QuaveVio
 
         public static DataSet ExecuteDataset(string connectionString, string spName, SqlParameter[] paramList)
         {
-            Database db = CreateDatabase();
+            Database db = CreateDatabase(connectionString);
             DataSet dataset = new DataSet();
             DbCommand cmd = db.GetStoredProcCommand(spName);
             cmd.CommandTimeout = 0;
@@ -234,7 +243,7 @@ namespace QuaveVio
 
         public static SqlDataReader ExecuteReader(string connectionString, CommandType commandType, string commandText)
         {
-            Database db = CreateDatabase();         
+            Database db = CreateDatabase(connectionString);         
             // Without a transaction, the library opens a connection for this reader and closes it
             // only when the reader is closed. The caller must close or dispose the returned
             // reader, or the connection stays open.
@@ -243,7 +252,7 @@ namespace QuaveVio
 
         public static SqlDataReader ExecuteReader(string connectionString, CommandType commandType, string commandText, SqlParameter[] paramList)
         {
-            Database db = CreateDatabase();
+            Database db = CreateDatabase(connectionString);
             DbCommand cmd = db.GetSqlStringCommand(commandText);
             cmd.CommandType = commandType;
             cmd.CommandTimeout = 0;
@@ -261,7 +270,7 @@ namespace QuaveVio
 
         public static SqlDataReader ExecuteReader(string connectionString, CommandType commandType, string commandText, SqlParameter param)
         {
-            Database db = CreateDatabase();
+            Database db = CreateDatabase(connectionString);
             DbCommand cmd = db.GetSqlStringCommand(commandText);
             cmd.CommandType = commandType;
             cmd.CommandTimeout = 0;
@@ -276,7 +285,7 @@ namespace QuaveVio
 
         public static SqlDataReader ExecuteReader(string connectionString, string spName, SqlParameter[] paramList)
         {
-            Database db = CreateDatabase();
+            Database db = CreateDatabase(connectionString);
             DbCommand cmd = db.GetStoredProcCommand(spName);
             cmd.CommandTimeout = 0;
 
@@ -334,7 +343,7 @@ namespace QuaveVio
             // the first row, or null when the command yields no rows.
             object result = new object();
 
-            Database db = CreateDatabase();
+            Database db = CreateDatabase(connectionString);
             result = db.ExecuteScalar(commandType, commandText);
 
             return result;
@@ -343,7 +352,7 @@ namespace QuaveVio
         public static object ExecuteScalar(string connectionString, string spName, SqlParameter[] paramList)
         {
             object result = new object();
-            Database db = CreateDatabase();
+            Database db = CreateDatabase(connectionString);
             // The parameters in paramList are added to the stored procedure command as named
             // parameters.
             DbCommand cmd = db.GetStoredProcCommand(spName);
